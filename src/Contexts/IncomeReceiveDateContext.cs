@@ -1,0 +1,53 @@
+using System;
+using ObmeMex.Domain.Abstract;
+using ObmeMex.Domain.Data;
+
+namespace ObmeMex.Contexts
+{
+    ///<summary>
+    /// Контекст для выгрузки листа приемки
+    ///</summary>
+    public class IncomeReceiveDateContext : DivisionContext
+    {
+        /// <summary>
+        /// Дата документа
+        /// </summary>
+        public DateTime DateTime { get; protected set;}
+
+        /// <summary>
+        /// Создает контекст работы из хранилища состояний. Инициализирует поля контекста.
+        /// </summary>
+        /// <param name="state">Хранилище состояний</param>
+        /// <returns>Контекст работы</returns>
+        public static IncomeReceiveDateContext Create(IState state)
+        {
+            if (state == null)
+            {
+                throw new ArgumentNullException("state");
+            }
+
+            return new IncomeReceiveDateContext
+                       {
+                           Division = GetDivision(state),
+                           DateTime = GetDateTime(state)
+                       };
+        }
+
+        protected static DateTime GetDateTime(IState state)
+        {
+            if (state == null)
+            {
+                throw new ArgumentNullException("state");
+            }
+
+            DateTime? dateTime = state.GetOrDefault<DateTime?>("IncomeReceiveDate");
+
+            if (dateTime == null)
+            {
+                throw new InvalidOperationException("Не выбрана дата с которой ведётся работа.");
+            }
+
+            return dateTime.Value;
+        }
+    }
+}

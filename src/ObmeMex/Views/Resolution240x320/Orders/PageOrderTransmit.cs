@@ -1,0 +1,319 @@
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using ObmeMex.Domain.Data;
+using ObmeMex.Domain.Data.Orders;
+using ObmeMex.Helpers;
+using ObmeMex.Ui.Logic.Views.Orders;
+
+namespace ObmeMex.Views.Resolution240x320.Orders
+{
+    using System;
+    using ObmeMex.Ui.Logic.Abstract;
+    using ObmeMex.Ui.Logic.Views;
+    using SortOrder = ObmeMex.Domain.Data.SortOrder;
+
+    public sealed class PageOrderTransmit : UserControl, IPageOrderTransmitView
+    {
+        private IContainer components;
+        private ListView listViewHeaders;
+        private ButtonImg buttonBack;
+        private ButtonImg buttonNext;
+        private Label label1;
+        private ContextMenu SortContextMenu;
+        private MenuItem WithoutSortMenuItem;
+        private MenuItem InvNumAscMenuItem;
+        private MenuItem DateAscMenuItem;
+        private MenuItem ContrNameAscMenuItem;
+        private ButtonImg SendAndAcceptButton;
+
+        public PageOrderTransmit()
+        {
+            InitializeComponent();
+            Visible = false;
+            BindEvents();
+            SetImages();
+        }
+
+        private void BindEvents()
+        {
+            buttonBack.Click += (s, e) => OnBackEvent();
+            buttonNext.Click += (s, e) => OnNextEvent();
+            WithoutSortMenuItem.Click += (s, e) => OnSortEvent(new OrderSortEventArgs(OrderSortOrderObject.None, OrderSortOrderParam.None, SortOrder.Asc));
+            InvNumAscMenuItem.Click += (s, e) => OnSortEvent(new OrderSortEventArgs(OrderSortOrderObject.None, OrderSortOrderParam.DocNum, SortOrder.Asc));
+            DateAscMenuItem.Click += (s, e) => OnSortEvent(new OrderSortEventArgs(OrderSortOrderObject.None, OrderSortOrderParam.DocDate, SortOrder.Asc));
+            ContrNameAscMenuItem.Click += (s, e) => OnSortEvent(new OrderSortEventArgs(OrderSortOrderObject.None, OrderSortOrderParam.ContrName, SortOrder.Asc));
+            SendAndAcceptButton.Click += (s, e) => OnSendAndAcceptEvent();
+        }
+
+        public void ClearView()
+        {
+            listViewHeaders.Items.Clear();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        public System.Collections.Generic.IEnumerable<Order> GetSelectedHeaders()
+        {
+            return listViewHeaders.Items.Cast<ListViewItem>().Where(listViewItem => listViewItem.Checked).Select(listViewItem => (Order) listViewItem.Tag).ToList();
+        }
+
+        private void InitializeComponent()
+        {
+            this.listViewHeaders = new System.Windows.Forms.ListView();
+            this.SortContextMenu = new System.Windows.Forms.ContextMenu();
+            this.WithoutSortMenuItem = new System.Windows.Forms.MenuItem();
+            this.InvNumAscMenuItem = new System.Windows.Forms.MenuItem();
+            this.DateAscMenuItem = new System.Windows.Forms.MenuItem();
+            this.ContrNameAscMenuItem = new System.Windows.Forms.MenuItem();
+            this.buttonBack = new ObmeMex.Helpers.ButtonImg();
+            this.buttonNext = new ObmeMex.Helpers.ButtonImg();
+            this.label1 = new System.Windows.Forms.Label();
+            this.SendAndAcceptButton = new ObmeMex.Helpers.ButtonImg();
+            this.SuspendLayout();
+            // 
+            // listViewHeaders
+            // 
+            this.listViewHeaders.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+                        | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right));
+            this.listViewHeaders.CheckBoxes = true;
+            this.listViewHeaders.ContextMenu = this.SortContextMenu;
+            this.listViewHeaders.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+            this.listViewHeaders.FullRowSelect = true;
+            this.listViewHeaders.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
+            this.listViewHeaders.Location = new System.Drawing.Point(3, 55);
+            this.listViewHeaders.Name = "listViewHeaders";
+            this.listViewHeaders.Size = new System.Drawing.Size(234, 176);
+            this.listViewHeaders.TabIndex = 0;
+            this.listViewHeaders.View = System.Windows.Forms.View.Details;
+            // 
+            // SortContextMenu
+            // 
+            this.SortContextMenu.MenuItems.Add(this.WithoutSortMenuItem);
+            this.SortContextMenu.MenuItems.Add(this.InvNumAscMenuItem);
+            this.SortContextMenu.MenuItems.Add(this.DateAscMenuItem);
+            this.SortContextMenu.MenuItems.Add(this.ContrNameAscMenuItem);
+            // 
+            // WithoutSortMenuItem
+            // 
+            this.WithoutSortMenuItem.Text = "Без сортировки";
+            // 
+            // InvNumAscMenuItem
+            // 
+            this.InvNumAscMenuItem.Text = "По номеру накладной";
+            // 
+            // DateAscMenuItem
+            // 
+            this.DateAscMenuItem.Text = "По дате накладной";
+            // 
+            // ContrNameAscMenuItem
+            // 
+            this.ContrNameAscMenuItem.Text = "По наим. поставщика";
+            // 
+            // buttonBack
+            // 
+            this.buttonBack.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.buttonBack.ButtonTextTop = "Назад";
+            this.buttonBack.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
+            this.buttonBack.Location = new System.Drawing.Point(3, 270);
+            this.buttonBack.Name = "buttonBack";
+            this.buttonBack.Size = new System.Drawing.Size(110, 27);
+            this.buttonBack.TabIndex = 1;
+            this.buttonBack.TextColorClicked = System.Drawing.Color.White;
+            this.buttonBack.TextColorDefault = System.Drawing.Color.Black;
+            this.buttonBack.TextColorFocused = System.Drawing.Color.Black;
+            // 
+            // buttonNext
+            // 
+            this.buttonNext.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonNext.ButtonTextTop = "Передать";
+            this.buttonNext.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
+            this.buttonNext.Location = new System.Drawing.Point(127, 270);
+            this.buttonNext.Name = "buttonNext";
+            this.buttonNext.Size = new System.Drawing.Size(110, 27);
+            this.buttonNext.TabIndex = 2;
+            this.buttonNext.TextColorClicked = System.Drawing.Color.White;
+            this.buttonNext.TextColorDefault = System.Drawing.Color.Black;
+            this.buttonNext.TextColorFocused = System.Drawing.Color.Black;
+            // 
+            // label1
+            // 
+            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.label1.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+            this.label1.Location = new System.Drawing.Point(3, 6);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(234, 45);
+            this.label1.Text = "Выберите заказы для передачи:";
+            // 
+            // SendAndAcceptButton
+            // 
+            this.SendAndAcceptButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.SendAndAcceptButton.ButtonTextBottom = "провести";
+            this.SendAndAcceptButton.ButtonTextTop = "Передать и";
+            this.SendAndAcceptButton.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
+            this.SendAndAcceptButton.Location = new System.Drawing.Point(127, 237);
+            this.SendAndAcceptButton.Name = "SendAndAcceptButton";
+            this.SendAndAcceptButton.Size = new System.Drawing.Size(110, 27);
+            this.SendAndAcceptButton.TabIndex = 3;
+            this.SendAndAcceptButton.TextColorClicked = System.Drawing.Color.White;
+            this.SendAndAcceptButton.TextColorDefault = System.Drawing.Color.Black;
+            this.SendAndAcceptButton.TextColorFocused = System.Drawing.Color.Black;
+            // 
+            // PageOrderTransmit
+            // 
+            this.BackColor = System.Drawing.SystemColors.Window;
+            this.Controls.Add(this.SendAndAcceptButton);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.listViewHeaders);
+            this.Controls.Add(this.buttonBack);
+            this.Controls.Add(this.buttonNext);
+            this.Name = "PageOrderTransmit";
+            this.Size = new System.Drawing.Size(240, 300);
+            this.ResumeLayout(false);
+
+        }
+
+        public event EventHandler BackEvent;
+        public event EventHandler NextEvent;
+
+        private void OnBackEvent()
+        {
+            EventHandler handler = BackEvent;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        private void OnNextEvent()
+        {
+            EventHandler handler = NextEvent;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler SendAndAcceptEvent;
+
+        private void OnSendAndAcceptEvent()
+        {
+            EventHandler handler = SendAndAcceptEvent;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler<OrderSortEventArgs> SortEvent;
+
+        private void OnSortEvent(OrderSortEventArgs e)
+        {
+            EventHandler<OrderSortEventArgs> handler = SortEvent;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        void IView.Hide()
+        {
+            Hide();
+        }
+
+        object IView.Invoke(Delegate @delegate)
+        {
+            return Invoke(@delegate);
+        }
+
+        object IView.Invoke(Delegate @delegate, params object[] objArray)
+        {
+            return Invoke(@delegate, objArray);
+        }
+
+        void IView.Show()
+        {
+            Show();
+        }
+
+        public void SetFocus()
+        {
+            buttonNext.Focus();
+        }
+
+        public void SetFontSize(float titleFontSize, float regularFontSize, float smallFontSize)
+        {
+            label1.SetFont(regularFontSize);
+            listViewHeaders.SetFont(regularFontSize);
+            buttonBack.SetFont(smallFontSize);
+            buttonNext.SetFont(smallFontSize);
+            SendAndAcceptButton.SetFont(smallFontSize);
+        }
+
+        public void SetHeaders(System.Collections.Generic.IEnumerable<Order> orders)
+        {
+            listViewHeaders.Items.Clear();
+            foreach (var order in orders)
+            {
+                var listViewItem = new ListViewItem
+                                   {
+                                       Checked = true,
+                                       Text = order.Description,
+                                       Tag = order,
+                                   };
+                listViewHeaders.Items.Add(listViewItem);
+            }
+        }
+
+        private void SetImages()
+        {
+            buttonBack.SetBigImages();
+            buttonNext.SetBigImages();
+            SendAndAcceptButton.SetBigImages();
+        }
+
+        public void SetSize(int width, int height)
+        {
+            Width = width;
+            Height = height;
+        }
+
+        public void SetSortView(OrderSortOrderObject sortObject, OrderSortOrderParam sortParam, SortOrder sortOrder)
+        {
+            WithoutSortMenuItem.Checked = false;
+            InvNumAscMenuItem.Checked = false;
+            DateAscMenuItem.Checked = false;
+            ContrNameAscMenuItem.Checked = false;
+
+            if (sortObject != OrderSortOrderObject.None)
+            {
+                return;
+            }
+
+            switch (sortParam)
+            {
+                case OrderSortOrderParam.None:
+                    WithoutSortMenuItem.Checked = true;
+                    break;
+                case OrderSortOrderParam.DocNum:
+                    InvNumAscMenuItem.Checked = true;
+                    break;
+                case OrderSortOrderParam.DocDate:
+                    DateAscMenuItem.Checked = true;
+                    break;
+                case OrderSortOrderParam.ContrName:
+                    ContrNameAscMenuItem.Checked = true;
+                    break;
+            }
+        }
+    }
+}

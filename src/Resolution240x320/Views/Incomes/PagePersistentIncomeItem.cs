@@ -1,0 +1,1138 @@
+using System;
+using System.Windows.Forms;
+using ObmeMex.Domain;
+using ObmeMex.Domain.Data.Incomes;
+using ObmeMex.Dtos.Conversion;
+using ObmeMex.Helpers;
+using ObmeMex.Ui.Logic;
+using ObmeMex.Ui.Logic.Abstract;
+using ObmeMex.Ui.Logic.Views;
+using ObmeMex.Ui.Logic.Views.Incomes;
+using ObmeMex.Views.Abstract;
+using Ambient=ObmeMex.Ambient;
+using System.Threading;
+using System.Drawing;
+using ObmeMex.Dtos;
+using System.ComponentModel;
+using ObmeMex.Extensions;
+
+namespace ObmeMex.Views.Resolution240x320.Incomes
+{
+    public class PagePersistentIncomeItem : UserControl, IPagePersistentIncomeItemView
+    {
+        private readonly DisplayNameHelper _displayNameHelper;
+        private TextBoxBehaviour _qtyTextBoxBehavior;
+        private TextBoxBehaviour _priceTextBoxBehavior;
+        private TextBoxBehaviour _sumTotalTextBoxBehavior;
+        private IncomeItem _currentIncomeItem;
+        public event EventHandler<EventArgs> BackEvent;
+        public event EventHandler<BarcodeEnteredEventArgs> BarcodeEntered;
+        public event EventHandler<EventArgs> ChooseVatEvent;
+
+        private DateTime _barcodeStartEnter;
+
+        private IContainer components;
+        private ButtonImg BackButton;
+        private ButtonImg SubstructButton;
+        private TextBox BarcodeTextBox;
+        private Label label1;
+        private Label label2;
+        private TextBox QtyTextBox;
+        private TextBox MultiplierTextbox;
+        private TextBox MultipliedQuantityTextbox;
+        private Label label3;
+        private Label label4;
+        private TextBox PriceTextbox;
+        private TextBox SumTotalTextbox;
+        private TextBox VatTextbox;
+        private Label PriceTotalLabel;
+        private Label VatLabel;
+        private TextBox AssortmentNameTextbox;
+        private Label PriceLabel;
+        private Label label8;
+        private Label AssortmentExtCodeLabel;
+        private Label label10;
+        private Label TotalQuantityLabel;
+        private ButtonImg ChooseVatButton;
+        private BindingSource ItemBindingSource;
+        private Label PositionQuantityLabel;
+        private Label label5;
+        private Label BarcodeTitleLabel;
+        private Label BarcodeLabel;
+        private ButtonImg ReplaceButton;
+        private Label ExpectedPriceLabel;
+        private Panel displayNamePanel;
+        private RadioButton name4Rb;
+        private RadioButton name3Rb;
+        private RadioButton name2Rb;
+        private RadioButton nameRb;
+        private Label NeedQtyLabel;
+        private Label NeedQtyTitleLabel;
+        private BorderedPanel PriceBorderedPanel;
+
+        public string Barcode
+        {
+            get { return BarcodeLabel.Text; }
+            set { BarcodeLabel.Text = value; }
+        }
+
+        public decimal? Multiplier
+        {
+            get
+            {
+                decimal result;
+                return DataConversion.TryConvert(MultiplierTextbox.Text, out result) ? result : (decimal?) default(decimal?);
+            }
+        }
+
+        public decimal? Price
+        {
+            get
+            {
+                decimal result;
+                return DataConversion.TryConvert(_priceTextBoxBehavior.Text, out result) ? result : (decimal?)default(decimal?);
+            }
+        }
+
+        public decimal? Qty
+        {
+            get
+            {
+                decimal result;
+                return DataConversion.TryConvert(_qtyTextBoxBehavior.Text, out result) ? result : (decimal?)default(decimal?);
+            }
+        }
+
+        public decimal? Sum
+        {
+            get
+            {
+                decimal result;
+                return DataConversion.TryConvert(_sumTotalTextBoxBehavior.Text, out result) ? result : (decimal?)default(decimal?);
+            }
+        }
+
+        public decimal? SumQty
+        {
+            get
+            {
+                decimal result;
+                return DataConversion.TryConvert(MultipliedQuantityTextbox.Text, out result) ? result : default(decimal?);
+            }
+        }
+
+        public decimal Vat
+        {
+            get
+            {
+                decimal result;
+                return DataConversion.TryConvert(VatTextbox.Text, out result) ? result : 0;
+            }
+        }
+
+        public PagePersistentIncomeItem()
+        {
+
+            InitializeComponent();
+            var textBoxBehaviourFactory =
+                ContainerKernel.GetContainer<IUiLogicContainer>().ResolveTextBoxBehaviourFactory();
+
+            _qtyTextBoxBehavior = textBoxBehaviourFactory.Create(QtyTextBox);
+            _priceTextBoxBehavior = textBoxBehaviourFactory.Create(PriceTextbox);
+            _sumTotalTextBoxBehavior = textBoxBehaviourFactory.Create(SumTotalTextbox);
+            _barcodeStartEnter = Ambient.TimeProvider.Current.Now;
+            BindEvents();
+            Visible = false;
+            SetImages();
+            PriceBorderedPanel.BorderWidth = 2;
+
+
+            var itemType = typeof(IncomeItem);
+            var textBoxType = typeof(TextBox);
+            _displayNameHelper = new DisplayNameHelper(
+                this, 
+                nameRb, name2Rb, name3Rb,
+                itemType.GetProperty("AssortmentName"),
+                itemType.GetProperty("AssortmentName2"),
+                itemType.GetProperty("AssortmentName3"),
+                AssortmentNameTextbox, textBoxType.GetProperty("Text"));
+            _displayNameHelper.Add4Param(name4Rb, itemType.GetProperty("veDateBirth"));
+
+
+
+            _focusQtyNormally = false;
+        }
+
+        private void BindControls()
+        {
+            VatTextbox.DataBindings.Add("Text", ItemBindingSource, "VatFact", true,
+                                         DataSourceUpdateMode.OnPropertyChanged);
+
+            AssortmentExtCodeLabel.DataBindings.Add("Text", ItemBindingSource, "AssortmentExtCode", true,
+                                                    DataSourceUpdateMode.Never);
+        }
+
+        private void BindEvents()
+        {
+            //обработка нажатия кнопки «назад» (нажатие может произойти с клавиатуры или с помощью мышки)
+            BackButton.Click += (s, e) => OnBackEvent();
+            //поставленно ли выделение; обработка клавишы Enter в тексбоксе ШК "Найти номенклатуру по ШК или коду" (нажатие может произойти с клавиатуры или с помощью мышки)
+            BarcodeTextBox.KeyUp += (s, e) =>
+                                        {
+                                            if (string.IsNullOrEmpty(BarcodeTextBox.Text) || BarcodeTextBox.Text.Length == 1)
+                                                _barcodeStartEnter = Ambient.TimeProvider.Current.Now;
+
+                                            if (e.KeyCode == Keys.Enter)
+                                            {
+                                                if (string.IsNullOrEmpty(BarcodeTextBox.Text))
+                                                {
+                                                    FocusOnQty();
+                                                    return;
+                                                }
+                                                var eventArgs = new BarcodeEnteredEventArgs(Ambient.TimeProvider.Current.Now - _barcodeStartEnter, BarcodeTextBox.Text);
+                                                _barcodeStartEnter = Ambient.TimeProvider.Current.Now;
+                                                OnBarcodeEntered(eventArgs);
+                                            }
+                                        }; 
+            //обработка нажатия кнопки «вычесть» (нажатие может произойти с клавиатуры или с помощью мышки)
+            SubstructButton.Click += (s, e) => OnSubstructEvent();
+            //обработка нажатия кнопки «заменить» (нажатие может произойти с клавиатуры или с помощью мышки)
+            ReplaceButton.Click += (s, e) => OnReplaceEvent();
+            //обработка нажатия кнопки выбора ставки налога на добавленную стоимость
+            ChooseVatButton.Click += (s, e) => OnChooseVatEvent();
+
+
+            PriceTextbox.KeyUp += (s, e) =>
+                {
+                    if (e.KeyCode != Keys.Enter)
+                        return;
+
+                    if (!SumTotalTextbox.ReadOnly)
+                        FocusOnSumm();
+                    else
+                        FocusOnSearchField();
+                };
+
+            QtyTextBox.KeyUp += (s, e) =>
+                {
+                    if (e.KeyCode != Keys.Enter)
+                        return;
+
+                    if (!PriceTextbox.ReadOnly)
+                        FocusOnPrice();
+                    else if (!SumTotalTextbox.ReadOnly)
+                        FocusOnSumm();
+                    else
+                       FocusOnSearchField();
+                };
+
+            QtyTextBox.GotFocus += (s, e) =>
+                {
+                    if (_focusQtyNormally) return;
+
+                    ThreadPool.QueueUserWorkItem(state =>
+                        {
+                            //задержка нужна из-за того, что почему-то срабатывает дополнительный GetFocus на первом поле после выбора позиции из списка
+                            Thread.Sleep(250);
+                            QtyTextBox.InvokeIfRequired(() => QtyTextBox.SelectAll());
+                        });
+                };
+
+            //после нажатия ввода в поле суммы - поиск номенклатуры по ШК
+            SumTotalTextbox.KeyUp += (s, e) =>
+                                     {
+                                         if (e.KeyCode != Keys.Enter)
+                                             return;
+
+                                         FocusOnSearchField();
+                                     };
+            
+            BarcodeTextBox.GotFocus += (s, e) => _barcodeStartEnter = Ambient.TimeProvider.Current.Now;
+
+            _priceTextBoxBehavior.TextChanged += PriceTextBoxBehaviorTextChanged;
+            _priceTextBoxBehavior.Barcode += SuspectedBarcode;
+            _qtyTextBoxBehavior.TextChanged += QtyTextBoxBehaviorTextChanged;
+            _qtyTextBoxBehavior.Barcode += SuspectedBarcode;
+            _sumTotalTextBoxBehavior.TextChanged += SumTotalTextBoxBehaviorTextChanged;
+            _sumTotalTextBoxBehavior.Barcode += SuspectedBarcode;
+        }
+
+
+        #region Clearing controls
+
+        private void ClearControls()
+        {
+            BarcodeTextBox.Text = string.Empty;
+            _qtyTextBoxBehavior.Text = string.Empty;
+            MultiplierTextbox.Text = string.Empty;
+            MultipliedQuantityTextbox.Text = string.Empty;
+            _priceTextBoxBehavior.Text = string.Empty;
+            _sumTotalTextBoxBehavior.Text = string.Empty;
+            VatTextbox.Text = string.Empty;
+            AssortmentNameTextbox.Text = string.Empty;
+            AssortmentExtCodeLabel.Text = string.Empty;
+            BarcodeLabel.Text = string.Empty;
+            PositionQuantityLabel.Text = string.Empty;
+            TotalQuantityLabel.Text = string.Empty;
+            
+        }
+
+        #endregion
+
+        public void ClearSearchField()
+        {
+            BarcodeTextBox.Text = string.Empty;
+        }
+
+        public void ClearView()
+        {
+            UnBindControls();
+            ClearControls();
+            _currentIncomeItem = null;
+            ItemBindingSource.DataSource = null;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+
+            if (_priceTextBoxBehavior != null)
+            {
+                _priceTextBoxBehavior.TextChanged -= PriceTextBoxBehaviorTextChanged;
+                _priceTextBoxBehavior.Barcode -= SuspectedBarcode;
+                _priceTextBoxBehavior.Dispose();
+                _priceTextBoxBehavior = null;
+            }
+
+            if (_qtyTextBoxBehavior != null)
+            {
+                _qtyTextBoxBehavior.TextChanged -= QtyTextBoxBehaviorTextChanged;
+                _qtyTextBoxBehavior.Barcode -= SuspectedBarcode;
+                _qtyTextBoxBehavior.Dispose();
+                _qtyTextBoxBehavior = null;
+            }
+
+            if (_sumTotalTextBoxBehavior != null)
+            {
+                _sumTotalTextBoxBehavior.TextChanged -= SumTotalTextBoxBehaviorTextChanged;
+                _sumTotalTextBoxBehavior.Barcode -= SuspectedBarcode;
+                _sumTotalTextBoxBehavior.Dispose();
+                _sumTotalTextBoxBehavior = null;
+            }
+           
+            base.Dispose(disposing);
+        }
+
+        public void FocusOnPrice()
+        {
+            PriceTextbox.Focus();
+            PriceTextbox.SelectAll();
+        }
+
+        private bool _focusQtyNormally;
+
+        public void FocusOnQty()
+        {
+            try
+            {
+                _focusQtyNormally = true;
+                QtyTextBox.Focus();
+                QtyTextBox.SelectAll();
+            }
+            finally
+            {
+                _focusQtyNormally = false;
+            }
+        }
+
+        public void FocusOnSearchField()
+        {
+            BarcodeTextBox.Focus();
+            BarcodeTextBox.SelectAll();
+        }
+
+        public void FocusOnSubstruction()
+        {
+            SubstructButton.Focus();
+        }
+
+        public void FocusOnSumm()
+        {
+            SumTotalTextbox.Focus();
+            SumTotalTextbox.SelectAll();
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.BarcodeTextBox = new System.Windows.Forms.TextBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.QtyTextBox = new System.Windows.Forms.TextBox();
+            this.MultiplierTextbox = new System.Windows.Forms.TextBox();
+            this.MultipliedQuantityTextbox = new System.Windows.Forms.TextBox();
+            this.label3 = new System.Windows.Forms.Label();
+            this.label4 = new System.Windows.Forms.Label();
+            this.PriceTextbox = new System.Windows.Forms.TextBox();
+            this.SumTotalTextbox = new System.Windows.Forms.TextBox();
+            this.VatTextbox = new System.Windows.Forms.TextBox();
+            this.PriceTotalLabel = new System.Windows.Forms.Label();
+            this.VatLabel = new System.Windows.Forms.Label();
+            this.AssortmentNameTextbox = new System.Windows.Forms.TextBox();
+            this.PriceLabel = new System.Windows.Forms.Label();
+            this.label8 = new System.Windows.Forms.Label();
+            this.AssortmentExtCodeLabel = new System.Windows.Forms.Label();
+            this.label10 = new System.Windows.Forms.Label();
+            this.TotalQuantityLabel = new System.Windows.Forms.Label();
+            this.ChooseVatButton = new ObmeMex.Helpers.ButtonImg();
+            this.ItemBindingSource = new System.Windows.Forms.BindingSource(this.components);
+            this.PositionQuantityLabel = new System.Windows.Forms.Label();
+            this.label5 = new System.Windows.Forms.Label();
+            this.BarcodeTitleLabel = new System.Windows.Forms.Label();
+            this.BarcodeLabel = new System.Windows.Forms.Label();
+            this.ReplaceButton = new ObmeMex.Helpers.ButtonImg();
+            this.ExpectedPriceLabel = new System.Windows.Forms.Label();
+            this.displayNamePanel = new System.Windows.Forms.Panel();
+            this.name4Rb = new System.Windows.Forms.RadioButton();
+            this.name3Rb = new System.Windows.Forms.RadioButton();
+            this.name2Rb = new System.Windows.Forms.RadioButton();
+            this.nameRb = new System.Windows.Forms.RadioButton();
+            this.NeedQtyLabel = new System.Windows.Forms.Label();
+            this.NeedQtyTitleLabel = new System.Windows.Forms.Label();
+            this.PriceBorderedPanel = new ObmeMex.Helpers.BorderedPanel();
+            this.BackButton = new ObmeMex.Helpers.ButtonImg();
+            this.SubstructButton = new ObmeMex.Helpers.ButtonImg();
+            this.displayNamePanel.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.ItemBindingSource)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // BarcodeTextBox
+            // 
+            this.BarcodeTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.BarcodeTextBox.Font = new System.Drawing.Font("Tahoma", 14F, System.Drawing.FontStyle.Regular);
+            this.BarcodeTextBox.Location = new System.Drawing.Point(65, 7);
+            this.BarcodeTextBox.Name = "BarcodeTextBox";
+            this.BarcodeTextBox.Size = new System.Drawing.Size(173, 29);
+            this.BarcodeTextBox.TabIndex = 0;
+            // 
+            // label1
+            // 
+            this.label1.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.label1.Location = new System.Drawing.Point(4, 12);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(60, 20);
+            this.label1.Text = "ШК/ЛК:";
+            // 
+            // label2
+            // 
+            this.label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.label2.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+            this.label2.Location = new System.Drawing.Point(1, 41);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(60, 20);
+            this.label2.Text = "К-во:";
+            // 
+            // QtyTextBox
+            // 
+            this.QtyTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.QtyTextBox.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+            this.QtyTextBox.Location = new System.Drawing.Point(46, 38);
+            this.QtyTextBox.Name = "QtyTextBox";
+            this.QtyTextBox.Size = new System.Drawing.Size(52, 26);
+            this.QtyTextBox.TabIndex = 2;
+            // 
+            // MultiplierTextbox
+            // 
+            this.MultiplierTextbox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.MultiplierTextbox.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+            this.MultiplierTextbox.Location = new System.Drawing.Point(118, 38);
+            this.MultiplierTextbox.Name = "MultiplierTextbox";
+            this.MultiplierTextbox.ReadOnly = true;
+            this.MultiplierTextbox.Size = new System.Drawing.Size(52, 26);
+            this.MultiplierTextbox.TabIndex = 6;
+            // 
+            // MultipliedQuantityTextbox
+            // 
+            this.MultipliedQuantityTextbox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.MultipliedQuantityTextbox.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
+            this.MultipliedQuantityTextbox.Location = new System.Drawing.Point(186, 38);
+            this.MultipliedQuantityTextbox.Name = "MultipliedQuantityTextbox";
+            this.MultipliedQuantityTextbox.ReadOnly = true;
+            this.MultipliedQuantityTextbox.Size = new System.Drawing.Size(52, 26);
+            this.MultipliedQuantityTextbox.TabIndex = 7;
+            // 
+            // label3
+            // 
+            this.label3.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
+            this.label3.Location = new System.Drawing.Point(100, 44);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(22, 20);
+            this.label3.Text = "*";
+            // 
+            // label4
+            // 
+            this.label4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.label4.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
+            this.label4.Location = new System.Drawing.Point(169, 40);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(22, 20);
+            this.label4.Text = "=";
+            // 
+            // PriceTextbox
+            // 
+            this.PriceTextbox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.PriceTextbox.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+            this.PriceTextbox.Location = new System.Drawing.Point(8, 88);
+            this.PriceTextbox.Name = "PriceTextbox";
+            this.PriceTextbox.Size = new System.Drawing.Size(64, 26);
+            this.PriceTextbox.TabIndex = 3;
+            // 
+            // SumTotalTextbox
+            // 
+            this.SumTotalTextbox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.SumTotalTextbox.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+            this.SumTotalTextbox.Location = new System.Drawing.Point(81, 88);
+            this.SumTotalTextbox.Name = "SumTotalTextbox";
+            this.SumTotalTextbox.Size = new System.Drawing.Size(64, 26);
+            this.SumTotalTextbox.TabIndex = 4;
+            // 
+            // VatTextbox
+            // 
+            this.VatTextbox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.VatTextbox.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+            this.VatTextbox.Location = new System.Drawing.Point(157, 88);
+            this.VatTextbox.Name = "VatTextbox";
+            this.VatTextbox.ReadOnly = true;
+            this.VatTextbox.Size = new System.Drawing.Size(48, 26);
+            this.VatTextbox.TabIndex = 8;
+            // 
+            // PriceTotalLabel
+            // 
+            this.PriceTotalLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.PriceTotalLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.PriceTotalLabel.Location = new System.Drawing.Point(82, 65);
+            this.PriceTotalLabel.Name = "PriceTotalLabel";
+            this.PriceTotalLabel.Size = new System.Drawing.Size(63, 20);
+            this.PriceTotalLabel.Text = "Сумма:";
+            // 
+            // VatLabel
+            // 
+            this.VatLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.VatLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.VatLabel.Location = new System.Drawing.Point(157, 65);
+            this.VatLabel.Name = "VatLabel";
+            this.VatLabel.Size = new System.Drawing.Size(59, 20);
+            this.VatLabel.Text = "НДС:";
+            // 
+            // AssortmentNameTextbox
+            // 
+            this.AssortmentNameTextbox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.AssortmentNameTextbox.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+            this.AssortmentNameTextbox.Location = new System.Drawing.Point(4, 140);
+            this.AssortmentNameTextbox.Multiline = true;
+            this.AssortmentNameTextbox.Name = "AssortmentNameTextbox";
+            this.AssortmentNameTextbox.ReadOnly = true;
+            this.AssortmentNameTextbox.ScrollBars = ScrollBars.Vertical;
+            this.AssortmentNameTextbox.Size = new System.Drawing.Size(194, 59);
+            this.AssortmentNameTextbox.TabIndex = 5;
+            this.AssortmentNameTextbox.TabStop = false;
+            // 
+            // PriceLabel
+            // 
+            this.PriceLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.PriceLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.PriceLabel.Location = new System.Drawing.Point(8, 65);
+            this.PriceLabel.Name = "PriceLabel";
+            this.PriceLabel.Size = new System.Drawing.Size(56, 20);
+            this.PriceLabel.Text = "Цена:";
+            // 
+            // label8
+            // 
+            this.label8.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.label8.Location = new System.Drawing.Point(76, 117);
+            this.label8.Name = "label8";
+            this.label8.Size = new System.Drawing.Size(57, 20);
+            this.label8.Text = "Код:";
+            // 
+            // AssortmentExtCodeLabel
+            // 
+            this.AssortmentExtCodeLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.AssortmentExtCodeLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.AssortmentExtCodeLabel.ForeColor = System.Drawing.Color.Blue;
+            this.AssortmentExtCodeLabel.Location = new System.Drawing.Point(124, 117);
+            this.AssortmentExtCodeLabel.Name = "AssortmentExtCodeLabel";
+            this.AssortmentExtCodeLabel.Size = new System.Drawing.Size(52, 20);
+            this.AssortmentExtCodeLabel.Text = "...";
+            // 
+            // label10
+            // 
+            this.label10.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.label10.Location = new System.Drawing.Point(1, 223);
+            this.label10.Name = "label10";
+            this.label10.Size = new System.Drawing.Size(57, 20);
+            this.label10.Text = "Всего:";
+            // 
+            // TotalQuantityLabel
+            // 
+            this.TotalQuantityLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.TotalQuantityLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.TotalQuantityLabel.ForeColor = System.Drawing.Color.Blue;
+            this.TotalQuantityLabel.Location = new System.Drawing.Point(49, 223);
+            this.TotalQuantityLabel.Name = "TotalQuantityLabel";
+            this.TotalQuantityLabel.Size = new System.Drawing.Size(82, 20);
+            this.TotalQuantityLabel.Text = "...";
+            // 
+            // ChooseVatButton
+            // 
+            this.ChooseVatButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.ChooseVatButton.ButtonTextTop = "%";
+            this.ChooseVatButton.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+            this.ChooseVatButton.Location = new System.Drawing.Point(210, 88);
+            this.ChooseVatButton.Name = "ChooseVatButton";
+            this.ChooseVatButton.Size = new System.Drawing.Size(27, 27);
+            this.ChooseVatButton.TabIndex = 10;
+            this.ChooseVatButton.TextColorClicked = System.Drawing.Color.White;
+            this.ChooseVatButton.TextColorDefault = System.Drawing.Color.Black;
+            this.ChooseVatButton.TextColorFocused = System.Drawing.Color.Black;
+            // 
+            // PositionQuantityLabel
+            // 
+            this.PositionQuantityLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.PositionQuantityLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.PositionQuantityLabel.ForeColor = System.Drawing.Color.Blue;
+            this.PositionQuantityLabel.Location = new System.Drawing.Point(49, 203);
+            this.PositionQuantityLabel.Name = "PositionQuantityLabel";
+            this.PositionQuantityLabel.Size = new System.Drawing.Size(82, 20);
+            this.PositionQuantityLabel.Text = "...";
+            // 
+            // label5
+            // 
+            this.label5.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.label5.Location = new System.Drawing.Point(1, 203);
+            this.label5.Name = "label5";
+            this.label5.Size = new System.Drawing.Size(57, 20);
+            this.label5.Text = "Поз.:";
+            // 
+            // BarcodeTitleLabel
+            // 
+            this.BarcodeTitleLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.BarcodeTitleLabel.Location = new System.Drawing.Point(107, 202);
+            this.BarcodeTitleLabel.Name = "BarcodeTitleLabel";
+            this.BarcodeTitleLabel.Size = new System.Drawing.Size(57, 20);
+            this.BarcodeTitleLabel.Text = "ШК:";
+            // 
+            // BarcodeLabel
+            // 
+            this.BarcodeLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.BarcodeLabel.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
+            this.BarcodeLabel.ForeColor = System.Drawing.Color.Blue;
+            this.BarcodeLabel.Location = new System.Drawing.Point(137, 203);
+            this.BarcodeLabel.Name = "BarcodeLabel";
+            this.BarcodeLabel.Size = new System.Drawing.Size(106, 20);
+            this.BarcodeLabel.Text = "0123456789012";
+            // 
+            // ReplaceButton
+            // 
+            this.ReplaceButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.ReplaceButton.ButtonTextTop = "Заменить";
+            this.ReplaceButton.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
+            this.ReplaceButton.Location = new System.Drawing.Point(127, 237);
+            this.ReplaceButton.Name = "ReplaceButton";
+            this.ReplaceButton.Size = new System.Drawing.Size(110, 27);
+            this.ReplaceButton.TabIndex = 30;
+            this.ReplaceButton.TextColorClicked = System.Drawing.Color.White;
+            this.ReplaceButton.TextColorDefault = System.Drawing.Color.Black;
+            this.ReplaceButton.TextColorFocused = System.Drawing.Color.Black;
+            // 
+            // ExpectedPriceLabel
+            // 
+            this.ExpectedPriceLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.ExpectedPriceLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.ExpectedPriceLabel.ForeColor = System.Drawing.Color.Blue;
+            this.ExpectedPriceLabel.Location = new System.Drawing.Point(8, 117);
+            this.ExpectedPriceLabel.Name = "ExpectedPriceLabel";
+            this.ExpectedPriceLabel.Size = new System.Drawing.Size(62, 20);
+            this.ExpectedPriceLabel.Text = "...";
+            this.ExpectedPriceLabel.TextAlign = ContentAlignment.TopRight;
+            // 
+            // displayNamePanel
+            // 
+            this.displayNamePanel.Controls.Add(this.name4Rb);
+            this.displayNamePanel.Controls.Add(this.name3Rb);
+            this.displayNamePanel.Controls.Add(this.name2Rb);
+            this.displayNamePanel.Controls.Add(this.nameRb);
+            this.displayNamePanel.Location = new System.Drawing.Point(200, 132);
+            this.displayNamePanel.Name = "displayNamePanel";
+            this.displayNamePanel.Size = new System.Drawing.Size(40, 68);
+            // 
+            // name4Rb
+            // 
+            this.name4Rb.Location = new System.Drawing.Point(0, 50);
+            this.name4Rb.Name = "name4Rb";
+            this.name4Rb.Size = new System.Drawing.Size(46, 20);
+            this.name4Rb.TabIndex = 3;
+            this.name4Rb.TabStop = false;
+            this.name4Rb.Text = "ДП";
+            // 
+            // name3Rb
+            // 
+            this.name3Rb.Location = new System.Drawing.Point(0, 33);
+            this.name3Rb.Name = "name3Rb";
+            this.name3Rb.Size = new System.Drawing.Size(46, 20);
+            this.name3Rb.TabIndex = 2;
+            this.name3Rb.TabStop = false;
+            this.name3Rb.Text = "Ц2";
+            // 
+            // name2Rb
+            // 
+            this.name2Rb.Location = new System.Drawing.Point(0, 16);
+            this.name2Rb.Name = "name2Rb";
+            this.name2Rb.Size = new System.Drawing.Size(46, 20);
+            this.name2Rb.TabIndex = 1;
+            this.name2Rb.TabStop = false;
+            this.name2Rb.Text = "Ц1";
+            // 
+            // nameRb
+            // 
+            this.nameRb.Checked = true;
+            this.nameRb.Location = new System.Drawing.Point(0, -1);
+            this.nameRb.Name = "nameRb";
+            this.nameRb.Size = new System.Drawing.Size(46, 20);
+            this.nameRb.TabIndex = 0;
+            this.nameRb.TabStop = false;
+            this.nameRb.Text = "Н";
+            // 
+            // NeedQtyLabel
+            // 
+            this.NeedQtyLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.NeedQtyLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.NeedQtyLabel.ForeColor = System.Drawing.Color.Blue;
+            this.NeedQtyLabel.Location = new System.Drawing.Point(49, 243);
+            this.NeedQtyLabel.Name = "NeedQtyLabel";
+            this.NeedQtyLabel.Size = new System.Drawing.Size(82, 20);
+            this.NeedQtyLabel.Text = "...";
+            // 
+            // NeedQtyTitleLabel
+            // 
+            this.NeedQtyTitleLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.NeedQtyTitleLabel.Location = new System.Drawing.Point(1, 243);
+            this.NeedQtyTitleLabel.Name = "NeedQtyTitleLabel";
+            this.NeedQtyTitleLabel.Size = new System.Drawing.Size(57, 20);
+            this.NeedQtyTitleLabel.Text = "План:";
+            // 
+            // PriceBorderedPanel
+            // 
+            this.PriceBorderedPanel.BorderColor = System.Drawing.Color.Black;
+            this.PriceBorderedPanel.BorderWidth = 2;
+            this.PriceBorderedPanel.Location = new System.Drawing.Point(5, 85);
+            this.PriceBorderedPanel.Name = "PriceBorderedPanel";
+            this.PriceBorderedPanel.Size = new System.Drawing.Size(70, 32);
+            // 
+            // BackButton
+            // 
+            this.BackButton.ButtonTextTop = "Назад";
+            this.BackButton.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
+            this.BackButton.Location = new System.Drawing.Point(3, 270);
+            this.BackButton.Name = "BackButton";
+            this.BackButton.Size = new System.Drawing.Size(110, 27);
+            this.BackButton.TabIndex = 11;
+            this.BackButton.TextColorClicked = System.Drawing.Color.White;
+            this.BackButton.TextColorDefault = System.Drawing.Color.Black;
+            this.BackButton.TextColorFocused = System.Drawing.Color.Black;
+            // 
+            // SubstructButton
+            // 
+            this.SubstructButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.SubstructButton.ButtonTextTop = "Вычесть";
+            this.SubstructButton.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
+            this.SubstructButton.Location = new System.Drawing.Point(127, 270);
+            this.SubstructButton.Name = "SubstructButton";
+            this.SubstructButton.Size = new System.Drawing.Size(110, 27);
+            this.SubstructButton.TabIndex = 1;
+            this.SubstructButton.TextColorClicked = System.Drawing.Color.White;
+            this.SubstructButton.TextColorDefault = System.Drawing.Color.Black;
+            this.SubstructButton.TextColorFocused = System.Drawing.Color.Black;
+            // 
+            // ItemBindingSource
+            // 
+            this.ItemBindingSource.DataSource = typeof(ObmeMex.Domain.Data.Incomes.IncomeItem);
+            // 
+            // PagePersistentIncomeItem
+            // 
+            this.BackColor = System.Drawing.SystemColors.Window;
+            this.Controls.Add(this.PriceTextbox);
+            this.Controls.Add(this.PriceBorderedPanel);
+            this.Controls.Add(this.displayNamePanel);
+            this.Controls.Add(this.ExpectedPriceLabel);
+            this.Controls.Add(this.ReplaceButton);
+            this.Controls.Add(this.BarcodeLabel);
+            this.Controls.Add(this.BarcodeTitleLabel);
+            this.Controls.Add(this.PositionQuantityLabel);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.ChooseVatButton);
+            this.Controls.Add(this.TotalQuantityLabel);
+            this.Controls.Add(this.label10);
+            this.Controls.Add(this.AssortmentExtCodeLabel);
+            this.Controls.Add(this.label8);
+            this.Controls.Add(this.PriceLabel);
+            this.Controls.Add(this.AssortmentNameTextbox);
+            this.Controls.Add(this.VatLabel);
+            this.Controls.Add(this.PriceTotalLabel);
+            this.Controls.Add(this.VatTextbox);
+            this.Controls.Add(this.SumTotalTextbox);
+            this.Controls.Add(this.MultipliedQuantityTextbox);
+            this.Controls.Add(this.MultiplierTextbox);
+            this.Controls.Add(this.QtyTextBox);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.BackButton);
+            this.Controls.Add(this.SubstructButton);
+            this.Controls.Add(this.BarcodeTextBox);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.NeedQtyLabel);
+            this.Controls.Add(this.NeedQtyTitleLabel);
+            this.Name = "PagePersistentIncomeItem";
+            this.Size = new System.Drawing.Size(240, 300);
+            this.displayNamePanel.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.ItemBindingSource)).EndInit();
+            this.ResumeLayout(false);
+        }
+
+        private void OnBackEvent()
+        {
+            var handler = BackEvent;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        private void OnBarcodeEntered(BarcodeEnteredEventArgs e)
+        {
+            if (e == null) throw new ArgumentNullException("e");
+
+            var handler = BarcodeEntered;
+            if (handler != null) handler(this, e);
+        }
+
+        private void OnChooseVatEvent()
+        {
+            var handler = ChooseVatEvent;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        public event EventHandler<EventArgs> PriceChanged;
+
+        private void OnPriceChanged()
+        {
+            var handler = PriceChanged;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        public event EventHandler<EventArgs> QtyChanged;
+
+        private void OnQtyChanged()
+        {
+            var handler = QtyChanged;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        public event EventHandler<EventArgs> Replace;
+
+        private void OnReplaceEvent()
+        {
+            var handler = Replace;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        public event EventHandler<EventArgs> Substruct;
+
+        private void OnSubstructEvent()
+        {
+            var handler = Substruct;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        public event EventHandler<EventArgs> SumChanged;
+
+        private void OnSumChanged()
+        {
+            var handler = SumChanged;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        private void PriceTextBoxBehaviorTextChanged(object sender, EventArgs e)
+        {
+            OnPriceChanged();
+        }
+
+        private void QtyTextBoxBehaviorTextChanged(object sender, EventArgs e)
+        {
+            OnQtyChanged();
+        }
+
+        void IView.Show()
+        {
+            base.Show();
+        }
+
+        void IView.Hide()
+        {
+            base.Hide();
+        }
+
+        public void SetExpectedPrice(decimal? price)
+        {
+            ExpectedPriceLabel.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:# ##0.00##}", price);
+        }
+
+        public void SetExpectedPriceBigger()
+        {
+            PriceBorderedPanel.HasBorder = true;
+            PriceBorderedPanel.BorderColor = Color.DarkGreen;
+        }
+
+        public void SetExpectedPriceEquals()
+        {
+            PriceBorderedPanel.HasBorder = false;
+        }
+
+        public void SetExpectedPriceSmaller()
+        {
+            PriceBorderedPanel.HasBorder = true;
+            PriceBorderedPanel.BorderColor = Color.Red;
+        }
+
+        public void SetFocus()
+        {
+            FocusOnSearchField();
+        }
+
+        public void SetFontSize(float titleFontSize, float regularFontSize, float smallFontSize)
+        {
+            ControlHelper.SetFont(label1, regularFontSize);
+            ControlHelper.SetFont(label2, regularFontSize);
+            ControlHelper.SetFont(label3, regularFontSize);
+            ControlHelper.SetFont(label4, regularFontSize);
+            ControlHelper.SetFont(label5, regularFontSize);
+            ControlHelper.SetFont(BarcodeTitleLabel, regularFontSize);
+            ControlHelper.SetFont(PriceLabel, regularFontSize);
+            ControlHelper.SetFont(PriceTotalLabel, regularFontSize);
+            ControlHelper.SetFont(VatLabel, regularFontSize);
+            ControlHelper.SetFont(label8, regularFontSize);
+            ControlHelper.SetFont(label10, regularFontSize);
+            ControlHelper.SetFont(AssortmentExtCodeLabel, regularFontSize);
+            ControlHelper.SetFont(TotalQuantityLabel, regularFontSize);
+            ControlHelper.SetFont(PositionQuantityLabel, regularFontSize);
+
+            ControlHelper.SetFont(BarcodeTextBox, regularFontSize);
+            ControlHelper.SetFont(QtyTextBox, regularFontSize);
+            ControlHelper.SetFont(MultiplierTextbox, regularFontSize);
+            ControlHelper.SetFont(MultipliedQuantityTextbox, regularFontSize);
+            ControlHelper.SetFont(PriceTextbox, regularFontSize);
+            ControlHelper.SetFont(SumTotalTextbox, regularFontSize);
+            ControlHelper.SetFont(VatTextbox, regularFontSize);
+            ControlHelper.SetFont(AssortmentNameTextbox, regularFontSize);
+            ControlHelper.SetFont(ExpectedPriceLabel, regularFontSize);
+            ControlHelper.SetFont(NeedQtyLabel, regularFontSize);
+            ControlHelper.SetFont(NeedQtyTitleLabel, regularFontSize);
+
+            ControlHelper.SetFont(BarcodeLabel, smallFontSize);
+            ControlHelper.SetFont(ReplaceButton, smallFontSize);
+            ControlHelper.SetFont(ChooseVatButton, smallFontSize);
+            ControlHelper.SetFont(BackButton, smallFontSize);
+            ControlHelper.SetFont(SubstructButton, smallFontSize);
+            ControlHelper.SetFont(nameRb, smallFontSize);
+            ControlHelper.SetFont(name2Rb, smallFontSize);
+            ControlHelper.SetFont(name3Rb, smallFontSize);
+
+            PaintHelper.BorderSizeAdj(PriceTextbox, PriceBorderedPanel);
+        }
+
+        private void SetImages()
+        { 
+            ReplaceButton.SetBigImages();
+            ChooseVatButton.SetBigImages();
+            BackButton.SetBigImages();
+            SubstructButton.SetBigImages();
+        }
+
+        public void SetItem(IncomeItem incomeItem)
+        {
+            UnBindControls();
+            ClearControls();
+            _currentIncomeItem = incomeItem;
+            ItemBindingSource.DataSource = _currentIncomeItem;
+            if (_currentIncomeItem != null)
+            {
+                BindControls();
+            }
+
+            _displayNameHelper.SetItem(incomeItem);
+        }
+
+        public void SetMultiplier(decimal? multiplier)
+        {
+            MultiplierTextbox.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", multiplier);
+        }
+
+        public void SetPositionQty(decimal? qty)
+        {
+            PositionQuantityLabel.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", qty);
+        }
+
+        public void SetPositionQtyInvisible()
+        {
+            PositionQuantityLabel.Visible = false;
+            label5.Visible = false;
+        }
+
+        public void SetPositionQtyVisible()
+        {
+            PositionQuantityLabel.Visible = true;
+            label5.Visible = true;
+        }
+
+        public void SetPrice(decimal? price)
+        {
+            _priceTextBoxBehavior.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", price);
+        }
+
+        public void SetPriceDisabled()
+        {
+            PriceTextbox.ReadOnly = true;
+            SumTotalTextbox.ReadOnly = true;
+            VatTextbox.ReadOnly = true;
+            ChooseVatButton.Enabled = false;
+        }
+
+        public void SetPriceEnabled()
+        {
+            PriceTextbox.ReadOnly = false;
+            SumTotalTextbox.ReadOnly = false;
+            VatTextbox.ReadOnly = true;
+            ChooseVatButton.Enabled = true;
+        }
+
+        public void SetPriceInvisible()
+        {
+
+            PriceLabel.Visible = false;
+            PriceTotalLabel.Visible = false;
+            VatLabel.Visible = false;
+            PriceTextbox.Visible = false;
+            SumTotalTextbox.Visible = false;
+            VatTextbox.Visible = false;
+            ChooseVatButton.Visible = false;
+        }
+
+        public void SetPriceVisible()
+        {
+
+            PriceLabel.Visible = true;
+            PriceTotalLabel.Visible = true;
+            VatLabel.Visible = true;
+            PriceTextbox.Visible = true;
+            SumTotalTextbox.Visible = true;
+            VatTextbox.Visible = true;
+            ChooseVatButton.Visible = true;
+        }
+
+        public void SetQty(decimal? qty)
+        {
+            _qtyTextBoxBehavior.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", qty);
+        }
+
+        public void SetQtyNeed(decimal? price)
+        {
+            NeedQtyLabel.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:# ##0.00##}", price);
+        }
+
+        public void SetQtyWarningOff()
+        {
+            QtyTextBox.BackColor = Color.White;
+            QtyTextBox.ForeColor = Color.Black;
+        }
+
+        public void SetQtyWarningOn()
+        {
+            QtyTextBox.BackColor = Color.Black;
+            QtyTextBox.ForeColor = Color.White;
+        }
+
+        public void SetSize(int width, int height)
+        {
+            Width = width;
+            Height = height;
+        }
+
+        public void SetSumDisabled()
+        {
+            SumTotalTextbox.ReadOnly = true;
+        }
+
+        public void SetSumEnabled()
+        {
+            SumTotalTextbox.ReadOnly = false;
+        }
+
+        public void SetSumm(decimal? sum)
+        {
+            _sumTotalTextBoxBehavior.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", sum);
+        }
+
+        public void SetSummQty(decimal? qty)
+        {
+            MultipliedQuantityTextbox.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", qty);
+        }
+
+        public void SetTotalQty(decimal? qty)
+        {
+            TotalQuantityLabel.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", qty);
+        }
+
+        public void SetTotalQtyBigger()
+        {
+            TotalQuantityLabel.BackColor = Color.GreenYellow;
+        }
+
+        public void SetTotalQtyEquals()
+        {
+            TotalQuantityLabel.BackColor = BarcodeTextBox.BackColor;
+        }
+
+        public void SetTotalQtySmaller()
+        {
+            TotalQuantityLabel.BackColor = Color.OrangeRed;
+        }
+
+        public void SetVat(decimal vat)
+        {
+            VatTextbox.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", vat);
+        }
+
+        private void SumTotalTextBoxBehaviorTextChanged(object sender, EventArgs e)
+        {
+            OnSumChanged();
+        }
+
+        private void SuspectedBarcode(object sender, BarcodeEventArgs e)
+        {
+            OnBarcodeEntered(new BarcodeEnteredEventArgs(TimeSpan.FromSeconds(0), e.Barcode));
+        }
+
+        private void UnBindControls()
+        {
+            VatTextbox.DataBindings.Clear();
+            AssortmentExtCodeLabel.DataBindings.Clear();
+        }
+    }
+}

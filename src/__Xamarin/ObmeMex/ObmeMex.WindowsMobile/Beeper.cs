@@ -1,0 +1,31 @@
+using ObmeMex.Domain.Abstract;
+
+namespace ObmeMex
+{
+	public class Beeper : IBeeper
+	{
+
+		public Beeper()
+		{
+		}
+
+		#region IBeeper Members
+
+		public void ExclamationBeep()
+		{
+			NativeMethods.MessageBeep(0x30);
+		}
+
+		public void QuestionBeep()
+		{
+			NativeMethods.MessageBeep(0x20);
+		}
+
+		public void StopBeep()
+		{
+			NativeMethods.MessageBeep(0x10);
+		}
+
+		#endregion
+	}
+}
