@@ -6,7 +6,7 @@ namespace ObmeMex.Helpers
 {
     public static class BindHelper
     {
-        public static Binding CreateMoneyBinding(string propertyName, object dataSource, string dataMember, object nullValue)
+        public static Binding CreateMoneyBinding(string propertyName, object dataSource, string dataMember, object nullValue = null)
         {
             var b = new Binding(propertyName, dataSource, dataMember, true, DataSourceUpdateMode.OnPropertyChanged, nullValue);
             b.Format += DecimalToMoneyString;
@@ -14,7 +14,7 @@ namespace ObmeMex.Helpers
             return b;
         }
 
-        public static Binding CreateQtyBinding(string propertyName, object dataSource, string dataMember, object nullValue)
+        public static Binding CreateQtyBinding(string propertyName, object dataSource, string dataMember, object nullValue = null)
         {
             var b = new Binding(propertyName, dataSource, dataMember, true, DataSourceUpdateMode.OnPropertyChanged, nullValue);
             b.Format += DecimalToQtyString;

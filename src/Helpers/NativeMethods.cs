@@ -22,7 +22,7 @@ namespace ObmeMex.Helpers
             string pvParam, int fWinIni
             );
 
-        [DllImport("coredll", EntryPoint = "KernelIoControl")]
+        [DllImport("coredll", EntryPoint = "KernelIoControl", SetLastError = true)]
         public static extern bool KernelIoControl
             (
             int dwIoControlCode,
@@ -36,6 +36,10 @@ namespace ObmeMex.Helpers
         [DllImport("coredll", EntryPoint = "GetSystemPowerStatusEx")]
         public static extern uint GetSystemPowerStatusEx(SYSTEM_POWER_STATUS_EX lpSystemPowerStatus, Boolean fUpdate);
 
+        [DllImport("coredll", EntryPoint = "MessageBeep")]
+        public static extern bool MessageBeep(uint uType);
+
+        [StructLayout(LayoutKind.Sequential)]
         public class SYSTEM_POWER_STATUS_EX
         {
             // ReSharper disable InconsistentNaming

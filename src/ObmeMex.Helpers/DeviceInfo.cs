@@ -73,7 +73,7 @@ namespace ObmeMex.Helpers
 			var bytesReturned = 0;
 			while (!result)
 			{
-				result = !NativeMethods.KernelIoControl(IOCTL_HAL_GET_DEVICEID, IntPtr.Zero, 0, buffer, requiredBufferSize, ref bytesReturned);
+				result = NativeMethods.KernelIoControl(IOCTL_HAL_GET_DEVICEID, IntPtr.Zero, 0, buffer, requiredBufferSize, ref bytesReturned);
 				if (result)
 					continue;
 				var error = Marshal.GetLastWin32Error();

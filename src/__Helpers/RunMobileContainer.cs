@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ObmeMex.DAL.Abstract;
 using ObmeMex.Domain.Abstract;
 using ObmeMex.Ui.Logic.Abstract;
-using ObmeMex.ViewStates.ViewStateMachine;
+using static ObmeMex.ViewStates.ViewStateMachine;
 using ObmeMex.Presenters;
 using ObmeMex.Ui.Logic.ViewStates;
 

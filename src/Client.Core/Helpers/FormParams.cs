@@ -4,7 +4,7 @@ namespace ObmeMex.Helpers
 {
 	public static class FormParams
 	{
-        public static void Adjust(Form form)
+        public static void Adjust(this Form form)
 		{
 			if (!DeviceInfo.IsWinCe)
 			{

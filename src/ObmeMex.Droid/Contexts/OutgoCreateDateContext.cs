@@ -1,6 +1,5 @@
 using System;
 using ObmeMex.Domain.Abstract;
-using ObmeMex.Domain.Data.UserActions;
 
 namespace ObmeMex.Contexts
 {

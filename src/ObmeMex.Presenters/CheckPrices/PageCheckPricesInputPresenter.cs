@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using ObmeMex.Ambient;
-using ObmeMex.BpmnStep.CheckPrice;
 using ObmeMex.Contexts;
 using ObmeMex.DAL.Abstract;
 using ObmeMex.Domain;
@@ -12,12 +11,10 @@ using ObmeMex.Domain.Data;
 using ObmeMex.Domain.Data.Sprav;
 using ObmeMex.Domain.Extensions;
 using ObmeMex.Helpers;
-using ObmeMex.Transitions;
 using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Ui.Logic.ViewStates;
 using ObmeMex.Ui.Logic.Views.CheckPrice;
-using ObmeMex.Utilities;
 using log4net;
 
 namespace ObmeMex.Presenters.CheckPrices

@@ -19,6 +19,7 @@ using SettingsObject = ObmeMex.Domain.Settings.SettingsObject;
 
 namespace ObmeMex.Presenters.Incomes
 {
+    using ViewStates = ObmeMex.Ui.Logic.ViewStates;
     /// <summary>
     /// Презентер страницы ввода товаров.
     /// </summary>

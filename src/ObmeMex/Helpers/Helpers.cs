@@ -1,8 +1,6 @@
 using System.Windows.Forms;
-using ObmeMex.Domain.Services;
 using ObmeMex.Domain.Abstract;
 using ObmeMex.Ui.Logic.Abstract;
-using ObmeMex.DAL.Entities.ProgramConfiguration;
 using ObmeMex.WcfClient;
 using ObmeMex.Presenters;
 using ObmeMex.DAL.DataSource.SQLite;

@@ -115,7 +115,7 @@ namespace ObmeMex.Presenters.Outgoes
         {
             if (_context.Outgo.IsApproved)
             {
-                DialogPresenter.ShowInfoMessage("Нельзя изменить утвержденную приходную накладную!",
+                DialogPresenter.ShowInfoMessage("Нельзя изменить утвержденную расходную накладную!",
                     "Сообщение.");
                 return;
             }
@@ -225,7 +225,7 @@ namespace ObmeMex.Presenters.Outgoes
         {
             if (_context.Outgo.IsApproved)
             {
-                DialogPresenter.ShowInfoMessage("Нельзя изменить утвержденную приходную накладную.",
+                DialogPresenter.ShowInfoMessage("Нельзя изменить утвержденную расходную накладную.",
                     "Сообщение.");
                 return;
             }

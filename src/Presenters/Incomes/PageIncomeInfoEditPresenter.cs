@@ -15,7 +15,6 @@ using ObmeMex.Ui.Logic.Views;
 using Assortment = ObmeMex.Domain.Data.Sprav.Assortment;
 using log4net;
 using ObmeMex.Domain.Data;
-using ObmeMex.Domain.Data.Abstract;
 using System.ComponentModel;
 
 

@@ -4,7 +4,6 @@ using ObmeMex.Contexts;
 using ObmeMex.DAL.Abstract;
 using ObmeMex.Domain;
 using ObmeMex.Domain.Abstract;
-using ObmeMex.Domain.BarcodeConverters;
 using ObmeMex.Domain.Data.QBuster;
 using ObmeMex.Domain.Data.Sprav;
 using ObmeMex.Domain.Extensions;

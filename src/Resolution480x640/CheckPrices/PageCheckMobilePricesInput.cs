@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ObmeMex.Ambient;
 using ObmeMex.Domain.Data.Sprav;
 using ObmeMex.Helpers;
-using ObmeMex.Resources;
 using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Ui.Logic.Views.CheckPrice;

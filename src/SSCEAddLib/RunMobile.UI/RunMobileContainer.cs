@@ -107,7 +107,7 @@ namespace ObmeMex.Initialization
       _dialogFactory = new DialogFactory();
 
       _stateTransitionFactory  = new DefaultStateTransitionFactory();      
-      _viewStateMachine        = new ViewStateMachine( ResolveViewStateFactory(), ResolveStateTransitionFactory(), ViewState.DirectoriesView );
+      _viewStateMachine        = new ViewStateMachine( ResolveViewStateFactory(), ResolveStateTransitionFactory(), ViewState.PageStart );
 
       _keyProvider            = new KeyProvider();
 

@@ -139,6 +139,7 @@ namespace ObmeMex.Presenters.Inventories
         return;
       }
 
+      SetSearchMode();
       _inventoryItem = State.GetOrDefault<InventoryItem>("InventoryItem", null);
 
       _ignoreQtyChanged = true;
@@ -190,8 +191,6 @@ namespace ObmeMex.Presenters.Inventories
       }
 
       #endregion
-
-      SetSearchMode();
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ObmeMex.Initialization;
 using ObmeMex.Ui.Logic.ViewStates;
-using ViewStateMachine;
+using static ObmeMex.ViewStates.ViewStateMachine;
 
 namespace ObmeMex.ViewStates
 {
@@ -213,6 +213,220 @@ namespace ObmeMex.ViewStates
                           {new StateTransition(ViewState.LogonForm, Command.ShowLogonHelp), ViewState.LogonHelpForm},
                           {new StateTransition(ViewState.LogonHelpForm, Command.Cancel), ViewState.LogonForm},
                           {new StateTransition(ViewState.TripHistory, Command.Cancel), ViewState.MainMenu},
+
+                          // ObmeMex: start screens (the key is the presenter's own ViewState, which the machine looks up)
+                          {new StateTransition(ViewState.PageStart, Command.ToIncomesList), ViewState.PageDivisions},
+                          {new StateTransition(ViewState.PageStart, Command.ToSettings), ViewState.PageSettingsCategories},
+
+                          {new StateTransition(ViewState.PageDivisions, Command.Next), ViewState.PageSprav},
+                          {new StateTransition(ViewState.PageDivisions, Command.Menu), ViewState.PageDbFiles},
+                          {new StateTransition(ViewState.PageDivisions, Command.PreviousView), ViewState.PageStart},
+
+                          {new StateTransition(ViewState.DbFiles, Command.Back), ViewState.PageDivisions},
+
+                          {new StateTransition(ViewState.PageSprav, Command.First), ViewState.PageChooseMode},
+                          {new StateTransition(ViewState.PageSprav, Command.Back), ViewState.PageDivisions},
+
+                          // ObmeMex: the mode menu leads to each mode's first screen
+                          {new StateTransition(ViewState.PageChooseMode, Command.Nav_PageInventoryCreate), ViewState.PageInventoryList},
+                          {new StateTransition(ViewState.PageChooseMode, Command.Nav_PageIncomeCreate), ViewState.PageIncomeList},
+                          {new StateTransition(ViewState.PageChooseMode, Command.Nav_PageCheckPrices), ViewState.PageCheckPricesList},
+                          {new StateTransition(ViewState.PageChooseMode, Command.Nav_PageOutgoCreate), ViewState.PageOutgoList},
+                          {new StateTransition(ViewState.PageChooseMode, Command.Nav_PageQBusterActions), ViewState.PagePayCheck},
+                          {new StateTransition(ViewState.PageChooseMode, Command.Nav_PageOrderCreate), ViewState.PageOrderList},
+                          {new StateTransition(ViewState.PageChooseMode, Command.Nav_PageCheckMobilePrices), ViewState.PageCheckMobilePricesList},
+                          {new StateTransition(ViewState.PageChooseMode, Command.Nav_TrustedAcceptance), ViewState.PageTrustedAcceptance},
+                          {new StateTransition(ViewState.PageChooseMode, Command.NavBack), ViewState.PageSprav},
+
+                          // ObmeMex: settings menu
+                          {new StateTransition(ViewState.PageSettingsCategories, Command.SettingsCommon), ViewState.PageSettingsCommon},
+                          {new StateTransition(ViewState.PageSettingsCategories, Command.SettingsTemplates), ViewState.PageSettingsTemplates},
+                          {new StateTransition(ViewState.PageSettingsCategories, Command.SettingsWork), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.PageSettingsCategories, Command.SettingsRestrictions), ViewState.PageSettingsRestrictions},
+                          {new StateTransition(ViewState.PageSettingsCategories, Command.SettingsScanners), ViewState.PageSettingsScanners},
+                          {new StateTransition(ViewState.PageSettingsCategories, Command.Back), ViewState.PageStart},
+
+                          {new StateTransition(ViewState.PageSettingsCommon, Command.Save), ViewState.PageSettingsCategories},
+                          {new StateTransition(ViewState.PageSettingsCommon, Command.Back), ViewState.PageSettingsCategories},
+                          {new StateTransition(ViewState.PageSettingsTemplates, Command.SettingsCanceled), ViewState.PageSettingsCategories},
+                          {new StateTransition(ViewState.PageSettingsTemplates, Command.ToPreviousView), ViewState.PageSettingsCategories},
+                          {new StateTransition(ViewState.PageSettingsRestrictions, Command.Back), ViewState.PageSettingsCategories},
+                          {new StateTransition(ViewState.PageSettingsRestrictions, Command.BackToSettingCategories), ViewState.PageSettingsCategories},
+                          {new StateTransition(ViewState.Settings, Command.GoBack), ViewState.PageSettingsCategories},
+                          {new StateTransition(ViewState.Settings, Command.MoveBack), ViewState.PageSettingsCategories},
+
+                          {new StateTransition(ViewState.LeftNavigation, Command.Inventarization), ViewState.PageSettingsInventory},
+                          {new StateTransition(ViewState.LeftNavigation, Command.Income), ViewState.PageSettingsIncome},
+                          {new StateTransition(ViewState.LeftNavigation, Command.PriceTicket), ViewState.PageSettingsCheckPrices},
+                          {new StateTransition(ViewState.LeftNavigation, Command.Outgo), ViewState.PageSettingsOutgo},
+                          {new StateTransition(ViewState.LeftNavigation, Command.PayCheck), ViewState.PageSettingsPayCheck},
+                          {new StateTransition(ViewState.LeftNavigation, Command.Order), ViewState.PageSettingsOrder},
+                          {new StateTransition(ViewState.LeftNavigation, Command.Back), ViewState.PageSettingsCategories},
+
+                          {new StateTransition(ViewState.PageSettingsInventory, Command.System), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.PageSettingsInventory, Command.Cancel), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.PageSettingsIncome, Command.Ok), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.PageSettingsIncome, Command.Back), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.PageSettingsCheckPrices, Command.Save), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.PageSettingsCheckPrices, Command.Back), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.SettingsOutgo, Command.GoBack), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.SettingsOutgo, Command.GoBack2), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.PageSettingsPayCheck, Command.Back), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.PageSettingsPayCheck, Command.Cancel), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.PageContinueSettingsRetulenOrder, Command.MoveRoot), ViewState.PageSettingsDocCategories},
+                          {new StateTransition(ViewState.PageContinueSettingsRetulenOrder, Command.MoveBack), ViewState.PageSettingsDocCategories},
+
+                          // ObmeMex: incomes (merged from the area's rows)
+                          // incomes (goods receipt)
+                          {new StateTransition(ViewState.PageIncomeList, Command.Back), ViewState.PageChooseMode},
+                          {new StateTransition(ViewState.PageIncomeList, Command.NewIncome), ViewState.PageIncomeCreate},
+                          {new StateTransition(ViewState.PageIncomeList, Command.ReceiveIncomes), ViewState.PageIncomeReceiveDate},
+                          {new StateTransition(ViewState.PageIncomeList, Command.TransmitIncome), ViewState.PageIncomeTransmit},
+                          {new StateTransition(ViewState.PageIncomeList, Command.OpenSelectIncomeItem), ViewState.PageIncomeInfo},
+
+                          {new StateTransition(ViewState.PageIncomeReceiveDate, Command.Back), ViewState.PageIncomeList},
+                          {new StateTransition(ViewState.PageIncomeReceiveDate, Command.PageIncomesReceiveList), ViewState.PageIncomeReceiveSelect},
+                          {new StateTransition(ViewState.PageIncomeReceiveDate, Command.IncomesReceiveIncomes), ViewState.PageIncomeList},
+
+                          {new StateTransition(ViewState.PageIncomeReceiveSelect, Command.MoveBack), ViewState.PageIncomeReceiveDate},
+                          {new StateTransition(ViewState.PageIncomeReceiveSelect, Command.ReceiveIncomes), ViewState.PageIncomeList},
+
+                          {new StateTransition(ViewState.PageIncomeCreate, Command.NavBack), ViewState.PageIncomeList},
+                          {new StateTransition(ViewState.PageIncomeCreate, Command.Nav_PageIncomeActions), ViewState.PageIncomeInfo},
+
+                          {new StateTransition(ViewState.PageIncomeInfo, Command.Back), ViewState.PageIncomeList},
+                          {new StateTransition(ViewState.PageIncomeInfo, Command.ChangeMainInfo), ViewState.PageIncomeInfoEdit},
+                          {new StateTransition(ViewState.PageIncomeInfo, Command.ToIncomeInput), ViewState.PagePersistentIncomeItem},
+                          {new StateTransition(ViewState.PageIncomeInfo, Command.ToIncomes), ViewState.PageIncomeItemList},
+                          {new StateTransition(ViewState.PageIncomeInfo, Command.ToIncomeSummary), ViewState.PageIncomeSummary},
+
+                          {new StateTransition(ViewState.PageIncomeInfoEdit, Command.Back), ViewState.PageIncomeInfo},
+                          {new StateTransition(ViewState.PageIncomeInfoEdit, Command.ToInput), ViewState.PagePersistentIncomeItem},
+
+                          {new StateTransition(ViewState.PageIncomeItemList, Command.BackRequested), ViewState.PageIncomeInfo},
+                          {new StateTransition(ViewState.PageIncomeItemList, Command.DiscrepancyRequested), ViewState.PageIncomeItemDiscrepancy},
+                          {new StateTransition(ViewState.PageIncomeItemList, Command.GotoGoodEnterRequested), ViewState.PagePersistentIncomeItem},
+
+                          {new StateTransition(ViewState.PageIncomeItemDiscrepancy, Command.PreviousView), ViewState.PageIncomeItemList},
+                          {new StateTransition(ViewState.PageIncomeItemDiscrepancy, Command.Next), ViewState.PagePersistentIncomeItem},
+
+                          {new StateTransition(ViewState.PagePersistentIncomeItem, Command.None), ViewState.PageIncomeInfo},
+                          {new StateTransition(ViewState.PagePersistentIncomeItem, Command.Back), ViewState.PageIncomeItemList},
+
+                          {new StateTransition(ViewState.IncomeItemScanning, Command.ReturnToIncome), ViewState.PageIncomeInfo},
+                          {new StateTransition(ViewState.IncomeItemScanning, Command.ReturnToIncomeItemContent), ViewState.PageIncomeItemList},
+
+                          {new StateTransition(ViewState.PageIncomeSummary, Command.Back), ViewState.PageIncomeInfo},
+
+                          {new StateTransition(ViewState.PageIncomeTransmit, Command.Back), ViewState.PageIncomeList},
+                          {new StateTransition(ViewState.PageIncomeTransmit, Command.TransmittedIncomesSuccessfull), ViewState.PageIncomeList},
+
+
+                          // trusted acceptance
+                          {new StateTransition(ViewState.PageTrustedAcceptance, Command.Back), ViewState.PageChooseMode},
+
+                          // entries into the area, keyed on other presenters' states (their owners' files may hold them already;
+                          // keep one row per key): PageChooseMode "Приходы" -> the incomes list (the manual-creation setting is
+                          // checked there), "Доверительная приёмка"; settings categories "Приходы".
+
+                          // ObmeMex: inventories (merged from the area's rows)
+                          // inventories (stock-taking)
+                          {new StateTransition(ViewState.PageInventoryList, Command.InventoryEdit), ViewState.PageInventoryInfo},
+                          {new StateTransition(ViewState.PageInventoryList, Command.InventoryAdd), ViewState.PageInventoryCreate},
+                          {new StateTransition(ViewState.PageInventoryList, Command.ReceiveInventories), ViewState.PageInventoryReceiveDate},
+                          {new StateTransition(ViewState.PageInventoryList, Command.Back), ViewState.PageChooseMode},
+
+                          {new StateTransition(ViewState.PageInventoryReceiveDate, Command.GoBack), ViewState.PageInventoryList},
+                          {new StateTransition(ViewState.PageInventoryReceiveDate, Command.Inventory_InventoryList), ViewState.PageInventoryList},
+
+                          {new StateTransition(ViewState.PageInventoryCreate, Command.Nav_PageInventoryActions), ViewState.PageInventoryGroup},
+                          {new StateTransition(ViewState.PageInventoryCreate, Command.Nav_PageInventoryDivision), ViewState.PagePersistentInventoryItem},
+                          {new StateTransition(ViewState.PageInventoryCreate, Command.NavBack), ViewState.PageInventoryList},
+
+                          {new StateTransition(ViewState.PageInventoryGroup, Command.RESET), ViewState.PageInventoryList},
+                          {new StateTransition(ViewState.PageInventoryGroup, Command.BACK_2), ViewState.PageInventoryInfo},
+                          {new StateTransition(ViewState.PageInventoryGroup, Command.NAVIGATE_TO_ASSORTMENT_INPUT), ViewState.PagePersistentInventoryItem},
+
+                          {new StateTransition(ViewState.PageInventoryInfo, Command.PageEditInventory), ViewState.PageInventoryInfoEdit},
+                          {new StateTransition(ViewState.PageInventoryInfo, Command.PageListInventories), ViewState.PageInventoryItemList},
+                          {new StateTransition(ViewState.PageInventoryInfo, Command.PageInventoryGroups), ViewState.PageInventoryGroup},
+                          {new StateTransition(ViewState.PageInventoryInfo, Command.PageInventoryProduct), ViewState.PagePersistentInventoryItem},
+                          {new StateTransition(ViewState.PageInventoryInfo, Command.PagePrevious), ViewState.PageInventoryList},
+
+                          {new StateTransition(ViewState.PageInventoryInfoEdit, Command.MoveBack), ViewState.PageInventoryInfo},
+                          {new StateTransition(ViewState.PageInventoryInfoEdit, Command.Execute), ViewState.PageInventoryInfo},
+
+                          {new StateTransition(ViewState.PageInventoryItemList, Command.ShowPageEnterAmount), ViewState.PagePersistentInventoryItem},
+                          {new StateTransition(ViewState.PageInventoryItemList, Command.Back), ViewState.PageInventoryInfo},
+
+                          {new StateTransition(ViewState.PagePersistentInventoryItem, Command.BackFromPagePersistentInventoryItem), ViewState.PageInventoryInfo},
+                          {new StateTransition(ViewState.PagePersistentInventoryItem, Command.BackFromPagePersistentInventoryRepeatItem), ViewState.PageInventoryItemList},
+
+                          // PageInventoryItemPresenter: no factory creates it (orphan); its rows, for completeness
+                          {new StateTransition(ViewState.InventoryItem, Command.InventoryItemSearchBack), ViewState.PageInventoryInfo},
+                          {new StateTransition(ViewState.InventoryItem, Command.InventoryViewCommitBack), ViewState.PageInventoryItemList},
+
+                          // Entry (PageChooseModePresenter, shell's; uncomment if the shell has no row for this key):
+                          // PageChooseMode "1. Инвентаризация" clears the inventory state, so it leads to the list, not to Create.
+
+                          // ObmeMex: orders (merged from the area's rows)
+                          // orders (заказы поставщикам). From-states are the presenters' own ViewState names
+                          // (OrderList = PageOrderList, ReceiveOrderDate = PageOrderReceiveDate, ReceiveOrderList = PageOrderReceiveSelect,
+                          //  ORDER_INFO = PageOrderInfo, PageOrdersTransmit = PageOrderTransmit, PagePersistentOrderItemView = PagePersistentOrderItem).
+                          // Entry, issued by PageChooseModePresenter.OnOrder (not an orders presenter; add it once, if the shell rows lack it):
+                          {new StateTransition(ViewState.OrderList, Command.AddOrderItem), ViewState.PageOrderInfo},
+                          {new StateTransition(ViewState.OrderList, Command.Back), ViewState.PageChooseMode},
+                          {new StateTransition(ViewState.OrderList, Command.ReceiveOrders), ViewState.PageOrderReceiveDate},
+                          {new StateTransition(ViewState.OrderList, Command.SendOrders), ViewState.PageOrderTransmit},
+                          {new StateTransition(ViewState.ReceiveOrderDate, Command.List), ViewState.PageOrderReceiveSelect},
+                          {new StateTransition(ViewState.ReceiveOrderDate, Command.Back), ViewState.PageOrderList},
+                          {new StateTransition(ViewState.ReceiveOrderDate, Command.Progress), ViewState.PageOrderList},
+                          {new StateTransition(ViewState.ReceiveOrderList, Command.Back), ViewState.PageOrderReceiveDate},
+                          {new StateTransition(ViewState.ReceiveOrderList, Command.List), ViewState.PageOrderList},
+                          {new StateTransition(ViewState.ORDER_INFO, Command.NAVIGATE_TO_ASSORTMENT_INPUT), ViewState.PagePersistentOrderItem},
+                          {new StateTransition(ViewState.ORDER_INFO, Command.NAVIGATE_TO_ASSORTMENT_LIST), ViewState.PageOrderItemList},
+                          {new StateTransition(ViewState.ORDER_INFO, Command.BACK), ViewState.PageOrderList},
+                          {new StateTransition(ViewState.PageOrderItemList, Command.Back), ViewState.PageOrderInfo},
+                          {new StateTransition(ViewState.PageOrderItemList, Command.NAVIGATE_TO_ASSORTMENT_INPUT), ViewState.PagePersistentOrderItem},
+                          {new StateTransition(ViewState.PagePersistentOrderItemView, Command.GoToSelectItemFromListView), ViewState.PageOrderInfo},
+                          {new StateTransition(ViewState.PagePersistentOrderItemView, Command.GoToPersistentAddedItemListView), ViewState.PageOrderItemList},
+                          {new StateTransition(ViewState.PageOrdersTransmit, Command.PageOrderList), ViewState.PageOrderList},
+                          {new StateTransition(ViewState.PageOrdersTransmit, Command.PageOrderWaybillExpenseSelect), ViewState.PageOrderList},
+
+                          // ObmeMex: outgoes (merged from the area's rows)
+                          // outgoes (shipments); the entry row (PageChooseMode, Nav_PageOutgoCreate) -> PageOutgoList belongs to the mode menu
+                          {new StateTransition(ViewState.PageOutgoList, Command.Forward), ViewState.PageOutgoInfo},
+                          {new StateTransition(ViewState.PageOutgoList, Command.Create), ViewState.PageOutgoCreate},
+                          {new StateTransition(ViewState.PageOutgoList, Command.Receive), ViewState.PageOutgoReceiveDate},
+                          {new StateTransition(ViewState.PageOutgoList, Command.Transmit), ViewState.PageOutgoTransmit},
+                          {new StateTransition(ViewState.PageOutgoList, Command.Back), ViewState.PageChooseMode},
+
+                          {new StateTransition(ViewState.PageOutgoCreate, Command.NAVIGATE_TO_OUTGO_ASSORTMENT_INPUT), ViewState.PagePersistentOutgoItem},
+                          {new StateTransition(ViewState.PageOutgoCreate, Command.BACK), ViewState.PageOutgoList},
+
+                          {new StateTransition(ViewState.PageOutgoInfo, Command.EditOutgo), ViewState.PageOutgoInfoEdit},
+                          {new StateTransition(ViewState.PageOutgoInfo, Command.AddOutgoItem), ViewState.PagePersistentOutgoItem},
+                          {new StateTransition(ViewState.PageOutgoInfo, Command.Outgo), ViewState.PageOutgoItemList},
+                          {new StateTransition(ViewState.PageOutgoInfo, Command.Back), ViewState.PageOutgoList},
+
+                          {new StateTransition(ViewState.PageOutgoInfoEdit, Command.MoveBack), ViewState.PageOutgoInfo},
+                          {new StateTransition(ViewState.PageOutgoInfoEdit, Command.MoveRoot), ViewState.PageOutgoInfo},
+
+                          {new StateTransition(ViewState.PageOutgoItemList, Command.Goods_MoveToPageOutgoItemDetail), ViewState.PagePersistentOutgoItem},
+                          {new StateTransition(ViewState.PageOutgoItemList, Command.GoBack), ViewState.PageOutgoInfo},
+
+                          {new StateTransition(ViewState.PagePersistentOutgoItem, Command.MoveBackToPrevious), ViewState.PageOutgoItemList},
+                          {new StateTransition(ViewState.PagePersistentOutgoItem, Command.MoveBack), ViewState.PageOutgoInfo},
+
+                          {new StateTransition(ViewState.PageOutgoReceiveDate, Command.OutgoReceiveSelect), ViewState.PageOutgoReceiveSelect},
+                          {new StateTransition(ViewState.PageOutgoReceiveDate, Command.OutgoReceive), ViewState.PageOutgoList},
+                          {new StateTransition(ViewState.PageOutgoReceiveDate, Command.Back), ViewState.PageOutgoList},
+
+                          {new StateTransition(ViewState.PageOutgoReceiveSelect, Command.OutgoReceiveSelect), ViewState.PageOutgoList},
+                          {new StateTransition(ViewState.PageOutgoReceiveSelect, Command.Back), ViewState.PageOutgoReceiveDate},
+
+                          {new StateTransition(ViewState.PageOutgoTransmit, Command.Refresh), ViewState.PageOutgoTransmit},
+                          {new StateTransition(ViewState.PageOutgoTransmit, Command.Back), ViewState.PageOutgoList},
                       };
         }
     }

@@ -11,7 +11,6 @@ using ObmeMex.Domain.Extensions;
 using ObmeMex.Domain.Helpers;
 using ObmeMex.Domain.Settings;
 using ObmeMex.Helpers;
-using ObmeMex.Presenters.Components;
 using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Ui.Logic.ViewStates;

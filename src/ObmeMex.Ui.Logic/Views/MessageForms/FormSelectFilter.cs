@@ -6,7 +6,6 @@ using System.Linq;
 using ObmeMex.Domain;
 using ObmeMex.Domain.Settings;
 using ObmeMex.Helpers;
-using ObmeMex.Helpers.FormOpeners;
 using ObmeMex.Initialization;
 using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.Abstract;

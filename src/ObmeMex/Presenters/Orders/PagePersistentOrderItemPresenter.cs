@@ -7,9 +7,7 @@ using ObmeMex.Domain.Data.Orders;
 using ObmeMex.Domain.Extensions;
 using ObmeMex.Domain.Helpers;
 using ObmeMex.Domain.Settings;
-using ObmeMex.Domain.Util;
 using ObmeMex.Helpers;
-using ObmeMex.Presenters.Common;
 using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Ui.Logic.ViewStates;
@@ -276,7 +274,7 @@ namespace ObmeMex.Presenters.Orders
             {
                 if (_orderItem == null)
                     return;
-                if (!_orderItem.Mpp.HasValue)
+                if (!_orderItem.QtyNeed.HasValue)
                     return;
                 _qty = _orderItem.QtyNeed;
                 _realQty = _qty;

@@ -8,7 +8,6 @@ using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Ui.Logic.Views;
 using ObmeMex.Ui.Logic.Views.Incomes;
-using ObmeMex.Views.Abstract;
 using Ambient=ObmeMex.Ambient;
 using System.Threading;
 using System.Drawing;

@@ -24,7 +24,8 @@ using ObmeMex.Ui.Logic.Views.Orders;
 using ObmeMex.Ui.Logic.Views.Outgoes;
 using System.Diagnostics;
 using ObmeMex.Domain.Data.QBuster;
-using ObmeMex.Domain.Settings.SettingsObject;
+using static ObmeMex.Domain.Settings.SettingsObject;
+using SortOrder = ObmeMex.Domain.Data.SortOrder;
 using log4net;
 using log4net.Config;
 
@@ -46,7 +47,7 @@ namespace ObmeMex
 		{
             AppDomain.CurrentDomain.UnhandledException += (s, e) => Log.Error("Неперехваченная ошибка.", e.ExceptionObject as Exception);
 
-            var currentDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            var currentDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             _settingsPath = Path.Combine(currentDir, "settings.xml");
 
             SetupLogger(currentDir);

@@ -303,7 +303,7 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
             HeadersLabel.Location = new System.Drawing.Point(3, 3);
             HeadersLabel.Name = "HeadersLabel";
             HeadersLabel.Size = new System.Drawing.Size(234, 45);
-            HeadersLabel.Text = "Выберите приходные накладные для загрузки:";
+            HeadersLabel.Text = "Выберите расходные накладные для загрузки:";
             // 
             // HeadersListView
             // 

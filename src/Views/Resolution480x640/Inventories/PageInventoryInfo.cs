@@ -7,6 +7,7 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
 	using System.Windows.Forms;
 	using ObmeMex.Domain.Data.Inventories;
 	using ObmeMex.Helpers;
+	using ObmeMex.Properties;
 	using ObmeMex.Ui.Logic.Views.Inventories;
 	using ObmeMex.Ui.Logic.Views;
 

@@ -7,7 +7,6 @@ using ObmeMex.Ambient;
 using ObmeMex.Domain.Data.QBuster;
 using ObmeMex.Helpers;
 using ObmeMex.Ui.Logic;
-using ObmeMex.Views.Resolution480x640.Sprav;
 using ObmeMex.Dtos.Conversion;
 using ObmeMex.Ui.Logic.Views.QBuster;
 

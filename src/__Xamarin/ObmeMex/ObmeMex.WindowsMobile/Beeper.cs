@@ -1,4 +1,5 @@
 using ObmeMex.Domain.Abstract;
+using ObmeMex.Helpers;
 
 namespace ObmeMex
 {

@@ -1,16 +1,16 @@
 using System;
 using System.Linq;
 using ObmeMex.Domain;
-using ObmeMex.Domain.Core.Interfaces;
 using ObmeMex.Domain.Data.Outgoes;
 using ObmeMex.Domain.Data.Sprav;
 using ObmeMex.Domain.Extensions;
 using ObmeMex.Domain.Settings;
-using ObmeMex.Domain.Settings.SettingsObject;
+using static ObmeMex.Domain.Settings.SettingsObject;
 using ObmeMex.Helpers;
 using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Ui.Logic.Views.Outgoes;
+using ObmeMex.Ui.Logic.ViewStates;
 using ObmeMex.Contexts;
 using log4net;
 

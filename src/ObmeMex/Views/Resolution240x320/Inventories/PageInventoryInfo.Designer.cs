@@ -3,7 +3,6 @@ namespace ObmeMex.Views.Resolution240x320.Inventories
     using System;
     using System.Drawing;
     using System.Windows.Forms;
-    using ObmeMex.Domain.Common;
     using ObmeMex.Domain.Data.Inventories;
     using ObmeMex.Helpers;
     using ObmeMex.Ui.Logic.Abstract;

@@ -8,7 +8,6 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
     using Ui.Logic.Views;
     using Ui.Logic.Views.Outgoes;
     using Domain.Data.Outgoes;
-    using Domain.Data.Works;
 
     public class PageOutgoInfo : UserControl, IPageOutgoInfoView, IView
     {

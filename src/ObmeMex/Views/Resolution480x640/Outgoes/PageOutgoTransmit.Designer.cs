@@ -14,6 +14,7 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
     using ObmeMex.Properties;
     using ObmeMex.Ui.Logic.Abstract;
     using ObmeMex.Ui.Logic.Views.Outgoes;
+    using SortOrder = ObmeMex.Domain.Data.SortOrder;
 
     public sealed class PageOutgoTransmit : UserControl, IPageOutgoTransmitView, IView
     {

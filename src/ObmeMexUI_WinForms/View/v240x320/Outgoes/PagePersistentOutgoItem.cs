@@ -13,7 +13,6 @@ using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Domain.Data.Outgoes;
 using ObmeMex.Ui.Logic.Views.Outgoes;
-using ObmeMex.Exceptions;
 
 namespace ObmeMex.Views.Resolution240x320.Outgoes
 {

@@ -8,7 +8,6 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
     using Ambient;
 
     using Domain.Data.Outgoes;
-    using Domain.Entities;
 
     using Dtos.Conversion;
 

@@ -9,7 +9,6 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 	using ObmeMex.Ambient;
 	using ObmeMex.Domain;
 	using ObmeMex.Domain.Data.Incomes;
-	using ObmeMex.Domain.ValueTypes;
 	using ObmeMex.Dtos.Conversion;
 	using ObmeMex.Extensions;
 	using ObmeMex.Helpers;

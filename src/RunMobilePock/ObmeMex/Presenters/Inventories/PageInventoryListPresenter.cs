@@ -11,7 +11,6 @@ using ObmeMex.Domain.Data.Inventories;
 using ObmeMex.Domain.Helpers;
 using ObmeMex.Dtos;
 using ObmeMex.Helpers;
-using ObmeMex.Ui.Logic.Helpers;
 using ObmeMex.Ui.Logic.Views.Inventories;
 using ObmeMex.WcfClient;
 

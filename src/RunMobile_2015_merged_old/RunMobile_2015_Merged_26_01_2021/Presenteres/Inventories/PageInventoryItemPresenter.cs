@@ -14,10 +14,10 @@ using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Ui.Logic.ViewStates;
 using ObmeMex.Ui.Logic.Views.Inventories;
-using ViewStates = ObmeMex.Ui.Logic.ViewStates;
 
 namespace ObmeMex.Presenters.Inventories
 {
+    using ViewStates = ObmeMex.Ui.Logic.ViewStates;
     public class PageInventoryItemPresenter : Presenter
     {
         private static readonly ILog Log = LogManager.GetLogger(typeof(PageInventoryItemPresenter));

@@ -7,6 +7,10 @@ namespace ObmeMex.Contexts
 {
     public class IncomeContext : DivisionContext
     {
+        public const string IncomeStateKey = "Income";
+        public const string IncomeItemStateKey = "IncomeItem";
+        public const string LastSelectedIncomeKeyStateKey = "LastSelectedIncomeKey";
+        public const string IncomesSortedStateKey = "IncomesSorted";
         public static IncomeContext Create(IState state)
         {
             if (state == null)

@@ -6,6 +6,7 @@ using ObmeMex.Domain.Data.Inventories;
 using ObmeMex.Helpers;
 using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Ui.Logic.Views.Inventories;
+using SortOrder = ObmeMex.Domain.Data.SortOrder;
 
 namespace ObmeMex.Views.Resolution240x320.Inventories {
 	public sealed partial class PageInventoryItemList : UserControl, IPageInventoryItemListView, IView {

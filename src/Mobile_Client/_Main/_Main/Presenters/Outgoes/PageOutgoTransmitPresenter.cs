@@ -16,7 +16,6 @@ using ObmeMex.Domain.Settings;
 using ObmeMex.Dtos;
 using ObmeMex.Dtos.Conversion;
 using ObmeMex.Ui.Logic;
-using ObmeMex.Ui.Logic.Views.ControlInterfaces;
 using ObmeMex.Ui.Logic.Views.Outgoes;
 using ObmeMex.Ui.Logic.ViewStates;
 using ObmeMex.WcfClient;
@@ -150,7 +149,7 @@ namespace ObmeMex.Presenters.Outgoes {
         private void TransmitInvoices() {
             IList<Outgo> outgoes = _currentView.GetSelectedHeaders().ToList();
             if(!outgoes.Any()) {
-                DialogPresenter.ShowInfoMessage("Выберите хотя бы одну приходную накладную.", "Ошибка отправки.");
+                DialogPresenter.ShowInfoMessage("Выберите хотя бы одну расходную накладную.", "Ошибка отправки.");
             } else if(DialogPresenter.ShowQuestion(string.Format("Вы уверены, что желаете передать выбранные утверждённые накладные на сервер?\r\n\r\nКоличество выбранных накладных: {0}.", outgoes.Count),
                                                 "Передача накладных.")) {
                 if(NoLicense(LicensedFunctions.ControlTransmittedSum) && outgoes.Sum(

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using ObmeMex.Helpers;
 using ObmeMex.Ui.Logic.Abstract;
-using ObmeMex.Ui.Logic.Modules.Settings;
 using ObmeMex.Ui.Logic.Views.Settings;
 
 namespace ObmeMex.Views.Resolution240x320.Settings

@@ -7,7 +7,6 @@ using log4net;
 using ObmeMex.Domain;
 using ObmeMex.Domain.Abstract;
 using ObmeMex.Domain.Settings;
-using ObmeMex.Domain.Settings.Abstract;
 using ObmeMex.Extensions;
 using ObmeMex.Helpers;
 using ObmeMex.Initialization;
@@ -188,7 +187,7 @@ namespace ObmeMex.Views.MessageForms
             // 
             // ItemsBindingSource
             // 
-            this.ItemsBindingSource.DataSource = typeof(ObmeMex.Ui.Logic.DisplayItem);
+            this.ItemsBindingSource.DataSource = typeof(DisplayItem);
             // 
             // ItemsDataGrid
             // 

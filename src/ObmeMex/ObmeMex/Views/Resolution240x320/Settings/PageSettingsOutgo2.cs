@@ -1,7 +1,6 @@
 namespace ObmeMex.Views.Resolution240x320.Settings
 {
    using Helpers;
-   using Helpers.Collections;
 
    using ObmeMex.Components;
    using ObmeMex.Ui.Logic;

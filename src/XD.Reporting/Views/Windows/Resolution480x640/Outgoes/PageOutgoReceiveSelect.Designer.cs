@@ -132,7 +132,7 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
             this.HeadersLabel.Location = new Point(3, 3);
             this.HeadersLabel.Name = "HeadersLabel";
             this.HeadersLabel.Size = new Size(234, 45);
-            this.HeadersLabel.Text = "Выберите приходные накладные для загрузки:";
+            this.HeadersLabel.Text = "Выберите расходные накладные для загрузки:";
             //
             // HeadersListView
             //

@@ -192,7 +192,7 @@ namespace ObmeMex.Presenters.Outgoes
 
             switch (viewState)
             {
-                case ViewState.PagePersistentOutgoItem:
+                case ViewState.PageOutgoItemList:
 
                     BackCommand = Command.MoveBackToPrevious;
 
@@ -246,7 +246,7 @@ namespace ObmeMex.Presenters.Outgoes
 
             _ignoreQtyChanged = false;
 
-            if (viewState != ViewState.PagePersistentOutgoItem || _outgoItem == null)
+            if (viewState != ViewState.PageOutgoItemList || _outgoItem == null)
             {
                 _onFocus = () => _currentView.FocusOnSearchField();
             }

@@ -8,6 +8,7 @@ using ObmeMex.Domain.Data.Orders;
 using ObmeMex.Helpers;
 using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Ui.Logic.Views.Orders;
+using SortOrder = ObmeMex.Domain.Data.SortOrder;
 
 namespace ObmeMex.Views.Resolution480x640.Orders
 {

@@ -14,7 +14,6 @@ namespace ObmeMex.Presenters.Outgoes {
     using ObmeMex.Ui.Logic.Views;
     using ObmeMex.Ui.Logic.Views.Outgoes;
     using log4net;
-    using Container = ObmeMex.Presenters.Container;
 
     using ObmeMex.Ui.Logic.Abstract;
 

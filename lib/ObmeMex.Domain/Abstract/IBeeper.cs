@@ -1,0 +1,14 @@
+namespace ObmeMex.Domain.Abstract
+{
+    /// <summary>
+    /// Звуковые сигналы терминала.
+    /// </summary>
+    public interface IBeeper
+    {
+        void ExclamationBeep();
+
+        void QuestionBeep();
+
+        void StopBeep();
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using ObmeMex.Domain.Abstract;
+
+namespace ObmeMex.Domain
+{
+    /// <summary>
+    /// Дата сервера не проверяется (лицензия без срока).
+    /// </summary>
+    public class DateIgnoreServerDateChecker : IServerDateChecker
+    {
+        public bool Check(DateTime serverDateTime)
+        {
+            return true;
+        }
+    }
+}

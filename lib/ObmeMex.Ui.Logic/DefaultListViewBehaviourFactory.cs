@@ -1,0 +1,8 @@
+using ObmeMex.Ui.Logic.Abstract;
+
+namespace ObmeMex.Ui.Logic
+{
+    public class DefaultListViewBehaviourFactory : IListViewBehaviourFactory
+    {
+    }
+}

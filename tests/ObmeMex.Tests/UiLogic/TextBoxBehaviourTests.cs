@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using ObmeMex.Ui.Logic;
+using Xunit;
+
+namespace ObmeMex.Tests.UiLogic
+{
+    /// <summary>The quantity/price boxes of the goods-input pages, as their views use them through the behaviour.</summary>
+    public class TextBoxBehaviourTests : IDisposable
+    {
+        private sealed class Box : TextBox
+        {
+            /// <summary>Types text as a keyboard (or a keyboard-wedge scanner) does, ending with Enter.</summary>
+            public void Type(string text, bool enter = true)
+            {
+                Text += text;
+                if (enter)
+                    OnKeyDown(new KeyEventArgs(Keys.Enter));
+            }
+
+            public void LoseFocus()
+            {
+                OnLostFocus(EventArgs.Empty);
+            }
+        }
+
+        private readonly Box _box = new Box();
+        private readonly List<string> _changes = new List<string>();
+        private readonly List<string> _barcodes = new List<string>();
+        private TextBoxBehaviour _behaviour;
+
+        private void Create(bool scanner)
+        {
+            _behaviour = scanner
+                             ? new ScannerTextBoxBehaviourFactory().Create(_box)
+                             : new DefaultTextBoxBehaviourFactory().Create(_box);
+            _behaviour.TextChanged += (s, e) => _changes.Add(_behaviour.Text);
+            _behaviour.Barcode += (s, e) => _barcodes.Add(e.Barcode);
+        }
+
+        public void Dispose()
+        {
+            if (_behaviour != null)
+                _behaviour.Dispose();
+            _box.Dispose();
+        }
+
+        [Fact]
+        public void Scanner_BarcodeTypedIntoQuantity_IsReportedAsBarcodeAndQuantityKept()
+        {
+            Create(true);
+            _behaviour.Text = "2";
+            _changes.Clear();
+
+            _box.SelectAll();
+            _box.Text = string.Empty;
+            _box.Type("4607001234567");
+
+            Assert.Equal(new[] { "4607001234567" }, _barcodes);
+            Assert.Empty(_changes);
+            Assert.Equal("2", _behaviour.Text);
+        }
+
+        [Fact]
+        public void Scanner_BarcodeAppendedToQuantity_OnlyTheAppendedPartIsTheBarcode()
+        {
+            Create(true);
+            _behaviour.Text = "15";
+            _changes.Clear();
+
+            _box.Type("46070012");
+
+            Assert.Equal(new[] { "46070012" }, _barcodes);
+            Assert.Empty(_changes);
+            Assert.Equal("15", _box.Text);
+        }
+
+        [Fact]
+        public void Scanner_QuantityTyped_IsTakenOnlyWhenFinished()
+        {
+            Create(true);
+
+            _box.Type("12", false);
+            Assert.Empty(_changes);
+
+            _box.Type("5");
+            _box.Type(".75", false);
+            _box.LoseFocus();
+
+            Assert.Equal(new[] { "125", "125.75" }, _changes);
+            Assert.Empty(_barcodes);
+        }
+
+        [Theory]
+        [InlineData("1234567")]      // shorter than any barcode
+        [InlineData("12345.678")]    // a long number with its separator
+        [InlineData("1 234 567 8")]
+        public void Scanner_TextThatIsNoBarcode_IsAQuantity(string typed)
+        {
+            Create(true);
+
+            _box.Type(typed);
+
+            Assert.Equal(new[] { typed }, _changes);
+            Assert.Empty(_barcodes);
+        }
+
+        [Fact]
+        public void Scanner_TextSetByTheView_IsReportedOnceAndNotTakenAgainOnEnter()
+        {
+            Create(true);
+
+            _behaviour.Text = "3";
+            _box.Type(string.Empty);
+            _box.LoseFocus();
+            _behaviour.Text = "3";
+
+            Assert.Equal(new[] { "3" }, _changes);
+        }
+
+        [Fact]
+        public void Default_EveryChangeIsReportedAndNoBarcodeIsLookedFor()
+        {
+            Create(false);
+
+            _box.Type("4", false);
+            _box.Type("607001234567");
+            _behaviour.Text = "1";
+
+            Assert.Equal(new[] { "4", "4607001234567", "1" }, _changes);
+            Assert.Empty(_barcodes);
+        }
+
+        [Fact]
+        public void Disposed_BehaviourNoLongerReports()
+        {
+            Create(true);
+            _behaviour.Dispose();
+
+            _box.Type("4607001234567");
+            _box.Type("1");
+
+            Assert.Empty(_barcodes);
+            Assert.Empty(_changes);
+        }
+    }
+}
