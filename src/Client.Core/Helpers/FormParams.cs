@@ -16,7 +16,7 @@ namespace ObmeMex.Helpers
                 form.TopMost = true;
 			}
 
-			form.Size = DeviceInfo.ScreenSize;
+			form.ResizeKeepingAnchors(DeviceInfo.ScreenSize);
 		}
 	}
 }

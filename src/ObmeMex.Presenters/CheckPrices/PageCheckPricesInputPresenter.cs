@@ -344,7 +344,7 @@ namespace ObmeMex.Presenters.CheckPrices
                     _ticketBarcodeData = barcode as TicketBarcodeData;
                 }
 
-                if (barcode.IsOnlyExtCodeData() && !this.Settings.AllowPayCheckManualInputExtCode)
+                if (barcode.IsOnlyExtCodeData() && !this.Settings.AllowCheckPricesManualInputExtCode)
                 {
                     DialogPresenter.ShowErrorMessage("Товар не найден по ШК, а ручной ввод локального кода запрещён.");
                     ClearAssortment();
@@ -388,7 +388,7 @@ namespace ObmeMex.Presenters.CheckPrices
                             else if (Settings.PriceTicketWarnDays.HasValue &&
                                      (day - TimeSpan.FromDays(Settings.PriceTicketWarnDays.Value)) <= GetDateOnly(TimeProvider.Current.Now))
                             {
-                                num = 2;
+                                if (num == 0) num = 2;
                                 errorMessage = string.Format(
                                                     "{0}{1}{2}",
                                                     errorMessage,

@@ -258,7 +258,7 @@ namespace ObmeMex.Views.Resolution240x320
             this.PageTitleLabel.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
             this.PageTitleLabel.Location = new System.Drawing.Point(0, 1);
             this.PageTitleLabel.Name = "PageTitleLabel";
-            this.PageTitleLabel.Size = new System.Drawing.Size(177, 14);
+            this.PageTitleLabel.Size = new System.Drawing.Size(177, 16);
             this.PageTitleLabel.Text = "ЗАГОЛОВОК СТРАНИЦЫ";
             // 
             // SeparatorLabel

@@ -1,4 +1,3 @@
-using Resources;
 using ObmeMex.Domain.Data;
 using ObmeMex.Domain.Data.Orders;
 using ObmeMex.Helpers;

@@ -34,13 +34,7 @@ namespace ObmeMex.Views.MessageForms
                 InputResult = false;
                 Close();
             };
-            Load += (s, e) =>
-            {
-                if (DefaultYes)
-                    YesButton.Focus();
-                else
-                    NoButton.Focus();
-            };
+            Load += (s, e) => ActiveControl = DefaultYes ? YesButton : NoButton;
         }
 
         protected override void Dispose(bool disposing)

@@ -121,7 +121,7 @@ namespace ObmeMex.Views.Resolution480x640.Settings
             // 
             // PayCheckButton
             // 
-            this.PayCheckButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.PayCheckButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.PayCheckButton.ButtonTextBottom = "QBuster";
             this.PayCheckButton.ButtonTextTop = "5. Настройки";
@@ -136,7 +136,7 @@ namespace ObmeMex.Views.Resolution480x640.Settings
             // 
             // OrderButton
             // 
-            this.OrderButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.OrderButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.OrderButton.ButtonTextBottom = "заказа";
             this.OrderButton.ButtonTextTop = "6. Настройки";

@@ -93,7 +93,7 @@ namespace ObmeMex.Views.Resolution240x320.Orders
 			this.SubstructButton = new ObmeMex.Helpers.ButtonImg();
 			this.RealQuantityLabel = new System.Windows.Forms.LinkLabel();
 			this.QtyNeedLabel = new System.Windows.Forms.LinkLabel();
-			this.ItemBindingSource.BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.ItemBindingSource)).BeginInit();
 			this.displayNamePanel.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -503,7 +503,7 @@ namespace ObmeMex.Views.Resolution240x320.Orders
 			this.Controls.Add(this.SaleSpeedTitleLabel);
 			this.Name = "PagePersistentOrderItem";
 			this.Size = new System.Drawing.Size(240, 300);
-			this.ItemBindingSource.EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ItemBindingSource)).EndInit();
 			this.displayNamePanel.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
