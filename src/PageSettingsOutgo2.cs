@@ -242,7 +242,9 @@ namespace ObmeMex.Views.Resolution480x640.Settings
             OutgoHeaderFields = new ReadOnlyCollection<OutgoHeaderField>(
                 outgoHeaderFields.Select(ohf => (OutgoHeaderField)ohf.Clone()).ToList()
             );
+            HeaderFieldDataGrid.DataSource = null;
             HeaderFieldBindingSource.DataSource = OutgoHeaderFields;
+            HeaderFieldDataGrid.DataSource = HeaderFieldBindingSource;
         }
 
         public void SetOutgoItemsShowMode(IEnumerable<DropDownListElement> elements)

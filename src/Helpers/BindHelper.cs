@@ -40,7 +40,7 @@ namespace ObmeMex.Helpers
 
         private static void DecimalToMoneyString(object sender, ConvertEventArgs e)
         {
-            if (ReferenceEquals(e.DesiredType, typeof (string)))
+            if (ReferenceEquals(e.DesiredType, typeof (string)) && e.Value is decimal)
             {
                 e.Value = ((decimal) e.Value).ToString("N4");
             }
@@ -48,7 +48,7 @@ namespace ObmeMex.Helpers
 
         private static void DecimalToQtyString(object sender, ConvertEventArgs e)
         {
-            if (ReferenceEquals(e.DesiredType, typeof (string)))
+            if (ReferenceEquals(e.DesiredType, typeof (string)) && e.Value is decimal)
             {
                 e.Value = ((decimal) e.Value).ToString("N3");
             }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.ServiceModel.Description;
 using ObmeMex.Dtos.Incomes;
 using ObmeMex.Dtos.Orders;
 using ObmeMex.Dtos.Outgoes;
@@ -36,6 +37,9 @@ namespace ObmeMex.DeviceService
             var host = new ServiceHost(new DeviceService(dataDirectory, receivedDirectory), DeviceServiceBinding.Address("127.0.0.1", port));
             host.AddServiceEndpoint(typeof(IDeviceService),
                 DeviceServiceBinding.Create(TimeSpan.FromSeconds(30), TimeSpan.FromSeconds(30), TimeSpan.FromMinutes(10)), string.Empty);
+            // No help page: Mono serves it over a binding with transaction flow, whose listener leaves its
+            // TransactionScope on the opening thread (completed at Close, never disposed): SQLite there then fails.
+            host.Description.Behaviors.Find<ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             host.Open();
             return host;
         }

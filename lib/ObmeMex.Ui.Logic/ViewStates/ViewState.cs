@@ -112,7 +112,7 @@ namespace ObmeMex.Ui.Logic.ViewStates
         OrderItemPersistentEditView = PageOrderItemList,
 
         // other names: the start state, screens no factory creates, and the foreign table of DefaultStateTransitionFactory
-        AboutForm,
+        AboutForm = PageSettingsDownload + 1, // after every screen: these names must not share a screen's value
         AdministrationMenu,
         BunkeringSupply,
         BunkeringSupplyDropoff,

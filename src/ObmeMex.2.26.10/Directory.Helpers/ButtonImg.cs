@@ -502,7 +502,7 @@ namespace ObmeMex.Helpers
 
         private void DrawTextCentered(Graphics gr, Font font, Color color)
         {
-            using (var brush = new SolidBrush(color))
+            using (var brush = new SolidBrush(Color.FromArgb(255, color))) // the CF draws without alpha: Color.Empty is black
             {
                 var textTop = ButtonTextTop;
                 var textBottom = ButtonTextBottom;

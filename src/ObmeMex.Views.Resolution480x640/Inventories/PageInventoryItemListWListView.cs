@@ -165,6 +165,7 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
         }
 
         item.Selected = true;
+        ItemsListView.FocusedItem = item; // read back as the focused item
         NameLongLabel.Text = inventoryItem.AssortmentName;
         index = item.Index;
 

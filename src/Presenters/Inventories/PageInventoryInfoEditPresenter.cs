@@ -132,6 +132,7 @@ namespace ObmeMex.Presenters.Inventories
         private void InventoryPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "IsApproved") SetApprovedCaption();
+            if (e.PropertyName == "ModeString") _currentView.SetInventory(_context.InventorySheet, _inventoryEdit); // Mono's bindings don't follow PropertyChanged
         }
 
 

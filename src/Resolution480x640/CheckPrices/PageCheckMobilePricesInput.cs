@@ -651,6 +651,7 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
 
         private void UnBindControls()
         {
+            ItemBindingSource.DataSource = null; // Mono keeps cleared bindings: they must not write the texts below back
             CodeLabel.DataBindings.Clear();
             GoodTypeLabel.DataBindings.Clear();
             PriceLabel.DataBindings.Clear();

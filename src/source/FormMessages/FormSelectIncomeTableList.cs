@@ -112,19 +112,18 @@ namespace ObmeMex.Views.MessageForms
             this.TitleLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.TitleLabel.Font = new System.Drawing.Font("Tahoma", 14F, System.Drawing.FontStyle.Regular);
-            this.TitleLabel.Location = new System.Drawing.Point(3, 7);
+            this.TitleLabel.Location = new System.Drawing.Point(3, 5);
             this.TitleLabel.Name = "TitleLabel";
-            this.TitleLabel.Size = new System.Drawing.Size(634, 30);
+            this.TitleLabel.Size = new System.Drawing.Size(634, 26);
             this.TitleLabel.Text = "...";
             // 
             // ExtCodeLabel
             // 
-            this.ExtCodeLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.ExtCodeLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.ExtCodeLabel.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
-            this.ExtCodeLabel.Location = new System.Drawing.Point(3, 40);
+            this.ExtCodeLabel.Location = new System.Drawing.Point(3, 33);
             this.ExtCodeLabel.Name = "ExtCodeLabel";
-            this.ExtCodeLabel.Size = new System.Drawing.Size(634, 22);
+            this.ExtCodeLabel.Size = new System.Drawing.Size(150, 22);
             this.ExtCodeLabel.Text = "...";
             // 
             // AssortmentNameLabel
@@ -132,19 +131,19 @@ namespace ObmeMex.Views.MessageForms
             this.AssortmentNameLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.AssortmentNameLabel.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
-            this.AssortmentNameLabel.Location = new System.Drawing.Point(3, 62);
+            this.AssortmentNameLabel.Location = new System.Drawing.Point(3, 55);
             this.AssortmentNameLabel.Name = "AssortmentNameLabel";
-            this.AssortmentNameLabel.Size = new System.Drawing.Size(634, 44);
+            this.AssortmentNameLabel.Size = new System.Drawing.Size(634, 40);
             this.AssortmentNameLabel.Text = "...";
             // 
             // MeasureNameLabel
             // 
-            this.MeasureNameLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.MeasureNameLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.MeasureNameLabel.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
-            this.MeasureNameLabel.Location = new System.Drawing.Point(3, 106);
+            this.MeasureNameLabel.Location = new System.Drawing.Point(487, 33);
             this.MeasureNameLabel.Name = "MeasureNameLabel";
-            this.MeasureNameLabel.Size = new System.Drawing.Size(634, 22);
+            this.MeasureNameLabel.Size = new System.Drawing.Size(150, 22);
+            this.MeasureNameLabel.TextAlign = System.Drawing.ContentAlignment.TopRight;
             this.MeasureNameLabel.Text = "...";
             // 
             // ItemsListView
@@ -159,10 +158,10 @@ namespace ObmeMex.Views.MessageForms
             this.ItemsListView.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
             this.ItemsListView.FullRowSelect = true;
             this.ItemsListView.HideSelection = false;
-            this.ItemsListView.Location = new System.Drawing.Point(3, 131);
+            this.ItemsListView.Location = new System.Drawing.Point(3, 98);
             this.ItemsListView.MultiSelect = false;
             this.ItemsListView.Name = "ItemsListView";
-            this.ItemsListView.Size = new System.Drawing.Size(634, 227);
+            this.ItemsListView.Size = new System.Drawing.Size(634, 289);
             this.ItemsListView.TabIndex = 0;
             this.ItemsListView.View = System.Windows.Forms.View.Details;
             this.DateColumnHeader.Text = "Дата";
@@ -182,11 +181,11 @@ namespace ObmeMex.Views.MessageForms
             this.ValidateItemTextbox.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.ValidateItemTextbox.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
             this.ValidateItemTextbox.ForeColor = System.Drawing.Color.Red;
-            this.ValidateItemTextbox.Location = new System.Drawing.Point(3, 364);
+            this.ValidateItemTextbox.Location = new System.Drawing.Point(3, 393);
             this.ValidateItemTextbox.Multiline = true;
             this.ValidateItemTextbox.Name = "ValidateItemTextbox";
             this.ValidateItemTextbox.ReadOnly = true;
-            this.ValidateItemTextbox.Size = new System.Drawing.Size(634, 69);
+            this.ValidateItemTextbox.Size = new System.Drawing.Size(634, 40);
             this.ValidateItemTextbox.TabIndex = 3;
             this.ValidateItemTextbox.TabStop = false;
             this.ValidateItemTextbox.Text = "...";
@@ -281,6 +280,12 @@ namespace ObmeMex.Views.MessageForms
                     item.Focused = true;
                 }
             }
+            // The columns share the list's width: date, quantity, price, VAT.
+            var width = ItemsListView.ClientSize.Width - 4;
+            DateColumnHeader.Width = width * 34 / 100;
+            QtyColumnHeader.Width = width * 22 / 100;
+            PriceColumnHeader.Width = width * 24 / 100;
+            VatColumnHeader.Width = width * 20 / 100;
             ItemsListView.EndUpdate();
             Load += (s, e) => ItemsListView.Focus();
             ShowDialog();

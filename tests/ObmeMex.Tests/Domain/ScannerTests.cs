@@ -32,8 +32,9 @@ namespace ObmeMex.Tests.CoreDomain
         }
     }
 
-    /// <summary>Tests that set Scanner.Current belong to this collection, so that they do not run together.</summary>
-    [Collection("Scanner.Current")]
+    /// <summary>Tests that set Scanner.Current (or ContainerKernel: the program's tests reset the scanner) belong to this
+    /// collection, so that they do not run together.</summary>
+    [Collection("ContainerKernel")]
     public class ScannerTests
     {
         [Fact]

@@ -220,6 +220,7 @@ namespace ObmeMex.DAL.DataSource.SQLite
                 Name3 = r.GetText("name3"),
                 MeasureName = r.GetText("measureName"),
                 IsCountable = r.GetBool("isCountable"),
+                IsCountableStr = r.GetBool("isCountable") ? "штучный" : "весовой",
                 Price = r.GetDec("price"),
                 PriceDiscount = r.GetDecOrNull("priceDiscount"),
                 RestQty = r.GetDecOrNull("restQty"),

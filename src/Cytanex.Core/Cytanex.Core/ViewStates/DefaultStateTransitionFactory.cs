@@ -321,13 +321,8 @@ namespace ObmeMex.ViewStates
                           {new StateTransition(ViewState.PageIncomeTransmit, Command.Back), ViewState.PageIncomeList},
                           {new StateTransition(ViewState.PageIncomeTransmit, Command.TransmittedIncomesSuccessfull), ViewState.PageIncomeList},
 
-
                           // trusted acceptance
                           {new StateTransition(ViewState.PageTrustedAcceptance, Command.Back), ViewState.PageChooseMode},
-
-                          // entries into the area, keyed on other presenters' states (their owners' files may hold them already;
-                          // keep one row per key): PageChooseMode "Приходы" -> the incomes list (the manual-creation setting is
-                          // checked there), "Доверительная приёмка"; settings categories "Приходы".
 
                           // ObmeMex: inventories (merged from the area's rows)
                           // inventories (stock-taking)
@@ -366,14 +361,10 @@ namespace ObmeMex.ViewStates
                           {new StateTransition(ViewState.InventoryItem, Command.InventoryItemSearchBack), ViewState.PageInventoryInfo},
                           {new StateTransition(ViewState.InventoryItem, Command.InventoryViewCommitBack), ViewState.PageInventoryItemList},
 
-                          // Entry (PageChooseModePresenter, shell's; uncomment if the shell has no row for this key):
-                          // PageChooseMode "1. Инвентаризация" clears the inventory state, so it leads to the list, not to Create.
-
                           // ObmeMex: orders (merged from the area's rows)
                           // orders (заказы поставщикам). From-states are the presenters' own ViewState names
                           // (OrderList = PageOrderList, ReceiveOrderDate = PageOrderReceiveDate, ReceiveOrderList = PageOrderReceiveSelect,
                           //  ORDER_INFO = PageOrderInfo, PageOrdersTransmit = PageOrderTransmit, PagePersistentOrderItemView = PagePersistentOrderItem).
-                          // Entry, issued by PageChooseModePresenter.OnOrder (not an orders presenter; add it once, if the shell rows lack it):
                           {new StateTransition(ViewState.OrderList, Command.AddOrderItem), ViewState.PageOrderInfo},
                           {new StateTransition(ViewState.OrderList, Command.Back), ViewState.PageChooseMode},
                           {new StateTransition(ViewState.OrderList, Command.ReceiveOrders), ViewState.PageOrderReceiveDate},
@@ -427,6 +418,27 @@ namespace ObmeMex.ViewStates
 
                           {new StateTransition(ViewState.PageOutgoTransmit, Command.Refresh), ViewState.PageOutgoTransmit},
                           {new StateTransition(ViewState.PageOutgoTransmit, Command.Back), ViewState.PageOutgoList},
+
+                          // ObmeMex: prices_paychecks (merged from the area's rows)
+                          // price checks ("плохие ценники"), replenishment ("пополнение") and QBuster pay checks.
+                          // From-states are the presenters' own ViewState names (aliases of the factory keys:
+                          // CheckPriceList = PageCheckPricesList, CheckPricesInput = PageCheckPricesInput,
+                          // CheckPricesList = PageCheckMobilePricesList, CreatePayCheck = PagePayCheck).
+                          {new StateTransition(ViewState.CheckPriceList, Command.Back), ViewState.PageChooseMode},
+                          {new StateTransition(ViewState.CheckPriceList, Command.CheckPriceSelect), ViewState.PageCheckPricesInput},
+                          {new StateTransition(ViewState.CheckPricesInput, Command.Back), ViewState.PageCheckPricesList},
+                          {new StateTransition(ViewState.CheckPricesList, Command.Back), ViewState.PageChooseMode},
+                          {new StateTransition(ViewState.CheckPricesList, Command.Next), ViewState.PageCheckMobilePricesInput},
+                          {new StateTransition(ViewState.PageCheckMobilePricesInput, Command.Back), ViewState.PageCheckMobilePricesList},
+                          {new StateTransition(ViewState.CreatePayCheck, Command.Back), ViewState.PageChooseMode},
+                          {new StateTransition(ViewState.CreatePayCheck, Command.EditPayCheckItem), ViewState.PagePayCheckItem},
+                          {new StateTransition(ViewState.CreatePayCheck, Command.OpenPayCheckItemCreateMethodPage), ViewState.PagePayCheckItemAdd},
+                          {new StateTransition(ViewState.CreatePayCheck, Command.TransmittedSuccessfully), ViewState.PagePayCheckPrint},
+                          {new StateTransition(ViewState.PagePayCheckItem, Command.ShowPage), ViewState.PagePayCheck},
+                          {new StateTransition(ViewState.PagePayCheckItem, Command.ShowAssortmentSearch), ViewState.PagePayCheck},
+                          {new StateTransition(ViewState.PagePayCheckItemAdd, Command.Back), ViewState.PagePayCheck},
+                          {new StateTransition(ViewState.PagePayCheckPrint, Command.Back), ViewState.PagePayCheck},
+                          {new StateTransition(ViewState.PagePayCheckPrint, Command.Create), ViewState.PagePayCheck},
                       };
         }
     }

@@ -90,22 +90,22 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 			// NumberHeader
 			// 
 			this.NumberHeader.Text = "№";
-			this.NumberHeader.Width = 60;
+			this.NumberHeader.Width = 90;
 			// 
 			// DateHeader
 			// 
 			this.DateHeader.Text = "Дата";
-			this.DateHeader.Width = 65;
+			this.DateHeader.Width = 100;
 			// 
 			// ContractorHeader
 			// 
 			this.ContractorHeader.Text = "Поставщик";
-			this.ContractorHeader.Width = 120;
+			this.ContractorHeader.Width = 220;
 			// 
 			// ApprovedHeader
 			// 
 			this.ApprovedHeader.Text = "Утв.";
-			this.ApprovedHeader.Width = 40;
+			this.ApprovedHeader.Width = 50;
 			// 
 			// SortContextMenu
 			// 

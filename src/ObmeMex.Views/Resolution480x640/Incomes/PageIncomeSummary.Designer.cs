@@ -55,19 +55,19 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 			// NameHeader
 			// 
 			this.NameHeader.Text = "";
-			this.NameHeader.Width = 112;
+			this.NameHeader.Width = 220;
 			// 
 			// NeedHeader
 			// 
 			this.NeedHeader.Text = "Надо";
 			this.NeedHeader.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-			this.NeedHeader.Width = 60;
+			this.NeedHeader.Width = 120;
 			// 
 			// FactHeader
 			// 
 			this.FactHeader.Text = "Факт";
 			this.FactHeader.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-			this.FactHeader.Width = 60;
+			this.FactHeader.Width = 120;
 			// 
 			// BackButton
 			// 

@@ -91,7 +91,8 @@ namespace ObmeMex.Presenters.Orders
 
         public override void Deactivate(ViewState viewState)
         {
-            _currentView.ClearView();
+            // вид не очищается: таблица (DataGrid), оставшаяся без данных, падает при уходе с неё фокуса;
+            // при следующей активации вид заполняется заново
         }
 
         public override bool CanScan()

@@ -65,7 +65,7 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
 
         public void ClearView()
         {
-            BadPriceBindingSource.DataSource = null;
+            BadPriceBindingSource.DataSource = typeof(BadMobilePrice); // not null: Mono's DataGrid drops the columns of a source without properties
         }
 
         protected override void Dispose(bool disposing)
@@ -275,7 +275,7 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
         {
             var rowIndex = BadPricesDataGrid.CurrentRowIndex;
 
-            if (rowIndex < 0)
+            if (rowIndex < 0 || rowIndex >= BadPriceBindingSource.Count)
             {
                 return;
             }
@@ -312,9 +312,11 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
 
         public void SetPrices(IEnumerable<BadMobilePrice> prices)
         {
+            BadPricesDataGrid.DataSource = null; // Mono's DataGrid fails on a list changed under it
             ClearView();
 
             BadPriceBindingSource.DataSource = prices;
+            BadPricesDataGrid.DataSource = BadPriceBindingSource;
 
             SelectRow();
         }

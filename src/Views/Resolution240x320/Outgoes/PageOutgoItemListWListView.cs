@@ -330,6 +330,7 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
             {
                 if (!ReferenceEquals(itemView.Tag, outgoItem)) continue;
                 itemView.Selected = true;
+                ItemsListView.FocusedItem = itemView;
                 NameLongLabel.Text = outgoItem.AssortmentName;
                 itemIndex = itemView.Index;
                 break;

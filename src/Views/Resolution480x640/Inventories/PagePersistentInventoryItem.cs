@@ -125,13 +125,15 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
 
         private void BindControls()
         {
-            CodeLabel.DataBindings.Add(new Binding("Text", ItemBindingSource, "AssortmentExtCode", true, DataSourceUpdateMode.OnPropertyChanged));
+            _currentInventoryItem.PropertyChanged += OnItemPropertyChanged;
+            // Never (as 240): under Mono these labels were written back when cleared (reading the same goods again lost its code, price, plan).
+            CodeLabel.DataBindings.Add(new Binding("Text", ItemBindingSource, "AssortmentExtCode", true, DataSourceUpdateMode.Never));
 
-            PriceLabel.DataBindings.Add(new Binding("Text", ItemBindingSource, "Price", true, DataSourceUpdateMode.OnPropertyChanged));
+            PriceLabel.DataBindings.Add(new Binding("Text", ItemBindingSource, "Price", true, DataSourceUpdateMode.Never));
 
-            ExpectQtyLabel.DataBindings.Add(new Binding("Text", ItemBindingSource, "QtyNeed", true, DataSourceUpdateMode.OnPropertyChanged));
+            ExpectQtyLabel.DataBindings.Add(new Binding("Text", ItemBindingSource, "QtyNeed", true, DataSourceUpdateMode.Never));
 
-            CurrentQtyLabel.DataBindings.Add(new Binding("Text", ItemBindingSource, "QtyFact", true, DataSourceUpdateMode.OnPropertyChanged));
+            CurrentQtyLabel.DataBindings.Add(new Binding("Text", ItemBindingSource, "QtyFact", true, DataSourceUpdateMode.Never));
         }
 
         private void BindEvents()
@@ -638,11 +640,18 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
             OnBarcodeEntered(new BarcodeEnteredEventArgs(TimeSpan.FromSeconds(0), e.Barcode));
         }
 
+        // Mono's bindings don't follow INotifyPropertyChanged: the found quantity is re-read when the item changes.
+        private void OnItemPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            ItemBindingSource.ResetBindings(false);
+        }
+
         /// <summary>
         /// Отвязать контролы
         /// </summary>
         private void UnBindControls()
         {
+            if (_currentInventoryItem != null) _currentInventoryItem.PropertyChanged -= OnItemPropertyChanged;
             CodeLabel.DataBindings.Clear();
 
             PriceLabel.DataBindings.Clear();

@@ -106,7 +106,7 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
 		/// </summary>
 		public void ClearView()
 		{
-			BadPriceBindingSource.DataSource = null;
+			BadPriceBindingSource.DataSource = typeof(BadPrice); // not null: Mono's DataGrid drops the columns of a source without properties
 		}
 
 		/// <summary>
@@ -405,7 +405,7 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
 		private void SelectRow()
 		{
 			var index = BadPricesDataGrid.CurrentRowIndex;
-			if (index < 0)
+			if (index < 0 || index >= BadPriceBindingSource.Count)
 				return;
 
 			BadPricesDataGrid.Select(index);
@@ -457,8 +457,10 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
 		/// <param name="prices">Список ценников с браком.</param>
 		public void SetPrices(IEnumerable<BadPrice> prices)
 		{
+			BadPricesDataGrid.DataSource = null; // Mono's DataGrid fails on a list changed under it
 			BadPriceBindingSource.DataSource = null;
 			BadPriceBindingSource.DataSource = prices;
+			BadPricesDataGrid.DataSource = BadPriceBindingSource;
 
 			SelectRow();
 		}

@@ -460,6 +460,7 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
         {
             ConfirmButton.ButtonTextTop = caption;
             ConfirmButton.Invalidate();
+            OutgoBindingSource.ResetBindings(false);
         }
 
         public void SetBackButtonCaption(string caption)

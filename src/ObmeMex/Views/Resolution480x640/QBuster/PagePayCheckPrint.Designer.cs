@@ -275,9 +275,8 @@ namespace ObmeMex.Views.Resolution480x640.QBuster
         public void ClearView()
         {
             UnBindControls();
-            ItemsDataGrid.DataSource = null;
             PayCheckBindingSource.DataSource = null;
-            ItemBindingSource.DataSource = null;
+            ItemBindingSource.DataSource = typeof(PayCheckItemView); // the grid keeps a source with properties: Mono's DataGrid fails without
             if (_list != null)
             {
                 _list.Clear();

@@ -38,7 +38,7 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
 
         public void ClearView()
         {
-            BadPriceBindingSource.DataSource = null;
+            BadPriceBindingSource.DataSource = typeof(BadPrice); // not null: Mono's DataGrid drops the columns of a source without properties
         }
 
         protected override void Dispose(bool disposing)
@@ -393,7 +393,7 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
         private void SelectRow()
         {
             var index = BadPricesDataGrid.CurrentRowIndex;
-            if (index < 0) return;
+            if (index < 0 || index >= BadPriceBindingSource.Count) return;
             BadPricesDataGrid.Select(index);
         }
 
@@ -428,8 +428,10 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
 
         public void SetPrices(IEnumerable<BadPrice> prices)
         {
+            BadPricesDataGrid.DataSource = null; // Mono's DataGrid fails on a list changed under it
             BadPriceBindingSource.DataSource = null;
             BadPriceBindingSource.DataSource = prices;
+            BadPricesDataGrid.DataSource = BadPriceBindingSource;
             SelectRow();
         }
 

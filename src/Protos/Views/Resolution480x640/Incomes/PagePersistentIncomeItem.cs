@@ -181,12 +181,8 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 		private void BindControls()
 		{
 			// create all bindings
-			VatTextbox.DataBindings.Add(new Binding(
-				/* controlProperty */ "Text",
-				/* dataSource */ ItemBindingSource,
-				/* dataMember */ "VatFact",
-				/* formattingEnabled */ true,
-				/* dataSourceUpdateMode */ DataSourceUpdateMode.OnPropertyChanged));
+			// (this form of Add: on Mono a Binding made with its update mode stays hooked to the box once removed)
+			VatTextbox.DataBindings.Add("Text", ItemBindingSource, "VatFact", true, DataSourceUpdateMode.OnPropertyChanged);
 
 			this.AssortmentExtCodeLabel.DataBindings.Add(new Binding(
 				/* controlProperty */ "Text",

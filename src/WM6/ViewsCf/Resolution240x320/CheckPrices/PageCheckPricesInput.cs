@@ -587,6 +587,7 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
 
         private void UnBindControls()
         {
+            ItemBindingSource.DataSource = null; // Mono keeps cleared bindings: they must not write the texts below back
             CodeLabel.DataBindings.Clear();
             GoodTypeLabel.DataBindings.Clear();
             PriceLabel.DataBindings.Clear();

@@ -159,6 +159,8 @@ namespace ObmeMex.Presenters.Inventories
 		{
 			if (e.PropertyName == "IsApproved")
 				SetApprovedCaption();
+			if (e.PropertyName == "IsApproved" || e.PropertyName == "ModeString")
+				_currentView.SetInventory(_context.InventorySheet, _context.Inventory); // Mono's bindings don't follow PropertyChanged
 
 			try
 			{

@@ -102,11 +102,13 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
             if (index < 0) return;
 
             // принудительно перезагружаем источник данных
+            ItemsDataGrid.DataSource = null; // Mono's DataGrid fails when its bound source gets its rows back
             ItemBindingSource.DataSource = null;
 
             items.Remove(inventoryItem);
 
             ItemBindingSource.DataSource = items;
+            ItemsDataGrid.DataSource = ItemBindingSource;
 
             try
             {
@@ -520,6 +522,7 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
             // устанавливаем источники
             InventorySheetBindingSource.DataSource = inventorySheet;
             InventoryBindingSource.DataSource = inventory;
+            ItemsDataGrid.DataSource = null; // Mono's DataGrid fails when its bound source gets its first rows
             ItemBindingSource.DataSource = inventoryItems;
 
             // принудительно перезагружаем источник данных

@@ -42,9 +42,11 @@ namespace ObmeMex.Views.Resolution240x320.Inventories {
 
 			if (position < 0) return;
 
+			ItemsDataGrid.DataSource = null; // Mono's DataGrid fails when its bound source gets its rows back
 			ItemBindingSource.DataSource = null;
 			items.Remove(inventoryItem);
 			ItemBindingSource.DataSource = items;
+			ItemsDataGrid.DataSource = ItemBindingSource;
 
 			try {
 				ItemBindingSource.Position = position - 1;
@@ -84,6 +86,7 @@ namespace ObmeMex.Views.Resolution240x320.Inventories {
 
 			InventorySheetBindingSource.DataSource = inventorySheet;
 			InventoryBindingSource.DataSource = inventory;
+			ItemsDataGrid.DataSource = null; // Mono's DataGrid fails when its bound source gets its first rows
 			ItemBindingSource.DataSource = inventoryItems;
 
 			ItemsDataGrid.DataSource = null;

@@ -57,7 +57,7 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
 
         public void ClearView()
         {
-            BadPriceBindingSource.DataSource = null;
+            BadPriceBindingSource.DataSource = typeof(BadMobilePrice); // not null: Mono's DataGrid drops the columns of a source without properties
         }
 
         protected override void Dispose(bool disposing)
@@ -317,7 +317,7 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
         private void SelectRow()
         {
             var row = BadPricesDataGrid.CurrentRowIndex;
-            if (row < 0)
+            if (row < 0 || row >= BadPriceBindingSource.Count)
             {
                 return;
             }
@@ -354,8 +354,10 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
 
         public void SetPrices(IEnumerable<BadMobilePrice> prices)
         {
+            BadPricesDataGrid.DataSource = null; // Mono's DataGrid fails on a list changed under it
             BadPriceBindingSource.DataSource = null;
             BadPriceBindingSource.DataSource = prices;
+            BadPricesDataGrid.DataSource = BadPriceBindingSource;
             SelectRow();
         }
 

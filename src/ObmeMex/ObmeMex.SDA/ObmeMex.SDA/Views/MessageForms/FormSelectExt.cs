@@ -397,7 +397,7 @@ namespace ObmeMex.Views.MessageForms
             using (new WaitCursor())
             {
                 ItemsBindingSource.DataSource = null;
-                ItemsBindingSource.DataSource = ListItemsSelector(Filter1TextBox.Text, Filter2TextBox.Text).Select(n => new DisplayItem(n));
+                ItemsBindingSource.DataSource = ListItemsSelector(Filter1TextBox.Text, Filter2TextBox.Text).Select(n => new DisplayItem(n)).ToList();
             }
         }
 

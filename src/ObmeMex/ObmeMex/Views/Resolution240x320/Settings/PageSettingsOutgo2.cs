@@ -532,7 +532,9 @@ namespace ObmeMex.Views.Resolution240x320.Settings
 
          this.OutgoHeaderFields = new ReadOnlyCollection<OutgoHeaderField>(
             outgoHeaderFields.Select(ohf => (OutgoHeaderField)ohf.Clone()).ToList());
+         HeaderFieldDataGrid.DataSource = null;
          HeaderFieldBindingSource.DataSource = OutgoHeaderFields;
+         HeaderFieldDataGrid.DataSource = HeaderFieldBindingSource;
       }
 
       public void SetOutgoItemsShowMode(IEnumerable<DropDownListElement> elements)

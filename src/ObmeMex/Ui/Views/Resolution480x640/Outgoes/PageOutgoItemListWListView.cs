@@ -351,6 +351,7 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
             {
                 if (!ReferenceEquals(itemView.Tag, outgoItem)) continue;
                 itemView.Selected = true;
+                ItemsListView.FocusedItem = itemView;
                 NameLongLabel.Text = outgoItem.AssortmentName;
                 itemIndex = itemView.Index;
                 break;

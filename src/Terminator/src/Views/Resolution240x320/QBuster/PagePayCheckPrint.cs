@@ -45,9 +45,8 @@ namespace ObmeMex.Views.Resolution240x320.QBuster
         {
             UnBindControls();
 
-            ItemsDataGrid.DataSource = null;
             PayCheckBindingSource.DataSource = null;
-            ItemBindingSource.DataSource = null;
+            ItemBindingSource.DataSource = typeof(PayCheckItemView); // the grid keeps a source with properties: Mono's DataGrid fails without
 
             if (_list != null)
             {

@@ -107,6 +107,7 @@ namespace ObmeMex.Views.Resolution240x320.Inventories {
 
         private void BindControls()
         {
+            _currentInventoryItem.PropertyChanged += OnItemPropertyChanged;
             CodeLabel.DataBindings.Add(new Binding("Text", ItemBindingSource, "AssortmentExtCode", true,
                 DataSourceUpdateMode.Never));
             PriceLabel.DataBindings.Add(new Binding("Text", ItemBindingSource, "Price", true,
@@ -457,8 +458,15 @@ namespace ObmeMex.Views.Resolution240x320.Inventories {
             OnBarcodeEntered(new BarcodeEnteredEventArgs(TimeSpan.FromSeconds(0), e.Barcode));
         }
         
+        // Mono's bindings don't follow INotifyPropertyChanged: the found quantity is re-read when the item changes.
+        private void OnItemPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            ItemBindingSource.ResetBindings(false);
+        }
+
         private void UnBindControls()
         {
+            if (_currentInventoryItem != null) _currentInventoryItem.PropertyChanged -= OnItemPropertyChanged;
             CodeLabel.DataBindings.Clear();
             PriceLabel.DataBindings.Clear();
             ExpectQtyLabel.DataBindings.Clear();

@@ -193,6 +193,7 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
         {
             ConfirmButton.ButtonTextTop = caption;
             ConfirmButton.Invalidate();
+            OutgoBindingSource.ResetBindings(false);
         }
 
         /// <summary>

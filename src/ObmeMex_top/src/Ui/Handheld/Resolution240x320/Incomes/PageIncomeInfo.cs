@@ -195,11 +195,20 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
 
             // Выставляем значения
             IncomeBindingSource.DataSource = income;
+            income.PropertyChanged -= IncomeChanged;
+            income.PropertyChanged += IncomeChanged;
             
             // Подписываемся на события обратно. 
             // При изменении данных в элемнтах UI будет 
             // происходить обновление в зависимости от флагов прибиндения
             BindControls();
+        }
+
+        // Mono's bindings don't follow PropertyChanged (the CF's do): the controls read the income again.
+        private void IncomeChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (IncomeBindingSource.DataSource == sender)
+                IncomeBindingSource.ResetBindings(false);
         }
 
         public  void SetSize(int width, int height)

@@ -193,6 +193,7 @@ namespace ObmeMex.Views.Resolution240x320.Inventories
                 }
 
                 item.Selected = true;
+                ItemsListView.FocusedItem = item; // read back as the focused item
                 NameLongLabel.Text = inventoryItem.AssortmentName;
                 focusedIndex = item.Index;
 

@@ -554,6 +554,7 @@ namespace ObmeMex.Views.Resolution480x640.Orders
         {
             ConfirmButton.ButtonTextTop = caption;
             ConfirmButton.Invalidate();
+            OrderBindingSource.ResetBindings(false);
         }
 
         #endregion

@@ -121,12 +121,21 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 
             UnBindControls();
             IncomeBindingSource.DataSource = income;
+            income.PropertyChanged -= IncomeChanged;
+            income.PropertyChanged += IncomeChanged;
             BindControls();
         }
 
         #endregion //IPageIncomeInfoView Members
 
         #region Private methods
+
+        // Mono's bindings don't follow PropertyChanged (the CF's do): the controls read the income again.
+        private void IncomeChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (IncomeBindingSource.DataSource == sender)
+                IncomeBindingSource.ResetBindings(false);
+        }
 
         private void BindControls()
         {

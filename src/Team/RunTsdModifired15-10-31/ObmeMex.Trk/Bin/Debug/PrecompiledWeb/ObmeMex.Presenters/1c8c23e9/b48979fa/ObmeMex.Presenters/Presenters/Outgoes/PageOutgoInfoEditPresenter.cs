@@ -113,6 +113,7 @@ namespace ObmeMex.Presenters.Outgoes {
             _outgoEdit.ContractorId = dialogResult.Value.Key.GetLongValue();
             _outgoEdit.ContractorName = dialogResult.Value.Name;
             _outgoEdit.ContractorExtCode = dialogResult.Value.ExtCode;
+            _currentView.SetOutgo(_outgoEdit);
         }
 
         public override void Deactivate(ViewState viewState) {

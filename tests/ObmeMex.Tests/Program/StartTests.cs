@@ -1,0 +1,156 @@
+#if PROGRAM_TESTS
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ObmeMex.Domain.Settings;
+using ObmeMex.Ui.Logic.ViewStates;
+using Xunit;
+
+namespace ObmeMex.Tests.Program
+{
+    /// <summary>The start jobs, run as Program.Main starts the program, against the device service stand-in.</summary>
+    [Collection("ContainerKernel")]
+    public class StartTests : IDisposable
+    {
+        private readonly ProgramHarness _program = new ProgramHarness();
+
+        public void Dispose()
+        {
+            _program.Dispose();
+        }
+
+        // Start, the division list received from the stand-in, the division chosen: the reference books' screen.
+        private void ToTheReferenceBooks(string division)
+        {
+            _program.Click("buttonStart");
+            Assert.Equal(ViewState.PageDivisions, _program.Screen);
+            _program.Answer("ДА");
+            _program.Click("Получить");
+            Assert.Equal(new[] { "Магазин №1 \"Центральный\"", "Магазин №2 \"Северный\"", "Склад \"Основной\"" },
+                         _program.Find<ListView>("listViewDivisions").Items.Cast<ListViewItem>().Select(i => i.Text));
+            _program.Choose("listViewDivisions", division);
+            _program.Click("Далее");
+            Assert.Equal(ViewState.PageSprav, _program.Screen);
+            Assert.Equal(division, _program.Find<Label>("labelDivision").Text);
+            _program.Answer("OK");
+            _program.Click("ПОЛУЧИТЬ");
+            Assert.Equal("Справочники успешно получены. | Информация", _program.Dialogs.Last());
+        }
+
+        [Fact]
+        public void TheStartScreenComesUp()
+        {
+            _program.Run(() =>
+                {
+                    Assert.Equal(ViewState.PageStart, _program.Screen);
+                    Assert.True(_program.View.Visible);
+                    Assert.StartsWith("RunMobile 2015 v", _program.Find<Label>("labelVersion").Text);
+                });
+        }
+
+        [Fact]
+        public void StartLeadsThroughTheDivisionsAndTheReferenceBooksToEachModeAndBack()
+        {
+            var modes = new[]
+                {
+                    Tuple.Create("1. Инвента", ViewState.PageInventoryList), Tuple.Create("2. Приёмка", ViewState.PageIncomeList),
+                    Tuple.Create("3. Проверка", ViewState.PageCheckPricesList), Tuple.Create("4. Отгрузка", ViewState.PageOutgoList),
+                    Tuple.Create("5. QBuster", ViewState.PagePayCheck), Tuple.Create("6. Заявки", ViewState.PageOrderList),
+                    Tuple.Create("7. Пополнение", ViewState.PageCheckMobilePricesList)
+                };
+            _program.Run(() =>
+                {
+                    ToTheReferenceBooks("Магазин №2 \"Северный\"");
+                    _program.Click("Далее");
+                    Assert.Equal(ViewState.PageChooseMode, _program.Screen);
+                    // Unlicensed: trusted acceptance is hidden, every other mode opens after its notice.
+                    Assert.False(_program.Find<Control>("8. Доверительная").Visible);
+                    foreach (var mode in modes)
+                    {
+                        _program.Answer("OK");
+                        _program.Click(mode.Item1);
+                        Assert.Equal(mode.Item2, _program.Screen);
+                        Assert.StartsWith("Данная функция не лицензирована", _program.Dialogs.Last());
+                        if (mode.Item2 == ViewState.PagePayCheck)
+                            _program.Answer("ДА"); // leaving QBuster drops the check
+                        _program.Click("Назад");
+                        Assert.Equal(ViewState.PageChooseMode, _program.Screen);
+                    }
+                });
+        }
+
+        [Fact]
+        public void TheDivisionFilesScreenListsAndDeletes()
+        {
+            _program.Run(() =>
+                {
+                    ToTheReferenceBooks("Склад \"Основной\"");
+                    _program.Click("Назад");
+                    _program.Click("БД подразд.");
+                    Assert.Equal(ViewState.PageDbFiles, _program.Screen);
+                    var files = _program.Find<ListView>("listViewDbFiles");
+                    Assert.Equal(new[] { "sprav.sqlite" }, files.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+                    _program.Answer("НЕТ");
+                    _program.Click("Удалить файл БД");
+                    Assert.Single(files.Items);
+                    _program.Answer("ДА");
+                    _program.Click("Удалить файл БД");
+                    Assert.Empty(files.Items);
+                    Assert.False(File.Exists(Path.Combine(_program.CurrentDir, "Db", "003", "sprav.sqlite")));
+                    _program.Click("Назад");
+                    Assert.Equal(ViewState.PageDivisions, _program.Screen);
+                });
+        }
+
+        [Fact]
+        public void SettingsAsksItsPasswordAndOpensTheSettingsMenu()
+        {
+            _program.Setting(SettingName.SettingsPassword, "4321");
+            _program.Run(() =>
+                {
+                    _program.Answer("OK", "1111");
+                    _program.Answer("Отмена");
+                    _program.Click("2. Настройки");
+                    Assert.Equal(ViewState.PageStart, _program.Screen);
+                    Assert.Contains("Неверный пароль!", _program.Dialogs.Last());
+
+                    _program.Answer("OK", "4321");
+                    _program.Click("2. Настройки");
+                    Assert.Equal(ViewState.PageSettingsCategories, _program.Screen);
+                    Assert.StartsWith("Введите пароль:", _program.Dialogs.Last());
+                    _program.Click("Назад");
+                    Assert.Equal(ViewState.PageStart, _program.Screen);
+                });
+        }
+
+        [Fact]
+        public void ExitAsksAndClosesAndTheSettingsAreWrittenThenReadAtTheNextStart()
+        {
+            _program.Run(() =>
+                {
+                    // A setting changed on the common settings page.
+                    _program.Answer("OK", "");
+                    _program.Click("2. Настройки");
+                    _program.Click("Общие");
+                    Assert.Equal(ViewState.PageSettingsCommon, _program.Screen);
+                    _program.Find<TextBox>("IdTextbox").Text = "ТСД-7";
+                    _program.Click("Сохранить");
+                    Assert.Equal(ViewState.PageSettingsCategories, _program.Screen);
+                    _program.Click("Назад");
+
+                    _program.Answer("НЕТ");
+                    _program.Click("3. Выход");
+                    Assert.False(_program.Closed);
+                    _program.Answer("ДА");
+                    _program.Click("3. Выход");
+                    Assert.True(_program.Closed);
+                });
+            Assert.Contains("ТСД-7", File.ReadAllText(Path.Combine(_program.CurrentDir, "settings.xml")));
+
+            _program.Run(() => Assert.Equal("ТСД-7", _program.Container.ResolveSettingsFactory().Create().DeviceId));
+        }
+    }
+}
+#endif
