@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.IO;
 using System.Linq;
@@ -396,4 +395,3 @@ namespace ObmeMex.Tests.Incomes
         }
     }
 }
-#endif

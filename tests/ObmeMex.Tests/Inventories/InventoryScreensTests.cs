@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.IO;
 using System.Linq;
@@ -417,4 +416,3 @@ namespace ObmeMex.Tests.Inventories
         }
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.IO;
 using System.Linq;
@@ -133,4 +132,3 @@ namespace ObmeMex.Tests.Orders
         }
     }
 }
-#endif

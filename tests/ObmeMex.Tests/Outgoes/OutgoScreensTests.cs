@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.IO;
 using System.Linq;
@@ -401,4 +400,3 @@ namespace ObmeMex.Tests.Outgoes
         }
     }
 }
-#endif

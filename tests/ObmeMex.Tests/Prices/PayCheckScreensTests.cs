@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.IO;
 using System.Linq;
@@ -175,4 +174,3 @@ namespace ObmeMex.Tests.Prices
         }
     }
 }
-#endif

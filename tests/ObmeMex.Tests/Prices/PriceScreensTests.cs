@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.Globalization;
 using System.IO;
@@ -290,4 +289,3 @@ namespace ObmeMex.Tests.Prices
         }
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 // Needs the program (src/ObmeMex.csproj) referenced and a display (xvfb-run). Tests that use it belong to
 // [Collection("ContainerKernel")]: the program keeps its container, scanner and temp folder in statics.
 using System;
@@ -458,4 +457,3 @@ namespace ObmeMex.Tests.Program
         }
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.IO;
 using System.Linq;
@@ -153,4 +152,3 @@ namespace ObmeMex.Tests.Program
         }
     }
 }
-#endif

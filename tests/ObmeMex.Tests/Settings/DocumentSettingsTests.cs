@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -264,4 +263,3 @@ namespace ObmeMex.Tests.Settings
         }
     }
 }
-#endif

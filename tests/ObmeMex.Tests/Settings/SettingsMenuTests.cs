@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.IO;
 using System.Linq;
@@ -252,4 +251,3 @@ namespace ObmeMex.Tests.Settings
         }
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.Collections.Generic;
 using ObmeMex.Domain.Abstract;
@@ -176,4 +175,3 @@ namespace ObmeMex.Tests.Shell
         }
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if PROGRAM_TESTS
 using System;
 using System.Collections.Generic;
 using ObmeMex.Initialization;
@@ -107,4 +106,3 @@ namespace ObmeMex.Tests.Shell
         }
     }
 }
-#endif
