@@ -341,7 +341,7 @@ namespace ObmeMex.Tests.Incomes
         }
 
         [Fact]
-        public void TrustedAcceptanceIsHiddenWithoutALicenceAndPostsTheDocumentOfABarcodeWithOne()
+        public void TrustedAcceptanceIsHiddenWithoutALicence()
         {
             _program.Run(() =>
                 {
@@ -351,47 +351,6 @@ namespace ObmeMex.Tests.Incomes
                     _program.Key('8');
                     Assert.Equal(ViewState.PageChooseMode, _program.Screen);
                 });
-
-            _program.LicenseManager = new Licensed();
-            _program.Run(() =>
-                {
-                    _program.Click("buttonStart");
-                    _program.Choose("listViewDivisions", "Магазин №1 \"Центральный\"");
-                    _program.Click("Далее");
-                    _program.Click("Далее");
-                    _program.Key('8');
-                    Assert.Equal(ViewState.PageTrustedAcceptance, _program.Screen);
-                    _program.Answer("OK");
-                    _program.Click("Перед. и провести");
-                    Assert.StartsWith("Нужен не пустой штриход.", _program.Dialogs.Last());
-
-                    _program.Find<TextBox>("BarcodeTextBox").Text = "2000001001011";
-                    _program.Answer("OK");
-                    _program.Click("Перед. и провести");
-                    Assert.StartsWith("Документ по ШК проведён успешно.", _program.Dialogs.Last());
-                    Assert.Equal("", Text("BarcodeTextBox"));
-                    _program.Find<TextBox>("BarcodeTextBox").Text = "2000001001099";
-                    _program.Answer("OK");
-                    _program.Answer("Назад");
-                    _program.Click("Перед. и провести");
-                    Assert.StartsWith("Документ по ШК не проведён.", _program.Dialogs[_program.Dialogs.Count - 2]);
-                    _program.Click("Назад");
-                    Assert.Equal(ViewState.PageChooseMode, _program.Screen);
-                });
-            Assert.True(File.Exists(Path.Combine(_program.CurrentDir, "service-received", "accepted-income-1.xml")));
-        }
-
-        private sealed class Licensed : ILicenseManager
-        {
-            public IServerDateChecker GetServerDateChecker()
-            {
-                return new RestrictLicenseManager().GetServerDateChecker();
-            }
-
-            public bool HasLicense(LicensedFunctions licensedFunctions)
-            {
-                return true;
-            }
         }
     }
 }

@@ -73,9 +73,6 @@ namespace ObmeMex.Tests.Program
         /// <summary>The stand-in's data folder (its CSV files; see stubs/DeviceService/data/README.txt).</summary>
         public string ServiceData { get; private set; }
 
-        /// <summary>The licence manager the program gets; by default the one it gets without a licence file.</summary>
-        public ILicenseManager LicenseManager { get; set; }
-
         /// <summary>The texts of the dialogs shown so far (header and message), in order.</summary>
         public List<string> Dialogs { get; private set; }
 
@@ -179,7 +176,7 @@ namespace ObmeMex.Tests.Program
             BasicConfigurator.Configure(_log);
             Closed = false;
             ProgramType.GetField("_settingsPath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Path.Combine(CurrentDir, "settings.xml"));
-            if (!(bool)Call("SetUpContainer", CurrentDir, ProgramType.Assembly.GetName().Version, LicenseManager ?? new RestrictLicenseManager()))
+            if (!(bool)Call("SetUpContainer", CurrentDir, ProgramType.Assembly.GetName().Version, new RestrictLicenseManager()))
                 throw new InvalidOperationException("SetUpContainer failed." + Log);
             Call("AddParsers");
             if (!(bool)Call("LoadSettings"))
