@@ -1,4 +1,3 @@
-using System;
 using ObmeMex.Domain.Abstract;
 
 namespace ObmeMex.Domain
@@ -8,9 +7,5 @@ namespace ObmeMex.Domain
     /// </summary>
     public class DateIgnoreServerDateChecker : IServerDateChecker
     {
-        public bool Check(DateTime serverDateTime)
-        {
-            return true;
-        }
     }
 }

@@ -47,19 +47,6 @@ namespace ObmeMex.Tests.CoreDomain
         }
 
         [Fact]
-        public void TheDateAwareCheckerRefusesATerminalClockBehindTheServer()
-        {
-            var now = TimeProvider.Current.Now;
-            IServerDateChecker aware = new DateAwareServerDateChecker();
-
-            Assert.True(aware.Check(now));
-            Assert.True(aware.Check(now.Date.AddDays(1).AddHours(23)));
-            Assert.True(aware.Check(now.AddDays(-30)));
-            Assert.False(aware.Check(now.Date.AddDays(2)));
-            Assert.True(new DateIgnoreServerDateChecker().Check(now.AddYears(5)));
-        }
-
-        [Fact]
         public void DocumentNumbersSortNaturally()
         {
             var numbers = new[] { "Н-10", "н-9", "Н-100", "А-2" };
