@@ -14,7 +14,7 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
 	/// <summary>
 	/// Страница строк накладной с расхождением в виде таблицы.
 	/// </summary>
-	public sealed partial class PageIncomeItemDiscrepancy : UserControl, IPageIncomeItemDiscrepancyView, IView
+	public partial class PageIncomeItemDiscrepancy : UserControl, IPageIncomeItemDiscrepancyView, IView
 	{
 		private readonly List<IncomeItem> _items = new List<IncomeItem>();
 		private int _pendingRow = -1;

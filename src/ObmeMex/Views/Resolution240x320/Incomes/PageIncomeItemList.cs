@@ -14,7 +14,7 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
 	/// <summary>
 	/// Страница строк накладной в виде таблицы.
 	/// </summary>
-	public sealed partial class PageIncomeItemList : UserControl, IPageIncomeItemListView, IView
+	public partial class PageIncomeItemList : UserControl, IPageIncomeItemListView, IView
 	{
 		private readonly List<IncomeItem> _items = new List<IncomeItem>();
 		private int _pendingRow = -1;

@@ -15,7 +15,7 @@ namespace ObmeMex.Views.Resolution240x320.Orders
     /// <summary>
     /// Страница списка заказов подразделения.
     /// </summary>
-    public sealed class PageOrderList : UserControl, IPageOrderListView
+    public class PageOrderList : UserControl, IPageOrderListView
     {
         private IContainer components;
         private ListView listViewOrders;

@@ -13,7 +13,7 @@ namespace ObmeMex.Views.Resolution240x320.QBuster
     /// <summary>
     /// Предварительный чек: сумма, строки, режим ввода количества.
     /// </summary>
-    public sealed partial class PagePayCheck : UserControl, IPayCheckView
+    public partial class PagePayCheck : UserControl, IPayCheckView
     {
         private BindingListWDeletion<PayCheckItemView> _list;
 
