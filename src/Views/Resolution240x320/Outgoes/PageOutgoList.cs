@@ -12,7 +12,7 @@ using SortOrder = ObmeMex.Domain.Data.SortOrder;
 
 namespace ObmeMex.Views.Resolution240x320.Outgoes
 {
-	public sealed class PageOutgoList : UserControl, IPageOutgoListView
+	public class PageOutgoList : UserControl, IPageOutgoListView
 	{
 		#region Поля
 
