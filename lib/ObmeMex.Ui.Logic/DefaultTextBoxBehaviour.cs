@@ -5,10 +5,13 @@ namespace ObmeMex.Ui.Logic
 {
     /// <summary>
     /// For a terminal whose scanner has a driver: barcodes arrive through the scanner's events, never as typed text,
-    /// so the box is passed through as it is (every change of its text is reported at once).
+    /// so the box is passed through as it is (every change the user makes is reported at once; text the view sets
+    /// through Text is not).
     /// </summary>
     public class DefaultTextBoxBehaviour : TextBoxBehaviour
     {
+        private bool _setting;
+
         public DefaultTextBoxBehaviour(TextBox textBox)
             : base(textBox)
         {
@@ -18,12 +21,18 @@ namespace ObmeMex.Ui.Logic
         public override string Text
         {
             get { return TextBox.Text; }
-            set { TextBox.Text = value; }
+            set
+            {
+                _setting = true;
+                TextBox.Text = value;
+                _setting = false;
+            }
         }
 
         private void OnBoxTextChanged(object sender, EventArgs e)
         {
-            OnTextChanged();
+            if (!_setting)
+                OnTextChanged();
         }
 
         public override void Dispose()

@@ -8,7 +8,8 @@ namespace ObmeMex.Ui.Logic
     /// Enter. What is typed is taken only when it is finished (Enter, or the box loses the focus), so that half a
     /// barcode never becomes a quantity or a price. Text finished that way which looks like a barcode (at least
     /// MinBarcodeLength letters and digits only, after the text the box held before) is reported through Barcode
-    /// and the box gets its previous text back; any other text is reported through TextChanged.
+    /// and the box gets its previous text back; any other text is reported through TextChanged (text the view sets
+    /// through Text is not).
     /// </summary>
     public class ScannerTextBoxBehaviour : TextBoxBehaviour
     {
@@ -30,12 +31,8 @@ namespace ObmeMex.Ui.Logic
             get { return TextBox.Text; }
             set
             {
-                var text = value ?? string.Empty;
-                var changed = text != _committed || text != TextBox.Text;
-                _committed = text;
-                TextBox.Text = text;
-                if (changed)
-                    OnTextChanged();
+                _committed = value ?? string.Empty;
+                TextBox.Text = _committed;
             }
         }
 

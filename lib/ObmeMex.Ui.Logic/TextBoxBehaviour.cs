@@ -20,7 +20,7 @@ namespace ObmeMex.Ui.Logic
 
         public abstract string Text { get; set; }
 
-        /// <summary>The text of the box has changed to a value the view should take.</summary>
+        /// <summary>The user has changed the text of the box to a value the view should take (not raised by setting Text).</summary>
         public event EventHandler TextChanged;
 
         /// <summary>A barcode was typed into the box (the box keeps its previous text).</summary>

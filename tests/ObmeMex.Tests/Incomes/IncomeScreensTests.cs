@@ -172,6 +172,8 @@ namespace ObmeMex.Tests.Incomes
                     _program.Click("К вводу");
                     Enter("BarcodeTextBox", "4601234000048");
                     Assert.Equal("A-0004", Text("AssortmentExtCodeLabel"));
+                    Enter("QtyTextBox", "2"); // at the supplier's price of 38.00
+                    Assert.Equal("76", Text("SumTotalTextbox"));
                     Enter("BarcodeTextBox", "4601234000017");
                     Assert.Equal("A-0001", Text("AssortmentExtCodeLabel"));
                     _program.Click("Назад");
@@ -179,6 +181,8 @@ namespace ObmeMex.Tests.Incomes
                     var created = Stored("Т-1");
                     Assert.True(created.CanAddAssortments);
                     Assert.Equal(new[] { "A-0001", "A-0004" }, created.IncomeItems.Select(i => i.AssortmentExtCode).OrderBy(c => c));
+                    var bread = created.IncomeItems.Single(i => i.AssortmentExtCode == "A-0004");
+                    Assert.Equal(new decimal?[] { 2m, 38m, 76m }, new[] { bread.QtyFact, bread.PriceFact, bread.PriceFactTotal });
 
                     _program.Answer("ДА");
                     Receive("Заменить все");

@@ -107,20 +107,20 @@ namespace ObmeMex.Tests.UiLogic
         }
 
         [Fact]
-        public void Scanner_TextSetByTheView_IsReportedOnceAndNotTakenAgainOnEnter()
+        public void Scanner_TextSetByTheView_IsNotReportedNorTakenOnEnter()
         {
             Create(true);
 
             _behaviour.Text = "3";
             _box.Type(string.Empty);
             _box.LoseFocus();
-            _behaviour.Text = "3";
+            _behaviour.Text = string.Empty;
 
-            Assert.Equal(new[] { "3" }, _changes);
+            Assert.Empty(_changes);
         }
 
         [Fact]
-        public void Default_EveryChangeIsReportedAndNoBarcodeIsLookedFor()
+        public void Default_EveryChangeTheUserMakesIsReportedAndNoBarcodeIsLookedFor()
         {
             Create(false);
 
@@ -128,7 +128,7 @@ namespace ObmeMex.Tests.UiLogic
             _box.Type("607001234567");
             _behaviour.Text = "1";
 
-            Assert.Equal(new[] { "4", "4607001234567", "1" }, _changes);
+            Assert.Equal(new[] { "4", "4607001234567" }, _changes);
             Assert.Empty(_barcodes);
         }
 
