@@ -105,6 +105,9 @@ namespace ObmeMex.Tests.Orders
                     Enter("BarcodeTextBox", "A-0002", "OnKeyUp");
                     Assert.Equal("A-0002", _program.Find<Label>("AssortmentExtCodeLabel").Text);
                     Enter("QtyTextBox", "1", "OnKeyDown");
+                    _program.Answer("OK"); // an unknown barcode: its message, and no other box follows (the harness fails on one unanswered)
+                    Enter("BarcodeTextBox", "4600000000000", "OnKeyUp");
+                    Assert.StartsWith("Для строки '4600000000000' не удалось подобрать товар в этом заказе.", _program.Dialogs.Last());
                     _program.Click("Назад");
                     Assert.Equal(ViewState.PageOrderInfo, _program.Screen);
                     _program.Click("Утвердить");

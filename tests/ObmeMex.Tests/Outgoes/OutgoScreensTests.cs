@@ -310,11 +310,11 @@ namespace ObmeMex.Tests.Outgoes
                     Open("РН-201");
                     _program.Click("К вводу");
                     Assert.Equal(ViewState.PagePersistentOutgoItem, _program.Screen);
-                    _program.Answer("OK");
-                    _program.Scan(Milk);
-                    Assert.StartsWith("Для строки '" + Milk + "' не удалось подобрать товар в этой накладной", _program.Dialogs.Last());
                     _program.Scan("4601234000031"); // the outgo's own A-0003
                     Assert.Equal("A-0003", _program.Find<Label>("AssortmentExtCodeLabel").Text);
+                    _program.Answer("OK"); // and no other box follows (the harness fails on one unanswered)
+                    _program.Scan(Milk);
+                    Assert.StartsWith("Для строки '" + Milk + "' не удалось подобрать товар в этой накладной", _program.Dialogs.Last());
                     _program.Click("Назад");
                     Assert.Equal(new decimal?[] { 1m }, Stored("РН-201").OutgoItems.Select(i => i.QtyFact));
                 });

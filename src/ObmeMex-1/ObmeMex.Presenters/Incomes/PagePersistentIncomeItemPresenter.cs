@@ -315,11 +315,9 @@ namespace ObmeMex.Presenters.Incomes
 		private void ClearIncomeItem()
 		{
 			_incomeItem = null;
-			_ignoreQtyChanged = true;
 			_currentView.SetItem(_incomeItem);
 			_currentView.SetMultiplier(1);
 			_currentView.ClearView();
-			_ignoreQtyChanged = false;
 			_currentView.FocusOnSearchField();
 		}
 
