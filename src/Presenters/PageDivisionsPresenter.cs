@@ -121,6 +121,11 @@ namespace ObmeMex.Presenters
                                                return;
                                            }
 
+                                           if (Settings.UsePasswordForDbList &&
+                                               DialogPresenter.ShowInput("Введите пароль:", "Пароль", true, string.Empty,
+                                                   t => t != Settings.SettingsPassword ? ("Неверный пароль!") : string.Empty) == null)
+                                               return;
+
                                            State.AddOrReplaceState("Division", division);
                                            MoveNext(Command.Menu);
                                        };

@@ -80,12 +80,18 @@ namespace ObmeMex.Tests.Program
         }
 
         [Fact]
-        public void TheDivisionFilesScreenListsAndDeletes()
+        public void TheDivisionFilesScreenAsksThePasswordListsAndDeletes()
         {
+            _program.Setting(SettingName.SettingsPassword, "4321");
+            _program.Setting(SettingName.UsePasswordForDbList, "True");
             _program.Run(() =>
                 {
                     ToTheReferenceBooks("Склад \"Основной\"");
                     _program.Click("Назад");
+                    _program.Answer("Отмена");
+                    _program.Click("БД подразд.");
+                    Assert.Equal(ViewState.PageDivisions, _program.Screen);
+                    _program.Answer("OK", "4321");
                     _program.Click("БД подразд.");
                     Assert.Equal(ViewState.PageDbFiles, _program.Screen);
                     var files = _program.Find<ListView>("listViewDbFiles");
