@@ -126,7 +126,7 @@ namespace ObmeMex.Domain.Settings
             AllowInventoryManualInputBarcode = r.GetSetting(SettingName.AllowInventoryManualInputBarcode, true);
             AllowInventoryManualInputExtCode = r.GetSetting(SettingName.AllowInventoryManualInputExtCode, true);
             MaximumQuantityForInventory = r.GetSetting(SettingName.MaximumQuantityForInventory, 0m);
-            InventoryDefaultQtyMode = r.GetSetting(SettingName.InventoryDefaultQtyMode, DefaultQtyMode.Addition);
+            InventoryDefaultQtyMode = r.GetSetting(SettingName.InventoryDefaultQtyMode, DefaultQtyMode.Replace);
             InventoryItemsShowMode = r.GetSetting(SettingName.InventoryItemsShowMode, InventoryItemsShowMode.ListView);
             PriceDisplayInventory = r.GetSetting(SettingName.PriceDisplayInventory, PriceDisplayModesWithNoEdit.Show);
 

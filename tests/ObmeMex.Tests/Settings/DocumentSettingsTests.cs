@@ -64,8 +64,7 @@ namespace ObmeMex.Tests.Settings
                     {
                         _program.Click(page.Item1);
                         Assert.Equal(page.Item2, _program.Screen);
-                        // Inventory: its page keeps no quantity mode of its own, so it is left by saving.
-                        _program.Click(page.Item2 == ViewState.PageSettingsInventory ? "Сохранить" : "Назад");
+                        _program.Click("Назад"); // unchanged: no question
                         Assert.Equal(ViewState.PageSettingsDocCategories, _program.Screen);
                     }
                 });
