@@ -7,6 +7,7 @@ using ObmeMex.Ui.Logic.ViewStates;
 using ObmeMex.Ui.Logic.Views.Settings;
 using log4net;
 using ObmeMex.Domain.Settings;
+using ObmeMex.Dtos.Conversion;
 using ObmeMex.Presenters;
 using ObmeMex.Ui.Logic.Abstract;
 
@@ -129,9 +130,9 @@ namespace ObmeMex.Presenters.Settings
                     repository.SetSetting(SettingName.PriceDisplayIncomeWithAdd,
                         _currentView.PriceDisplayModeIncomeWithAddSelected.ToString(CultureInfo.InvariantCulture));
 
+                    DataConversion.TryConvert(_currentView.MaximumQuantityForIncoming, out decimal maximum);
                     repository.SetSetting(SettingName.MaximimQuantityForIncoming,
-                        decimal.Parse(_currentView.MaximumQuantityForIncoming)
-                             .ToString(CultureInfo.InvariantCulture));
+                        maximum.ToString(CultureInfo.InvariantCulture));
 
                     repository.SetSetting(SettingName.IncomeItemsShowMode,
                         _currentView.IncomeItemsShowMode.Id.ToString(CultureInfo.InvariantCulture));
@@ -214,7 +215,7 @@ namespace ObmeMex.Presenters.Settings
         {
             try
             {
-                if (decimal.Parse(_currentView.MaximumQuantityForIncoming) < 0)
+                if (!DataConversion.TryConvert(_currentView.MaximumQuantityForIncoming, out decimal maximum) || maximum < 0)
                 {
                     DialogPresenter.ShowInfoMessage(@"Максимальное количество товара в накладной должно быть положительным числом, либо нулём.",
                         @"Ошибка");

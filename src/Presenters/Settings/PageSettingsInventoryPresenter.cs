@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using log4net;
 using ObmeMex.Domain.Settings;
+using ObmeMex.Dtos.Conversion;
 using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.Views.Settings;
 using ObmeMex.Ui.Logic.ViewStates;
@@ -123,12 +124,13 @@ namespace ObmeMex.Presenters.Settings
                         }
                         try
                         {
+                            DataConversion.TryConvert(_currentView.MaximumQuantityForInventory, out decimal maximum);
                             repository.SetSetting(
                                 SettingName.PriceDisplayInventory,
                                 _currentView.PriceDisplayModeInventorySelected.ToString(CultureInfo.InvariantCulture));
                             repository.SetSetting(
                                 SettingName.MaximumQuantityForInventory,
-                                decimal.Parse(_currentView.MaximumQuantityForInventory).ToString(CultureInfo.InvariantCulture));
+                                maximum.ToString(CultureInfo.InvariantCulture));
                             repository.SetSetting(
                                 SettingName.InventoryItemsShowMode,
                                 _currentView.InventoryItemsShowMode.Id.ToString(CultureInfo.InvariantCulture));
@@ -173,7 +175,7 @@ namespace ObmeMex.Presenters.Settings
         {
             try
             {
-                if (decimal.Parse(_currentView.MaximumQuantityForInventory) < 0)
+                if (!DataConversion.TryConvert(_currentView.MaximumQuantityForInventory, out decimal maximum) || maximum < 0)
                 {
                     DialogPresenter.ShowInfoMessage("Максимальное количество товара в инвентаризационной описи должно быть положительным числом, либо нулём.", "Ошибка");
                     return false;

@@ -81,7 +81,7 @@ namespace ObmeMex.Tests.Settings
                     _program.Answer("OK");
                     _program.Click("Сохранить");
                     Assert.StartsWith("Максимальное количество товара в инвентаризационной описи", _program.Dialogs.Last());
-                    _program.Find<TextBox>("textBoxMaximimumQuantityForInventory").Text = "5";
+                    _program.Find<TextBox>("textBoxMaximimumQuantityForInventory").Text = "10,5"; // either separator
                     _program.Choose("InventoryItemsShowModeComboBox", "Таблица");
                     _program.Find<CheckBox>("checkBoxManualInputBarcode").Checked = false;
                     _program.Click("Сохранить");
@@ -90,7 +90,7 @@ namespace ObmeMex.Tests.Settings
                 });
             _program.Run(() =>
                 {
-                    Assert.Equal(5m, Settings.MaximumQuantityForInventory);
+                    Assert.Equal(10.5m, Settings.MaximumQuantityForInventory);
                     Assert.Equal(InventoryItemsShowMode.DataGrid, Settings.InventoryItemsShowMode);
                     Assert.False(Settings.AllowInventoryManualInputBarcode);
                 });

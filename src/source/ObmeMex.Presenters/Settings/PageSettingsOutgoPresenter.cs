@@ -8,6 +8,7 @@ using log4net;
 using ObmeMex.Domain;
 using ObmeMex.Domain.Data.Outgoes;
 using ObmeMex.Domain.Settings;
+using ObmeMex.Dtos.Conversion;
 using ObmeMex.Ui.Logic;
 using ObmeMex.Ui.Logic.ViewStates;
 using ObmeMex.Ui.Logic.Views.Settings;
@@ -115,9 +116,9 @@ namespace ObmeMex.Presenters.Settings
 					try
 					{
 						// Сохранение настроек.
+						DataConversion.TryConvert(this._currentView.MaximumQuantityForOutgoing, out decimal maximum);
 						repository.SetSetting(SettingName.MaximimQuantityForOutgoing,
-						                      decimal.Parse(this._currentView.MaximumQuantityForOutgoing)
-						                             .ToString(CultureInfo.InvariantCulture));
+						                      maximum.ToString(CultureInfo.InvariantCulture));
 						repository.SetSetting(SettingName.OutgoesShowMode,
 						                      this._currentView.OutgoesShowMode.Id.ToString(CultureInfo.InvariantCulture));
 						repository.SetSetting(SettingName.OutgoItemsShowMode,
@@ -239,7 +240,7 @@ namespace ObmeMex.Presenters.Settings
 		{
 			try 
 			{ 
-				if (decimal.Parse(this._currentView.MaximumQuantityForOutgoing) >= 0)
+				if (DataConversion.TryConvert(this._currentView.MaximumQuantityForOutgoing, out decimal maximum) && maximum >= 0)
 				{
 					if (this._currentView.OutgoesShowMode == null)
 					{

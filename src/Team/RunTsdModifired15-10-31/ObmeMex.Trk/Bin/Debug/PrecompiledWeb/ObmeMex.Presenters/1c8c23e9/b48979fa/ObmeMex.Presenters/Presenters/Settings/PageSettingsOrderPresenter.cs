@@ -4,6 +4,7 @@ namespace ObmeMex.Presenters.Settings {
     using System.Globalization;
     using System.Linq;
     using ObmeMex.Domain.Settings;
+    using ObmeMex.Dtos.Conversion;
     using ObmeMex.Presenters;
     using ObmeMex.Ui.Logic;
     using ObmeMex.Ui.Logic.Views.Settings;
@@ -106,7 +107,8 @@ namespace ObmeMex.Presenters.Settings {
 
                 try
                 {
-                    settings.SetSetting(SettingName.MaximimQuantityForOrder, decimal.Parse(_currentView.MaximumQuantityForOrder).ToString(CultureInfo.InvariantCulture));
+                    DataConversion.TryConvert(_currentView.MaximumQuantityForOrder, out decimal maximum);
+                    settings.SetSetting(SettingName.MaximimQuantityForOrder, maximum.ToString(CultureInfo.InvariantCulture));
                     settings.SetSetting(SettingName.OrderItemsShowMode, (_currentView.OrderItemsShowMode.Id).ToString(CultureInfo.InvariantCulture));
                     settings.SetSetting(SettingName.AllowOrderManualInputBarcode, _currentView.AllowManualInputBarcode.ToString(CultureInfo.InvariantCulture));
                     settings.SetSetting(SettingName.AllowOrderManualInputExtCode, _currentView.AllowManualInputExtCode.ToString(CultureInfo.InvariantCulture));
@@ -150,7 +152,7 @@ namespace ObmeMex.Presenters.Settings {
         {
             try
             {
-                if (decimal.Parse(_currentView.MaximumQuantityForOrder) < 0)
+                if (!DataConversion.TryConvert(_currentView.MaximumQuantityForOrder, out decimal maximum) || maximum < 0)
                 {
                     DialogPresenter.ShowInfoMessage("Максимальное количество товара в заказе должно быть положительным числом, либо нулём.", "Ошибка");
                     return false;
