@@ -130,10 +130,11 @@ namespace ObmeMex.Tests.Inventories
         }
 
         [Fact]
-        public void CounterStartsAtZeroAndIsKept()
+        public void CounterStartsAtZeroAndIsKeptWhenTheFileIsReceivedAgain()
         {
             Assert.Equal(0, _source.GetInventoryCounter());
             _source.SetInventoryCounter(3);
+            File.Delete(_source.FullFileName); // receiving inventories puts another file in its place
             Assert.Equal(3, new InventoryDataSourceSqlite(_dal.DbCreator, _source.FullFileName).GetInventoryCounter());
         }
 

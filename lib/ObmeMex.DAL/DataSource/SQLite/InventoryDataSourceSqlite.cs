@@ -16,8 +16,6 @@ namespace ObmeMex.DAL.DataSource.SQLite
     /// </summary>
     public class InventoryDataSourceSqlite : SqliteDataSource, IInventoryDataSource
     {
-        private const string CounterName = "inventoryCounter";
-
         public static readonly DbSchema Schema = new DbSchema("inventory.sqlite",
             new DbTable("inventorySheet",
                 "id INTEGER PRIMARY KEY",
@@ -218,13 +216,19 @@ namespace ObmeMex.DAL.DataSource.SQLite
         public int GetInventoryCounter()
         {
             int value;
-            var text = GetInfo(CounterName);
+            var text = System.IO.File.Exists(CounterFile) ? System.IO.File.ReadAllText(CounterFile) : null;
             return text != null && int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
         }
 
         public void SetInventoryCounter(int value)
         {
-            SetInfo(CounterName, value.ToString(CultureInfo.InvariantCulture));
+            System.IO.File.WriteAllText(CounterFile, value.ToString(CultureInfo.InvariantCulture));
+        }
+
+        // Счётчик лежит рядом с файлом (inventory.counter): получение описей заменяет inventory.sqlite целиком.
+        private string CounterFile
+        {
+            get { return System.IO.Path.ChangeExtension(FullFileName, ".counter"); }
         }
 
         public void AddAssortmentGroup(Inventory inventory, AssortmentGroup assortmentGroup)
