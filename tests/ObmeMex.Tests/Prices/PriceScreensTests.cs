@@ -109,7 +109,6 @@ namespace ObmeMex.Tests.Prices
         [Fact]
         public void AShelfLabelWithAnotherPriceOrTooOldIsReported()
         {
-            File.AppendAllText(Path.Combine(_program.ServiceData, "assortment.csv"), "9;1009;123456;Чай чёрный 100 г;;шт;1;50.00;2\n");
             _program.Setting(SettingName.PriceTicketPrefix, "22");
             _program.Setting(SettingName.PriceTicketMaxDays, "30");
             _program.Setting(SettingName.PriceTicketWarnDays, "5");
