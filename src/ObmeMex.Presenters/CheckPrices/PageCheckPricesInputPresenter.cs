@@ -106,7 +106,7 @@ namespace ObmeMex.Presenters.CheckPrices
                             using (new WaitCursor())
                             {
                                 var reportId = _reportIdd ??
-                                               (_ticketBarcodeData != null ? (int?) _ticketBarcodeData.ReportId : _currentAssortment.ReportId);
+                                               (_ticketBarcodeData != null && _ticketBarcodeData.ReportId > 0 ? (int?) _ticketBarcodeData.ReportId : _currentAssortment.ReportId);
                                 var badPriceDataSource = BadPriceDataSource;
                                 var assortmentId = _currentAssortment.Key.GetLongValue();
                                 var dbItem = badPriceDataSource.GetBadPrice(assortmentId, reportId);
@@ -419,7 +419,7 @@ namespace ObmeMex.Presenters.CheckPrices
                     }
                     using (new WaitCursor())
                     {
-                        var localReportId = (_ticketBarcodeData != null) 
+                        var localReportId = (_ticketBarcodeData != null && _ticketBarcodeData.ReportId > 0) 
                             ? (int?)_ticketBarcodeData.ReportId 
                             : assortment.ReportId;
                         BadPricesReport localReport = null;

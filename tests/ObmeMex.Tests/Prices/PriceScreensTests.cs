@@ -130,6 +130,8 @@ namespace ObmeMex.Tests.Prices
                     _program.Scan(ticket(27, "5000"));
                     Assert.StartsWith("Ценник скоро будет просрочен", _program.Dialogs.Last());
                     Assert.Equal(2, _program.Dialogs.Count(d => d.Contains("Ценник")));
+                    _program.Click("Добавить"); // the label carries no format: the goods' own one
+                    Assert.Equal(1, BadPrices.GetBadPrices().Single().ReportId);
                     _program.Answer("OK");
                     _program.Scan("A-0003"); // a local code, not allowed here
                     Assert.StartsWith("Товар не найден по ШК, а ручной ввод локального кода запрещён.", _program.Dialogs.Last());
