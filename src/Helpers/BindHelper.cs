@@ -4,11 +4,12 @@ using ObmeMex.Dtos.Conversion;
 
 namespace ObmeMex.Helpers
 {
+    // Never: the labels bound here only show the item; under Mono a cleared binding still wrote their blanked text back.
     public static class BindHelper
     {
         public static Binding CreateMoneyBinding(string propertyName, object dataSource, string dataMember, object nullValue = null)
         {
-            var b = new Binding(propertyName, dataSource, dataMember, true, DataSourceUpdateMode.OnPropertyChanged, nullValue);
+            var b = new Binding(propertyName, dataSource, dataMember, true, DataSourceUpdateMode.Never, nullValue);
             b.Format += DecimalToMoneyString;
             b.Parse += CurrencyStringToDecimal;
             return b;
@@ -16,7 +17,7 @@ namespace ObmeMex.Helpers
 
         public static Binding CreateQtyBinding(string propertyName, object dataSource, string dataMember, object nullValue = null)
         {
-            var b = new Binding(propertyName, dataSource, dataMember, true, DataSourceUpdateMode.OnPropertyChanged, nullValue);
+            var b = new Binding(propertyName, dataSource, dataMember, true, DataSourceUpdateMode.Never, nullValue);
             b.Format += DecimalToQtyString;
             b.Parse += CurrencyStringToDecimal;
             return b;

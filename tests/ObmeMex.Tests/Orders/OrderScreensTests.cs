@@ -110,6 +110,11 @@ namespace ObmeMex.Tests.Orders
                     Assert.StartsWith("Для строки '4600000000000' не удалось подобрать товар в этом заказе.", _program.Dialogs.Last());
                     _program.Click("Назад");
                     Assert.Equal(ViewState.PageOrderInfo, _program.Screen);
+                    // the line read again (0 added): the page's labels only show it, leaving it kept its need and price
+                    _program.Click("К вводу");
+                    Enter("BarcodeTextBox", "A-0002", "OnKeyUp");
+                    Assert.Equal("24.000", _program.Find<Label>("QtyNeedLabel").Text);
+                    _program.Click("Назад");
                     _program.Click("Утвердить");
                     Assert.True(_program.Find<Label>("IsApprovedLabel").Visible);
                     _program.Click("Назад");
@@ -129,9 +134,11 @@ namespace ObmeMex.Tests.Orders
                     Assert.True(sent.IsApproved);
                     Assert.False(string.IsNullOrEmpty(sent.ExtCode));
                     Assert.Equal(new decimal?[] { null, 1m }, sent.OrderItems.Select(i => i.QtyFact));
+                    Assert.Equal(new decimal?[] { null, 55m }, sent.OrderItems.Select(i => i.PriceTotal));
                 });
             var document = Directory.GetFiles(Path.Combine(_program.CurrentDir, "service-received"), "order-*.xml").Single();
             Assert.Contains("qtyFact=\"1\"", File.ReadAllText(document));
+            Assert.Contains("priceTotal=\"55", File.ReadAllText(document));
         }
     }
 }
