@@ -188,6 +188,7 @@ namespace ObmeMex.Tests.Inventories
         [Fact]
         public void AFreeInventoryIsCreatedAndItsGoodsCounted()
         {
+            _program.Setting(ObmeMex.Domain.Settings.SettingName.MaximumQuantityForInventory, "20");
             _program.Run(() =>
                 {
                     ToTheReceivedInventories();
@@ -197,7 +198,7 @@ namespace ObmeMex.Tests.Inventories
                     Assert.Equal(ViewState.PagePersistentInventoryItem, _program.Screen);
 
                     // +0: the goods found with 0 added; the typed quantity is added to what was found, stands
-                    // as the found quantity (Заменить), or is taken off again (Вычесть).
+                    // as the found quantity (Заменить), or is taken off what was found (Вычесть).
                     Enter("BarcodeTextBox", "4601234000048");
                     Assert.Equal("A-0004", Text("CodeLabel"));
                     Assert.Equal("0", Text("CurrentQtyLabel"));
@@ -205,13 +206,20 @@ namespace ObmeMex.Tests.Inventories
                     Assert.Equal("3", Text("CurrentQtyLabel"));
                     _program.Click("Заменить");
                     Assert.Equal("3", Text("CurrentQtyLabel"));
+                    Enter("QtyTextBox", "2");
+                    Assert.Equal("5", Text("CurrentQtyLabel"));
                     _program.Click("Вычесть");
-                    Assert.Equal("0", Text("CurrentQtyLabel"));
+                    Assert.Equal("1", Text("CurrentQtyLabel"));
                     // +1: each reading adds one.
                     _program.Click("+1");
                     Enter("BarcodeTextBox", "4601234000048");
                     Enter("BarcodeTextBox", "4601234000048");
-                    Assert.Equal("2", Text("CurrentQtyLabel"));
+                    Assert.Equal("3", Text("CurrentQtyLabel"));
+                    // Past the maximum (20): one error, and the found quantity set to the maximum.
+                    _program.Answer("OK");
+                    Enter("QtyTextBox", "25");
+                    Assert.Contains("больше максимально разрешённого к вводу 20", _program.Dialogs.Last());
+                    Assert.Equal("20", Text("CurrentQtyLabel"));
                     // Goods unknown to the reference books.
                     _program.Answer("OK");
                     Enter("BarcodeTextBox", "4600000000000");
@@ -222,7 +230,7 @@ namespace ObmeMex.Tests.Inventories
                     var number = _program.Container.ResolveSettingsFactory().Create().DeviceId + "-1";
                     Assert.Equal(number, Text("NumberLabel"));
                     Assert.Equal("1", Text("InventoryItemCount"));
-                    Assert.Equal(2m, Stored(number).InventoryItems.Single().QtyFact);
+                    Assert.Equal(20m, Stored(number).InventoryItems.Single().QtyFact);
                 });
         }
 

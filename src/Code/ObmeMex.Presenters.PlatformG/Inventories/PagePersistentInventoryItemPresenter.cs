@@ -760,12 +760,12 @@ namespace ObmeMex.Presenters.Inventories
       {
         return false;
       }
-      if (_inventoryItem.QtyFact.GetValueOrDefault() - totalQty < 0)
+      if (_baseQty - totalQty < 0)
       {
         DialogPresenter.ShowErrorMessage(
           string.Format(
             "Введённое количество {0} с учётом множителя {1} будучи вычтенным из уже имеющегося количества {2} меньше нуля. Выставлен ноль.",
-            qty, multiplier, _inventoryItem.QtyFact), "Нарушение ограничения");
+            qty, multiplier, _baseQty), "Нарушение ограничения");
 
         _currentView.SetQty(0);
 
@@ -777,7 +777,7 @@ namespace ObmeMex.Presenters.Inventories
         _inventoryItem.QtyFact = 0;
       }
 
-      _inventoryItem.QtyFact = _inventoryItem.QtyFact - totalQty;
+      _inventoryItem.QtyFact = _baseQty - totalQty;
 
       return SaveItem();
     }
@@ -835,9 +835,9 @@ namespace ObmeMex.Presenters.Inventories
         DialogPresenter.ShowErrorMessage(
           string.Format(
             "Введённое количество {0} с учётом множителя {1} будучи скомпонованным с уже имеющимся количеством {2} больше максимально разрешённого к вводу {3}. Выставлено максимально допустимое значение.",
-            qty, multiplier, _inventoryItem.QtyFact, Settings.MaximumQuantityForInventory), "Нарушение ограничения");
+            qty, multiplier, _baseQty, Settings.MaximumQuantityForInventory), "Нарушение ограничения");
 
-        _currentView.SetQty(Settings.MaximumQuantityForInventory);
+        _currentView.SetQty(Settings.MaximumQuantityForInventory - _baseQty);
 
         return false;
       }
