@@ -89,6 +89,7 @@ namespace ObmeMex.Tests.Incomes
             Assert.Equal(-1m, read.IncomeItems[0].Discrepancy);
             Assert.Null(read.IncomeItems[1].QtyFact);
             Assert.Equal(10m, read.IncomeItems[1].VatFact);
+            Assert.Equal(400m, read.IncomeItems[1].PriceFact); // a line not entered: the planned price and VAT
             Assert.False(Loaded(8).IsApproved);
             Assert.Equal(220m, _source.GetInvoiceItemSum(7));
             Assert.Equal(4m, _source.GetInvoiceItemCount(7));

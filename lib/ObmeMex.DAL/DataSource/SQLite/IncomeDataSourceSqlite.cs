@@ -394,6 +394,7 @@ namespace ObmeMex.DAL.DataSource.SQLite
                            dPost = r.GetText("dPost"),
                            QtyNeed = r.GetDecOrNull("qtyNeed"),
                            PriceNeed = r.GetDecOrNull("priceNeed"),
+                           PriceFact = r.GetDecOrNull("priceNeed"),
                            VatNeed = vatNeed,
                            VatFact = vatNeed,
                            IsCountable = r.GetBool("isCountable"),
