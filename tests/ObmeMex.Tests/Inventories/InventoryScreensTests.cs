@@ -210,6 +210,12 @@ namespace ObmeMex.Tests.Inventories
                     Assert.Equal("5", Text("CurrentQtyLabel"));
                     _program.Click("Вычесть");
                     Assert.Equal("1", Text("CurrentQtyLabel"));
+                    // More than was found taken off: an error, and the found quantity stays.
+                    Enter("QtyTextBox", "7");
+                    _program.Answer("OK");
+                    _program.Click("Вычесть");
+                    Assert.Contains("меньше нуля", _program.Dialogs.Last());
+                    Assert.Equal("1", Text("CurrentQtyLabel"));
                     // +1: each reading adds one.
                     _program.Click("+1");
                     Enter("BarcodeTextBox", "4601234000048");

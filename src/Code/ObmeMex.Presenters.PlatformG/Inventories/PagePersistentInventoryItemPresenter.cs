@@ -768,6 +768,7 @@ namespace ObmeMex.Presenters.Inventories
             qty, multiplier, _baseQty), "Нарушение ограничения");
 
         _currentView.SetQty(0);
+        AddToInventoryItem(); // the box's new value is taken as if typed: the view's own writes are not reported
 
         return false;
       }
@@ -838,6 +839,7 @@ namespace ObmeMex.Presenters.Inventories
             qty, multiplier, _baseQty, Settings.MaximumQuantityForInventory), "Нарушение ограничения");
 
         _currentView.SetQty(Settings.MaximumQuantityForInventory - _baseQty);
+        AddToInventoryItem(); // the box's new value is taken as if typed: the view's own writes are not reported
 
         return false;
       }
