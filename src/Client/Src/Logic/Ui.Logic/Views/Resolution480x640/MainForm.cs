@@ -168,7 +168,7 @@ namespace ObmeMex.Views.Resolution480x640
             PagesPanel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             PagesPanel.Location = new Point(1, 35);
             PagesPanel.Name = "PagesPanel";
-            PagesPanel.Size = new Size(480, 540);
+            PagesPanel.Size = new Size(480, 600);
             // 
             // TopPanel
             // 
