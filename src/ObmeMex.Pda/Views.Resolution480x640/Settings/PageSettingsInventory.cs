@@ -179,6 +179,7 @@ namespace ObmeMex.Views.Resolution480x640.Settings
             // 
             // buttonBack
             // 
+            this.buttonBack.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             buttonBack.ButtonTextTop = "Назад";
             buttonBack.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
             buttonBack.Location = new System.Drawing.Point(3, 270);
@@ -191,7 +192,7 @@ namespace ObmeMex.Views.Resolution480x640.Settings
             // 
             // buttonSave
             // 
-            this.buttonSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             buttonSave.ButtonTextTop = "Сохранить";
             buttonSave.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
             buttonSave.Location = new System.Drawing.Point(127, 270);

@@ -112,6 +112,7 @@ namespace ObmeMex.Views.Resolution480x640.Settings
             // 
             // buttonBack
             // 
+            this.buttonBack.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.buttonBack.ButtonTextTop = "Назад";
             this.buttonBack.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
             this.buttonBack.Location = new System.Drawing.Point(3, 270);
