@@ -3,8 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ObmeMex.Domain.Settings;
+using ObmeMex.Helpers;
+using ObmeMex.Ui.Logic.Abstract;
 using ObmeMex.Ui.Logic.ViewStates;
 using Xunit;
+using V480 = ObmeMex.Views.Resolution480x640;
 
 namespace ObmeMex.Tests.Program
 {
@@ -155,6 +158,33 @@ namespace ObmeMex.Tests.Program
             Assert.Contains("ТСД-7", File.ReadAllText(Path.Combine(_program.CurrentDir, "settings.xml")));
 
             _program.Run(() => Assert.Equal("ТСД-7", _program.Container.ResolveSettingsFactory().Create().DeviceId));
+        }
+
+        [Fact]
+        public void The480x640PagesShowEachButtonWholeAndUncoveredInTheMainFormsPageArea()
+        {
+            _program.Run(() =>
+                {
+                    using (var form = new V480.MainForm())
+                    {
+                        var area = form.Controls["PagesPanel"].Size;
+                        var pages = new Control[]
+                            {
+                                new V480.PageDivisions(), new V480.PageSprav(), new V480.PageChooseMode(), new V480.PageDbFiles(),
+                                new V480.Settings.PageSettingsCommon(), new V480.Settings.PageSettingsInventory2(),
+                                new V480.Settings.PageSettingsIncome2(), new V480.Settings.PageSettingsOutgo2(), new V480.Settings.PageSettingsOrder()
+                            };
+                        foreach (var page in pages)
+                        {
+                            ((IView)page).SetSize(area.Width, area.Height); // as the main form does
+                            var children = page.Controls.Cast<Control>().ToList(); // the first on top
+                            foreach (var button in children.OfType<ButtonImg>())
+                                Assert.True(page.ClientRectangle.Contains(button.Bounds) && !children.TakeWhile(c => c != button).Any(c => c.Bounds.IntersectsWith(button.Bounds)),
+                                            page.Name + "." + button.Name + " is cut off or covered");
+                            page.Dispose();
+                        }
+                    }
+                });
         }
     }
 }
