@@ -161,6 +161,8 @@ namespace ObmeMex.Tests.Prices
                     _program.Answer("ДА");
                     _program.Click("Очистить");
                     Assert.Empty(BadPrices.GetBadPrices());
+                    _program.Click("Назад"); // the emptied grid is left without an error
+                    Assert.Equal(ViewState.PageChooseMode, _program.Screen);
                 });
             Assert.Empty(_program.Log);
         }
@@ -284,6 +286,8 @@ namespace ObmeMex.Tests.Prices
                     _program.Answer("ДА");
                     _program.Click("Очистить");
                     Assert.Empty(BadPrices.GetBadMobilePrices());
+                    _program.Click("Назад");
+                    Assert.Equal(ViewState.PageChooseMode, _program.Screen);
                 });
             Assert.Empty(Received("labels-*.txt"));
             Assert.Empty(_program.Log);

@@ -312,6 +312,7 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
 
         public void SetPrices(IEnumerable<BadMobilePrice> prices)
         {
+            BadPriceBindingSource.ResetBindings(false); // first: Mono's DataGrid keeps a selected row past the end of a smaller list
             BadPricesDataGrid.DataSource = null; // Mono's DataGrid fails on a list changed under it
             ClearView();
 

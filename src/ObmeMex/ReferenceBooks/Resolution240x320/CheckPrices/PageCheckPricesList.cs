@@ -457,6 +457,7 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
 		/// <param name="prices">Список ценников с браком.</param>
 		public void SetPrices(IEnumerable<BadPrice> prices)
 		{
+			BadPriceBindingSource.ResetBindings(false); // first: Mono's DataGrid keeps a selected row past the end of a smaller list
 			BadPricesDataGrid.DataSource = null; // Mono's DataGrid fails on a list changed under it
 			BadPriceBindingSource.DataSource = null;
 			BadPriceBindingSource.DataSource = prices;

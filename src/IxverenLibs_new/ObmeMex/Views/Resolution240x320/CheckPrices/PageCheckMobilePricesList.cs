@@ -354,6 +354,7 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
 
         public void SetPrices(IEnumerable<BadMobilePrice> prices)
         {
+            BadPriceBindingSource.ResetBindings(false); // first: Mono's DataGrid keeps a selected row past the end of a smaller list
             BadPricesDataGrid.DataSource = null; // Mono's DataGrid fails on a list changed under it
             BadPriceBindingSource.DataSource = null;
             BadPriceBindingSource.DataSource = prices;
