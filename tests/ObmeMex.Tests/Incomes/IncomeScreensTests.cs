@@ -160,8 +160,10 @@ namespace ObmeMex.Tests.Incomes
                     ToTheIncomes();
                     _program.Click("Создать");
                     Assert.Equal(ViewState.PageIncomeCreate, _program.Screen);
-                    _program.Answer("ДА"); // the first supplier the terminal may create incomes of
+                    _program.Answer("FilterButton", "Хлеб"); // the suppliers the terminal may create incomes of, filtered by name
+                    _program.Answer("ДА");
                     _program.Click("buttonSelectContractor");
+                    Assert.EndsWith("Хлеб | ШК/ЛК: | АО \"Хлебозавод №5\"", _program.Dialogs.Last()); // the row the filter leaves, drawn
                     Assert.Equal("АО \"Хлебозавод №5\"", Text("textBoxContractor"));
                     _program.Find<TextBox>("NumberTextBox").Text = "Т-1";
                     _program.Click("Создать");

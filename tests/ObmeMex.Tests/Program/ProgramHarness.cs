@@ -73,7 +73,7 @@ namespace ObmeMex.Tests.Program
         /// <summary>The stand-in's data folder (its CSV files; see stubs/DeviceService/data/README.txt).</summary>
         public string ServiceData { get; private set; }
 
-        /// <summary>The texts of the dialogs shown so far (header and message), in order.</summary>
+        /// <summary>The texts of the dialogs shown so far (header, message, the rows of a grid), in order.</summary>
         public List<string> Dialogs { get; private set; }
 
         public IRunMobileContainer Container
@@ -243,7 +243,8 @@ namespace ObmeMex.Tests.Program
                     .LastOrDefault(f => f != _mainForm && f.Modal && f.Visible && !f.IsDisposed && !(f is IDialogReceiveView));
                 if (dialog == null)
                     return;
-                var text = string.Join(" | ", Controls(dialog).Where(c => (c is Label || c is TextBoxBase) && c.Visible && !string.IsNullOrEmpty(c.Text) && c.Text != "...").Select(c => c.Text));
+                var text = string.Join(" | ", Controls(dialog).Where(c => (c is Label || c is TextBoxBase) && !(c.Parent is DataGrid) && c.Visible && !string.IsNullOrEmpty(c.Text) && c.Text != "...").Select(c => c.Text)
+                                                  .Concat(Controls(dialog).OfType<DataGrid>().SelectMany(Cells)));
                 Dialogs.Add(text);
                 if (_answers.Count == 0)
                 {
@@ -306,6 +307,13 @@ namespace ObmeMex.Tests.Program
                 treeView.SelectedNode = Nodes(treeView.Nodes).Single(n => n.Text == item);
             else
                 ((ListControl)control).SelectedIndex = control is ComboBox ? ((ComboBox)control).FindStringExact(item) : ((ListBox)control).FindStringExact(item);
+        }
+
+        // The texts a grid shows: the cells of its visible rows, by the columns of its table style.
+        private static IEnumerable<string> Cells(DataGrid grid)
+        {
+            var columns = grid.TableStyles.Count == 0 ? 0 : grid.TableStyles[0].GridColumnStyles.Count;
+            return Enumerable.Range(0, grid.VisibleRowCount).SelectMany(r => Enumerable.Range(0, columns).Select(c => Convert.ToString(grid[r, c])));
         }
 
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)

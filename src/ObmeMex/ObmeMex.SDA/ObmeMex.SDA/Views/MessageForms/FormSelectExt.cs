@@ -396,8 +396,9 @@ namespace ObmeMex.Views.MessageForms
         {
             using (new WaitCursor())
             {
-                ItemsBindingSource.DataSource = null;
+                ItemsDataGrid.DataSource = null; // Mono's DataGrid fails on a list changed under it, and drops the columns of a null source
                 ItemsBindingSource.DataSource = ListItemsSelector(Filter1TextBox.Text, Filter2TextBox.Text).Select(n => new DisplayItem(n)).ToList();
+                ItemsDataGrid.DataSource = ItemsBindingSource;
             }
         }
 
