@@ -122,6 +122,7 @@ namespace ObmeMex.Tests.Orders
                     _program.Click("Передать");
                     Assert.Equal(ViewState.PageOrderTransmit, _program.Screen);
                     Assert.Single(Texts("listViewHeaders"));
+                    Assert.NotEqual(0, _program.Find<ListView>("listViewHeaders").Items[0].Bounds.Width); // shown, to be unticked
                     _program.Answer("ДА");
                     _program.Answer("OK");
                     _program.Click("Передать");

@@ -93,7 +93,7 @@ namespace ObmeMex.Views.Resolution240x320.Orders
             this.listViewHeaders.Name = "listViewHeaders";
             this.listViewHeaders.Size = new System.Drawing.Size(234, 176);
             this.listViewHeaders.TabIndex = 0;
-            this.listViewHeaders.View = System.Windows.Forms.View.Details;
+            this.listViewHeaders.View = System.Windows.Forms.View.List;
             // 
             // SortContextMenu
             // 
