@@ -59,6 +59,7 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
       {
         ItemsListView.Items.Remove(item);
       }
+      InventoryBindingSource.ResetBindings(false); // Mono's bound labels don't follow the removed line: the count is read again
     }
 
     public InventoryItem GetSelectedInventoryItem()

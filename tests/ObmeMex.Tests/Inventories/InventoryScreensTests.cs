@@ -308,6 +308,7 @@ namespace ObmeMex.Tests.Inventories
                     _program.Answer("ДА");
                     _program.Click("Удалить");
                     Assert.Equal(new[] { "A-0002", "A-0001" }, Items());
+                    Assert.Equal("2", Text("InventoryItemCount"));
                     Assert.Equal(new[] { "A-0001", "A-0002" }, Stored("1").InventoryItems.Select(i => i.AssortmentExtCode));
                 });
             Assert.Contains("name=\"InventoryItemSortOrderParam\">2<", File.ReadAllText(Path.Combine(_program.CurrentDir, "settings.xml")));

@@ -75,6 +75,7 @@ namespace ObmeMex.Views.Resolution240x320.Inventories
             {
                 ItemsListView.Items.Remove(item);
             }
+            InventoryBindingSource.ResetBindings(false); // Mono's bound labels don't follow the removed line: the count is read again
         }
         public InventoryItem GetSelectedInventoryItem()
         {
