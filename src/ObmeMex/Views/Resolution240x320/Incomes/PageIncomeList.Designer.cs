@@ -230,10 +230,10 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
 		private System.Windows.Forms.Label BarcodeLabel;
 		private System.Windows.Forms.TextBox BarcodeTextBox;
 		private System.Windows.Forms.ListView IncomesListView;
-		private System.Windows.Forms.ColumnHeader NumberHeader;
-		private System.Windows.Forms.ColumnHeader DateHeader;
-		private System.Windows.Forms.ColumnHeader ContractorHeader;
-		private System.Windows.Forms.ColumnHeader ApprovedHeader;
+		protected System.Windows.Forms.ColumnHeader NumberHeader;
+		protected System.Windows.Forms.ColumnHeader DateHeader;
+		protected System.Windows.Forms.ColumnHeader ContractorHeader;
+		protected System.Windows.Forms.ColumnHeader ApprovedHeader;
 		private System.Windows.Forms.ContextMenu SortContextMenu;
 		private System.Windows.Forms.MenuItem WithoutSortMenuItem;
 		private System.Windows.Forms.MenuItem NumberMenuItem;

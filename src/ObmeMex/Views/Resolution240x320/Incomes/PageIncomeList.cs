@@ -16,7 +16,7 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
 	/// <summary>
 	/// Страница списка приходных накладных.
 	/// </summary>
-	public sealed partial class PageIncomeList : UserControl, IPageIncomeListView, IView
+	public partial class PageIncomeList : UserControl, IPageIncomeListView, IView
 	{
 		private DateTime _barcodeStartEnter;
 

@@ -95,9 +95,9 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
 		#endregion
 
 		private System.Windows.Forms.ListView InfoListView;
-		private System.Windows.Forms.ColumnHeader NameHeader;
-		private System.Windows.Forms.ColumnHeader NeedHeader;
-		private System.Windows.Forms.ColumnHeader FactHeader;
+		protected System.Windows.Forms.ColumnHeader NameHeader;
+		protected System.Windows.Forms.ColumnHeader NeedHeader;
+		protected System.Windows.Forms.ColumnHeader FactHeader;
 		private ObmeMex.Helpers.ButtonImg BackButton;
 	}
 }

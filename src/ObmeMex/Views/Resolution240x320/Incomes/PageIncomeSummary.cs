@@ -12,7 +12,7 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
 	/// <summary>
 	/// Страница сводки по накладной: надо и факт.
 	/// </summary>
-	public sealed partial class PageIncomeSummary : UserControl, IPageIncomeSummaryView, IView
+	public partial class PageIncomeSummary : UserControl, IPageIncomeSummaryView, IView
 	{
 		public PageIncomeSummary()
 		{

@@ -11,7 +11,7 @@ namespace ObmeMex.Views.Resolution240x320.Inventories
 	/// <summary>
 	/// Страница выбора описи: ведомости с их описями.
 	/// </summary>
-	public sealed partial class PageInventoryList : UserControl, IPageInventoryListView, IView
+	public partial class PageInventoryList : UserControl, IPageInventoryListView, IView
 	{
 		public PageInventoryList()
 		{
