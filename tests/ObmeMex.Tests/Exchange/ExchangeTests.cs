@@ -23,7 +23,9 @@ using OperationCanceledException = ObmeMex.Domain.Helpers.OperationCanceledExcep
 
 namespace ObmeMex.Tests.Exchange
 {
-    /// <summary>The WCF client against the device service stand-in, hosted in-process on a free 127.0.0.1 port.</summary>
+    /// <summary>The WCF client against the device service stand-in, hosted in-process on a free 127.0.0.1 port.
+    /// In the program tests' collection: Mono's HTTP listener table is not safe for hosts opened at once.</summary>
+    [Collection("ContainerKernel")]
     public class ExchangeTests : IDisposable
     {
         private readonly TestDal _dal = new TestDal();
