@@ -8,7 +8,7 @@ using ObmeMex.Helpers;
 
 namespace ObmeMex.Views.Resolution240x320.Outgoes
 {
-    public sealed partial class PageOutgoItemList : UserControl, IPageOutgoItemListView
+    public partial class PageOutgoItemList : UserControl, IPageOutgoItemListView
     {
         #region [.ctor().]
         public PageOutgoItemList()

@@ -256,10 +256,10 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
         private System.Windows.Forms.Label OutgoNumberLabel;
         private System.Windows.Forms.DataGrid dataGridOutgoItems;
         private System.Windows.Forms.BindingSource ItemBindingSource;
-        private System.Windows.Forms.DataGridTextBoxColumn AssortmentExtCodeColumn;
-        private System.Windows.Forms.DataGridTextBoxColumn QtyNeedColumn;
-        private System.Windows.Forms.DataGridTextBoxColumn QtyFactColumn;
-        private System.Windows.Forms.DataGridTextBoxColumn AssortmentNameColumn;
+        protected System.Windows.Forms.DataGridTextBoxColumn AssortmentExtCodeColumn;
+        protected System.Windows.Forms.DataGridTextBoxColumn QtyNeedColumn;
+        protected System.Windows.Forms.DataGridTextBoxColumn QtyFactColumn;
+        protected System.Windows.Forms.DataGridTextBoxColumn AssortmentNameColumn;
         private System.Windows.Forms.BindingSource OutgoBindingSource;
         private System.Windows.Forms.ContextMenu contextMenu1;
         private System.Windows.Forms.MenuItem WithoutSortMenuItem;
