@@ -413,13 +413,13 @@ namespace ObmeMex.Views.Resolution480x640.Orders
         private Label CommentTextLabel;
         private TextBox CommentTextBox;
         private Label NumberTextLabel;
-        private Label NumberLabel;
+        protected Label NumberLabel;
         private Label DateDeliveryTextLabel;
         private Label ContractorNameTextLabel;
         private Label DivisionNameTextLabel;
         private Label AgreementNameTextLabel;
-        private Label HourDeliveryTextLabel;
-        private Label HourDeliveryLabel;
+        protected Label HourDeliveryTextLabel;
+        protected Label HourDeliveryLabel;
         private Label DateOrderLabel;
         private Label DateDeliveryLabel;
         private Label ContractorNameLabel;
