@@ -15,12 +15,12 @@ namespace ObmeMex.Views.Resolution240x320
         #region Fields
 
         private System.ComponentModel.IContainer components;
-        private Label labelVersion;
-        private Label labelBuild;
-        private ButtonImg buttonStart;
-        private ButtonImg buttonSettings;
-        private ButtonImg buttonExit;
-        private ButtonImg buttonUpdate;
+        protected Label labelVersion;
+        protected Label labelBuild;
+        protected ButtonImg buttonStart;
+        protected ButtonImg buttonSettings;
+        protected ButtonImg buttonExit;
+        protected ButtonImg buttonUpdate;
 
         #endregion Fields
 
