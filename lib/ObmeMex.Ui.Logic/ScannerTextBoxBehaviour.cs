@@ -7,9 +7,11 @@ namespace ObmeMex.Ui.Logic
     /// For a terminal without a scanner driver, whose scanner types the barcode into the focused box followed by
     /// Enter. What is typed is taken only when it is finished (Enter, or the box loses the focus), so that half a
     /// barcode never becomes a quantity or a price. Text finished that way which looks like a barcode (at least
-    /// MinBarcodeLength letters and digits only, after the text the box held before) is reported through Barcode
-    /// and the box gets its previous text back; any other text is reported through TextChanged (text the view sets
-    /// through Text is not).
+    /// MinBarcodeLength letters and digits only, after the text the box held before unless the typing replaced it)
+    /// is reported through Barcode at Enter's key-up, after the view's own Enter handling, and the box gets its
+    /// previous text back; any other text is reported through TextChanged (text the view sets through Text is not).
+    /// When a tap takes the focus, the text is taken after the tapped control's click; what the view has read
+    /// through Text by then (a button that reads the box) is taken as it is, unreported.
     /// </summary>
     public class ScannerTextBoxBehaviour : TextBoxBehaviour
     {
@@ -17,6 +19,8 @@ namespace ObmeMex.Ui.Logic
         public const int MinBarcodeLength = 8;
 
         private string _committed;
+        private string _replaced; // the committed text, selected when the typing began, which it replaced
+        private string _barcode;
 
         public ScannerTextBoxBehaviour(TextBox textBox)
             : base(textBox)
@@ -28,7 +32,7 @@ namespace ObmeMex.Ui.Logic
 
         public override string Text
         {
-            get { return TextBox.Text; }
+            get { return _committed = TextBox.Text ?? string.Empty; }
             set
             {
                 _committed = value ?? string.Empty;
@@ -51,28 +55,55 @@ namespace ObmeMex.Ui.Logic
         private void OnBoxKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
-                Commit();
+                Commit(true);
+            else if (TextBox.Text == _committed && TextBox.SelectionLength > 0 && TextBox.SelectionLength == TextBox.TextLength)
+                _replaced = _committed;
+        }
+
+        private void OnEnterKeyUp(object sender, KeyEventArgs e)
+        {
+            TextBox.KeyUp -= OnEnterKeyUp;
+            OnBarcode(_barcode);
         }
 
         private void OnBoxLostFocus(object sender, EventArgs e)
         {
-            Commit();
+            if (Control.MouseButtons == MouseButtons.None)
+                Commit(false);
+            else
+                Application.Idle += OnIdleAfterTap;
         }
 
-        private void Commit()
+        private void OnIdleAfterTap(object sender, EventArgs e)
+        {
+            if (Control.MouseButtons != MouseButtons.None)
+                return;
+            Application.Idle -= OnIdleAfterTap;
+            Commit(false);
+        }
+
+        private void Commit(bool atEnter)
         {
             var text = TextBox.Text ?? string.Empty;
+            var replaced = _replaced == _committed;
+            _replaced = null;
             if (text == _committed)
                 return;
 
-            var typed = _committed.Length > 0 && text.StartsWith(_committed, StringComparison.Ordinal)
+            var typed = !replaced && _committed.Length > 0 && text.StartsWith(_committed, StringComparison.Ordinal)
                             ? text.Substring(_committed.Length)
                             : text;
             if (IsBarcode(typed))
             {
                 TextBox.Text = _committed;
                 TextBox.SelectAll();
-                OnBarcode(typed);
+                if (atEnter)
+                {
+                    _barcode = typed;
+                    TextBox.KeyUp += OnEnterKeyUp; // after the view's handlers, which were added first
+                }
+                else
+                    OnBarcode(typed);
                 return;
             }
 
@@ -84,6 +115,8 @@ namespace ObmeMex.Ui.Logic
         {
             TextBox.KeyDown -= OnBoxKeyDown;
             TextBox.LostFocus -= OnBoxLostFocus;
+            TextBox.KeyUp -= OnEnterKeyUp;
+            Application.Idle -= OnIdleAfterTap;
             base.Dispose();
         }
     }

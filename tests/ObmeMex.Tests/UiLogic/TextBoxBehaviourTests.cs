@@ -11,12 +11,15 @@ namespace ObmeMex.Tests.UiLogic
     {
         private sealed class Box : TextBox
         {
-            /// <summary>Types text as a keyboard (or a keyboard-wedge scanner) does, ending with Enter.</summary>
+            /// <summary>Types text as a keyboard (or a keyboard-wedge scanner) does, over the text if it is selected, ending with Enter.</summary>
             public void Type(string text, bool enter = true)
             {
-                Text += text;
-                if (enter)
-                    OnKeyDown(new KeyEventArgs(Keys.Enter));
+                OnKeyDown(new KeyEventArgs(Keys.D1));
+                Text = SelectionLength > 0 && SelectionLength == TextLength ? text : Text + text;
+                if (!enter)
+                    return;
+                OnKeyDown(new KeyEventArgs(Keys.Enter));
+                OnKeyUp(new KeyEventArgs(Keys.Enter));
             }
 
             public void LoseFocus()
@@ -47,19 +50,18 @@ namespace ObmeMex.Tests.UiLogic
         }
 
         [Fact]
-        public void Scanner_BarcodeTypedIntoQuantity_IsReportedAsBarcodeAndQuantityKept()
+        public void Scanner_BarcodeTypedOverTheQuantity_IsReportedWholeAfterTheViewsEnterAndQuantityKept()
         {
             Create(true);
-            _behaviour.Text = "2";
-            _changes.Clear();
+            _behaviour.Text = "1";
+            _box.KeyUp += (s, e) => _barcodes.Add("the view's Enter");
 
             _box.SelectAll();
-            _box.Text = string.Empty;
-            _box.Type("4607001234567");
+            _box.Type("1460123400009");
 
-            Assert.Equal(new[] { "4607001234567" }, _barcodes);
+            Assert.Equal(new[] { "the view's Enter", "1460123400009" }, _barcodes);
             Assert.Empty(_changes);
-            Assert.Equal("2", _behaviour.Text);
+            Assert.Equal("1", _behaviour.Text);
         }
 
         [Fact]
@@ -107,7 +109,7 @@ namespace ObmeMex.Tests.UiLogic
         }
 
         [Fact]
-        public void Scanner_TextSetByTheView_IsNotReportedNorTakenOnEnter()
+        public void Scanner_TextSetOrReadByTheView_IsNotReportedNorTakenAgain()
         {
             Create(true);
 
@@ -115,6 +117,9 @@ namespace ObmeMex.Tests.UiLogic
             _box.Type(string.Empty);
             _box.LoseFocus();
             _behaviour.Text = string.Empty;
+            _box.Type("5", false); // read by a button of the page (Вычесть) before the box lost the focus
+            Assert.Equal("5", _behaviour.Text);
+            _box.LoseFocus();
 
             Assert.Empty(_changes);
         }
