@@ -210,8 +210,11 @@ namespace ObmeMex.Tests.Incomes
                     Assert.Equal("6", Text("TotalQuantityLabel"));
                     Enter("QtyTextBox", "2");
                     Assert.Equal("12", Text("TotalQuantityLabel"));
-                    _program.Click("Вычесть");
+                    _program.Answer("OK");
+                    _program.Click("Вычесть"); // taken off what was found before the entry (0): below zero, the entry is 0
+                    Assert.Contains("меньше нуля", _program.Dialogs.Last());
                     Assert.Equal("0", Text("TotalQuantityLabel"));
+                    Enter("QtyTextBox", "2");
                     _program.Click("Заменить");
                     Assert.Equal("12", Text("TotalQuantityLabel"));
 

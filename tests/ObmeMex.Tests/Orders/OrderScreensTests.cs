@@ -104,6 +104,10 @@ namespace ObmeMex.Tests.Orders
                     // the goods' code typed: the line is found and gets its needed quantity, then 1 typed instead
                     Enter("BarcodeTextBox", "A-0002", "OnKeyUp");
                     Assert.Equal("A-0002", _program.Find<Label>("AssortmentExtCodeLabel").Text);
+                    Enter("QtyTextBox", "2", "OnKeyDown");
+                    _program.Answer("OK");
+                    _program.Click("Вычесть"); // taken off what was found before the entry (0)
+                    Assert.Contains("меньше нуля", _program.Dialogs.Last());
                     Enter("QtyTextBox", "1", "OnKeyDown");
                     _program.Answer("OK"); // an unknown barcode: its message, and no other box follows (the harness fails on one unanswered)
                     Enter("BarcodeTextBox", "4600000000000", "OnKeyUp");

@@ -250,9 +250,9 @@ namespace ObmeMex.Tests.Outgoes
                     Assert.Equal("5", _program.Find<Label>("TotalQuantityLabel").Text);
                     TypeQty("1");
                     _program.Click("Вычесть");
-                    Assert.Equal("5", _program.Find<Label>("TotalQuantityLabel").Text); // the typed 1 was added, then taken
+                    Assert.Equal("4", _program.Find<Label>("TotalQuantityLabel").Text); // taken off the 5 that stood before it
                     _program.Scan(MilkBox); // a box of 12
-                    Assert.Equal("17", _program.Find<Label>("TotalQuantityLabel").Text);
+                    Assert.Equal("16", _program.Find<Label>("TotalQuantityLabel").Text);
                     _program.Scan(Bread);
                     _program.Click("Назад");
                     Assert.Equal(ViewState.PageOutgoInfo, _program.Screen);
@@ -262,7 +262,7 @@ namespace ObmeMex.Tests.Outgoes
                     Assert.True(created.CanAddAssortments);
                     Assert.NotNull(created.Fds);
                     Assert.Equal(new[] { "A-0001", "A-0004" }, created.OutgoItems.Select(i => i.AssortmentExtCode));
-                    Assert.Equal(new decimal?[] { 17m, 1m }, created.OutgoItems.Select(i => i.QtyFact));
+                    Assert.Equal(new decimal?[] { 16m, 1m }, created.OutgoItems.Select(i => i.QtyFact));
                 });
         }
 

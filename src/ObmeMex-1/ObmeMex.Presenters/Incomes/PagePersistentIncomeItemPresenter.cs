@@ -791,11 +791,12 @@ namespace ObmeMex.Presenters.Incomes
 			{
 				return false;
 			}
-			if ((_incomeItem.QtyFact ?? 0) - totalQty < 0)
+			if (_baseQty - totalQty < 0)
 			{
 				DialogPresenter.ShowErrorMessage(
-					string.Format("Введённое количество {0} с учётом множителя {1} будучи вычтенным из уже имеющегося количества {2} меньше нуля. Выставлен ноль.", qty, multiplier, _incomeItem.QtyFact), "Нарушение ограничения");
+					string.Format("Введённое количество {0} с учётом множителя {1} будучи вычтенным из уже имеющегося количества {2} меньше нуля. Выставлен ноль.", qty, multiplier, _baseQty), "Нарушение ограничения");
 				_currentView.SetQty(0);
+				AddToIncomeItem(); // the box's new value is taken as if typed: the view's own writes are not reported
 				UpdateQties();
 				SetItemView();
 				return false;
@@ -804,7 +805,7 @@ namespace ObmeMex.Presenters.Incomes
 			{
 				_incomeItem.QtyFact = 0;
 			}
-			_incomeItem.QtyFact = _incomeItem.QtyFact - totalQty;
+			_incomeItem.QtyFact = _baseQty - totalQty;
 			return SaveItem();
 		}
 

@@ -477,10 +477,11 @@ namespace ObmeMex.Presenters.Orders
             {
                 return false;
             }
-            if (((_orderItem.QtyFact ?? 0) - sumQty) < 0)
+            if ((_baseQty - sumQty) < 0)
             {
-                DialogPresenter.ShowErrorMessage(string.Format("Введённое количество {0} с учётом множителя {1} будучи вычтенным из уже имеющегося количества {2} меньше нуля. Выставлен ноль.", qty, multiplier, _orderItem.QtyFact), "Нарушение ограничения");
+                DialogPresenter.ShowErrorMessage(string.Format("Введённое количество {0} с учётом множителя {1} будучи вычтенным из уже имеющегося количества {2} меньше нуля. Выставлен ноль.", qty, multiplier, _baseQty), "Нарушение ограничения");
                 _currentView.SetQty(0);
+                AddToOrderItem(); // the box's new value is taken as if typed: the view's own writes are not reported
 
                 UpdateQties();
                 SetItemView();
@@ -490,7 +491,7 @@ namespace ObmeMex.Presenters.Orders
             {
                 _orderItem.QtyFact = 0;
             }
-            _orderItem.QtyFact = _orderItem.QtyFact - sumQty;
+            _orderItem.QtyFact = _baseQty - sumQty;
 
             return SaveItem();
         }

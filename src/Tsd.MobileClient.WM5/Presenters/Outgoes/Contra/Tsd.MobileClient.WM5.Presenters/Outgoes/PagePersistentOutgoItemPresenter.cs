@@ -971,17 +971,18 @@ namespace ObmeMex.Presenters.Outgoes
                 return false;
             }
 
-            if (((_outgoItem.QtyFact ?? 0) - sumQty) < 0)
+            if ((_baseQty - sumQty) < 0)
             {
                 DialogPresenter.ShowErrorMessage(
                     string.Format(
                         "Введённое количество {0} с учётом множителя {1} будучи вычтенным из уже имеющегося количества {2} меньше нуля. Выставлен ноль.",
                         qty,
                         multiplier,
-                        _outgoItem.QtyFact),
+                        _baseQty),
                     "Нарушение ограничения");
 
                 _currentView.SetQty(0);
+                AddToOutgoItem(); // the box's new value is taken as if typed: the view's own writes are not reported
 
                 UpdateQties();
 
@@ -995,7 +996,7 @@ namespace ObmeMex.Presenters.Outgoes
                 _outgoItem.QtyFact = 0;
             }
 
-            _outgoItem.QtyFact -= sumQty;
+            _outgoItem.QtyFact = _baseQty - sumQty;
 
             return SaveItem();
         }
