@@ -226,6 +226,19 @@ namespace ObmeMex.Tests.Inventories
                     Enter("QtyTextBox", "25");
                     Assert.Contains("больше максимально разрешённого к вводу 20", _program.Dialogs.Last());
                     Assert.Equal("20", Text("CurrentQtyLabel"));
+                    // Заменить past it, typed without Enter: the box gets the maximum, which Заменить then keeps.
+                    _program.Find<TextBox>("QtyTextBox").Text = "30";
+                    _program.Answer("OK");
+                    _program.Click("Заменить");
+                    _program.Click("Заменить");
+                    Assert.Equal("20", Text("CurrentQtyLabel"));
+                    Assert.Equal("20", Text("SummQtyTextBox"));
+                    // A box of 12 milk read twice: one error, the second box cut to the maximum in pieces.
+                    _program.Answer("OK");
+                    Enter("BarcodeTextBox", "1460123400009");
+                    Enter("BarcodeTextBox", "1460123400009");
+                    Assert.Equal("20", Text("CurrentQtyLabel"));
+                    Assert.Equal("8", Text("SummQtyTextBox"));
                     // Goods unknown to the reference books.
                     _program.Answer("OK");
                     Enter("BarcodeTextBox", "4600000000000");
@@ -235,8 +248,8 @@ namespace ObmeMex.Tests.Inventories
                     Assert.Equal(ViewState.PageInventoryInfo, _program.Screen);
                     var number = _program.Container.ResolveSettingsFactory().Create().DeviceId + "-1";
                     Assert.Equal(number, Text("NumberLabel"));
-                    Assert.Equal("1", Text("InventoryItemCount"));
-                    Assert.Equal(20m, Stored(number).InventoryItems.Single().QtyFact);
+                    Assert.Equal("2", Text("InventoryItemCount"));
+                    Assert.Equal(new decimal?[] { 20m, 20m }, Stored(number).InventoryItems.Select(i => i.QtyFact));
                 });
         }
 

@@ -792,6 +792,7 @@ namespace ObmeMex.Presenters.Inventories
       try
       {
         totalQty = qty.Value*multiplier.Value;
+        _currentView.SetSummQty(totalQty); // the box as it is taken: a correction of it is not reported as typed
         if(totalQty >= 0)
         {
           return true;
@@ -838,7 +839,9 @@ namespace ObmeMex.Presenters.Inventories
             "Введённое количество {0} с учётом множителя {1} будучи скомпонованным с уже имеющимся количеством {2} больше максимально разрешённого к вводу {3}. Выставлено максимально допустимое значение.",
             qty, multiplier, _baseQty, Settings.MaximumQuantityForInventory), "Нарушение ограничения");
 
+        _baseQty = additionFunc(_baseQty, 0); // what the box is added to: nothing for Заменить
         _currentView.SetQty(Settings.MaximumQuantityForInventory - _baseQty);
+        _currentView.SetMultiplier(1); // the box in pieces: times a packing's multiplier it overshot the maximum again, with an error each time
         AddToInventoryItem(); // the box's new value is taken as if typed: the view's own writes are not reported
 
         return false;
