@@ -341,12 +341,14 @@ namespace ObmeMex.Tests.Outgoes
                     ReceiveAll();
                     Open("РН-202");
                     _program.Click("Список");
-                    var lines = (BindingSource)_program.Find<DataGrid>("ItemsDataGrid").DataSource;
+                    var grid = _program.Find<DataGrid>("ItemsDataGrid");
+                    var lines = (BindingSource)grid.DataSource;
                     Assert.Equal(2, lines.Count);
                     lines.Position = 1;
                     _program.Answer("ДА");
                     _program.Click("Удалить");
                     Assert.Equal(new[] { "A-0004" }, lines.Cast<OutgoItem>().Select(i => i.AssortmentExtCode));
+                    Assert.Equal("A-0004", grid[0, 0]); // the line left is drawn in the grid's columns
                     _program.View.FindForm().ActiveControl = _program.Find<Control>("GotoButton"); // a tap takes the focus from the grid
                     _program.Click("К вводу");
                     Assert.Equal(ViewState.PagePersistentOutgoItem, _program.Screen);

@@ -94,11 +94,13 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
             }
             
             UnBindControls();
+            ItemsDataGrid.DataSource = null; // Mono's DataGrid drops its columns, its table style's too, when its source gets null
             ItemBindingSource.DataSource = null;
             
             list.Remove(outgoItem);
             
             ItemBindingSource.DataSource = list;
+            ItemsDataGrid.DataSource = ItemBindingSource;
             BindControls();
 
             // Двигаемся назад относительно удалённого объекта
