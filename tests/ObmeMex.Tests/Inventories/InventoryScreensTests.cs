@@ -348,6 +348,7 @@ namespace ObmeMex.Tests.Inventories
                     _program.Answer("ДА");
                     _program.Click("Удалить");
                     Assert.Equal(new[] { "A-0002", "A-0001" }, codes());
+                    Assert.Equal("2", Text("InventoryItemCount"));
                     _program.Scan("4601234000024");
                     _program.Click("Перейти");
                     Assert.Equal(ViewState.PagePersistentInventoryItem, _program.Screen);

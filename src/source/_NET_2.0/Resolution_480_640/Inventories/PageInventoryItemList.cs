@@ -115,6 +115,7 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
                 ItemBindingSource.Position = index - 1;
             }
             catch { }
+            InventoryBindingSource.ResetBindings(false); // Mono's bound labels don't follow the removed line: the count is read again
         }
 
         protected override void Dispose(bool disposing)

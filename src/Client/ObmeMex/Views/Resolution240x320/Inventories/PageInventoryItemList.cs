@@ -52,6 +52,7 @@ namespace ObmeMex.Views.Resolution240x320.Inventories {
 				ItemBindingSource.Position = position - 1;
 			}
 			catch {}
+			InventoryBindingSource.ResetBindings(false); // Mono's bound labels don't follow the removed line: the count is read again
 		}
 
 		public InventoryItem GetSelectedInventoryItem() {
