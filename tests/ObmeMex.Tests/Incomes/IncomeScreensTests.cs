@@ -268,6 +268,8 @@ namespace ObmeMex.Tests.Incomes
                     // need and fact differ: in red (no weighed goods left: equal)
                     Assert.Equal(new[] { true, false, true }, rows.Take(3).Select(r => r.ForeColor == System.Drawing.Color.Red));
                     Assert.Equal("2", rows.Last().SubItems[2].Text);
+                    var list = _program.Find<ListView>("InfoListView"); // each number whole in its column (Mono cuts a longer one at the left, e.g. "1 418.1818")
+                    Assert.All(rows.SelectMany(r => r.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select((s, i) => list.Columns[i + 1].Width - TextRenderer.MeasureText(s.Text, list.Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding).Width)), room => Assert.True(room >= 4));
                     _program.Click("Назад");
                     Assert.Equal(ViewState.PageIncomeInfo, _program.Screen);
                 });

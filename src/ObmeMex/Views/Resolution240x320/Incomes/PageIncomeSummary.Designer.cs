@@ -55,19 +55,19 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
 			// NameHeader
 			// 
 			this.NameHeader.Text = "";
-			this.NameHeader.Width = 112;
+			this.NameHeader.Width = 84;
 			// 
 			// NeedHeader
 			// 
 			this.NeedHeader.Text = "Надо";
 			this.NeedHeader.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-			this.NeedHeader.Width = 60;
+			this.NeedHeader.Width = 70;
 			// 
 			// FactHeader
 			// 
 			this.FactHeader.Text = "Факт";
 			this.FactHeader.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-			this.FactHeader.Width = 60;
+			this.FactHeader.Width = 76;
 			// 
 			// BackButton
 			// 
