@@ -780,7 +780,7 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
             // 
             // Title1Label
             // 
-            Title1Label.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            Title1Label.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             Title1Label.Font = new Font("Tahoma", 12F, FontStyle.Regular);
             Title1Label.Location = new Point(3, 4);
             Title1Label.Name = "Title1Label";
