@@ -195,7 +195,7 @@ namespace ObmeMex.Views.Resolution480x640.Orders
             this.IsApprovedLabel.ForeColor = System.Drawing.Color.DarkGreen;
             this.IsApprovedLabel.Location = new System.Drawing.Point(13, 174);
             this.IsApprovedLabel.Name = "IsApprovedLabel";
-            this.IsApprovedLabel.Size = new System.Drawing.Size(214, 20);
+            this.IsApprovedLabel.Size = new System.Drawing.Size(214, 24);
             this.IsApprovedLabel.Text = "ЗАЯВКА УТВЕРЖДЕНА";
             this.IsApprovedLabel.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
@@ -291,7 +291,7 @@ namespace ObmeMex.Views.Resolution480x640.Orders
             this.HourDeliveryTextLabel.Anchor = System.Windows.Forms.AnchorStyles.Top
                 | System.Windows.Forms.AnchorStyles.Right;
             this.HourDeliveryTextLabel.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
-            this.HourDeliveryTextLabel.Location = new System.Drawing.Point(180, 0);
+            this.HourDeliveryTextLabel.Location = new System.Drawing.Point(170, 0);
             this.HourDeliveryTextLabel.Name = "HourDeliveryTextLabel";
             this.HourDeliveryTextLabel.Size = new System.Drawing.Size(41, 20);
             this.HourDeliveryTextLabel.Text = "Час:";
@@ -302,9 +302,9 @@ namespace ObmeMex.Views.Resolution480x640.Orders
                 | System.Windows.Forms.AnchorStyles.Right;
             this.HourDeliveryLabel.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
             this.HourDeliveryLabel.ForeColor = System.Drawing.Color.Blue;
-            this.HourDeliveryLabel.Location = new System.Drawing.Point(222, 0);
+            this.HourDeliveryLabel.Location = new System.Drawing.Point(211, 0);
             this.HourDeliveryLabel.Name = "HourDeliveryLabel";
-            this.HourDeliveryLabel.Size = new System.Drawing.Size(15, 20);
+            this.HourDeliveryLabel.Size = new System.Drawing.Size(26, 20);
             this.HourDeliveryLabel.Text = "24";
             // 
             // DateOrderLabel
