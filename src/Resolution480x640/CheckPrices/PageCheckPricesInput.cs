@@ -421,6 +421,7 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
             this.displayNamePanel.Controls.Add(this.name3Rb);
             this.displayNamePanel.Controls.Add(this.name2Rb);
             this.displayNamePanel.Controls.Add(this.nameRb);
+            this.displayNamePanel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.displayNamePanel.Location = new Point(200, 145);
             this.displayNamePanel.Name = "displayNamePanel";
             this.displayNamePanel.Size = new Size(40, 65);
