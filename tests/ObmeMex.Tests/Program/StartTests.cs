@@ -172,13 +172,15 @@ namespace ObmeMex.Tests.Program
                             {
                                 new V480.PageDivisions(), new V480.PageSprav(), new V480.PageChooseMode(), new V480.PageDbFiles(),
                                 new V480.Settings.PageSettingsCommon(), new V480.Settings.PageSettingsInventory2(),
-                                new V480.Settings.PageSettingsIncome2(), new V480.Settings.PageSettingsOutgo2(), new V480.Settings.PageSettingsOrder()
+                                new V480.Settings.PageSettingsIncome2(), new V480.Settings.PageSettingsOutgo2(), new V480.Settings.PageSettingsOrder(),
+                                new V480.Inventories.PagePersistentInventoryItem(), new V480.Orders.PageOrderInfo(), new V480.CheckPrices.PageCheckMobilePricesInput(),
+                                new V480.CheckPrices.PageCheckPricesInput()
                             };
                         foreach (var page in pages)
                         {
                             ((IView)page).SetSize(area.Width, area.Height); // as the main form does
                             var children = page.Controls.Cast<Control>().ToList(); // the first on top
-                            foreach (var button in children.OfType<ButtonImg>())
+                            foreach (var button in children.Where(c => c is ButtonImg || c.Name == "BarcodeTextBox"))
                                 Assert.True(page.ClientRectangle.Contains(button.Bounds) && !children.TakeWhile(c => c != button).Any(c => c.Bounds.IntersectsWith(button.Bounds)),
                                             page.Name + "." + button.Name + " is cut off or covered");
                             page.Dispose();
