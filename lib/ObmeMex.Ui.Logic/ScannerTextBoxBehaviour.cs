@@ -11,7 +11,8 @@ namespace ObmeMex.Ui.Logic
     /// is reported through Barcode at Enter's key-up, after the view's own Enter handling, and the box gets its
     /// previous text back; any other text is reported through TextChanged (text the view sets through Text is not).
     /// When a tap takes the focus, the text is taken after the tapped control's click; what the view has read
-    /// through Text by then (a button that reads the box) is taken as it is, unreported.
+    /// through Text by then (a button that reads the box) is taken as it is, unreported, and it is taken (reported)
+    /// before the view first reads or sets another box, or sets this one, as if Enter had been pressed.
     /// </summary>
     public class ScannerTextBoxBehaviour : TextBoxBehaviour
     {
@@ -21,6 +22,7 @@ namespace ObmeMex.Ui.Logic
         private string _committed;
         private string _replaced; // the committed text, selected when the typing began, which it replaced
         private string _barcode;
+        private static ScannerTextBoxBehaviour _tapped; // the box whose text waits for the tapped control's click
 
         public ScannerTextBoxBehaviour(TextBox textBox)
             : base(textBox)
@@ -32,9 +34,16 @@ namespace ObmeMex.Ui.Logic
 
         public override string Text
         {
-            get { return _committed = TextBox.Text ?? string.Empty; }
+            get
+            {
+                if (_tapped == this)
+                    _tapped = null;
+                TakeTapped();
+                return _committed = TextBox.Text ?? string.Empty;
+            }
             set
             {
+                TakeTapped();
                 _committed = value ?? string.Empty;
                 TextBox.Text = _committed;
             }
@@ -68,10 +77,14 @@ namespace ObmeMex.Ui.Logic
 
         private void OnBoxLostFocus(object sender, EventArgs e)
         {
+            TakeTapped();
             if (Control.MouseButtons == MouseButtons.None)
                 Commit(false);
             else
+            {
+                _tapped = this;
                 Application.Idle += OnIdleAfterTap;
+            }
         }
 
         private void OnIdleAfterTap(object sender, EventArgs e)
@@ -79,7 +92,16 @@ namespace ObmeMex.Ui.Logic
             if (Control.MouseButtons != MouseButtons.None)
                 return;
             Application.Idle -= OnIdleAfterTap;
-            Commit(false);
+            if (_tapped == this)
+                TakeTapped();
+        }
+
+        private static void TakeTapped()
+        {
+            var tapped = _tapped;
+            _tapped = null;
+            if (tapped != null)
+                tapped.Commit(false);
         }
 
         private void Commit(bool atEnter)
@@ -117,6 +139,8 @@ namespace ObmeMex.Ui.Logic
             TextBox.LostFocus -= OnBoxLostFocus;
             TextBox.KeyUp -= OnEnterKeyUp;
             Application.Idle -= OnIdleAfterTap;
+            if (_tapped == this)
+                _tapped = null;
             base.Dispose();
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using ObmeMex.Ui.Logic;
 using Xunit;
@@ -7,6 +8,7 @@ using Xunit;
 namespace ObmeMex.Tests.UiLogic
 {
     /// <summary>The quantity/price boxes of the goods-input pages, as their views use them through the behaviour.</summary>
+    [Collection("ContainerKernel")] // a tap sets Mono's mouse state, and Mono's text boxes aren't made on two threads at once
     public class TextBoxBehaviourTests : IDisposable
     {
         private sealed class Box : TextBox
@@ -25,6 +27,21 @@ namespace ObmeMex.Tests.UiLogic
             public void LoseFocus()
             {
                 OnLostFocus(EventArgs.Empty);
+            }
+
+            /// <summary>Loses the focus to a tap: under Mono the focus moves at mouse-down, before the tapped button's click.</summary>
+            public void LoseFocusToTap()
+            {
+                var mouse = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", BindingFlags.Static | BindingFlags.NonPublic);
+                mouse.SetValue(null, MouseButtons.Left);
+                try
+                {
+                    LoseFocus();
+                }
+                finally
+                {
+                    mouse.SetValue(null, MouseButtons.None);
+                }
             }
         }
 
@@ -122,6 +139,30 @@ namespace ObmeMex.Tests.UiLogic
             _box.LoseFocus();
 
             Assert.Empty(_changes);
+        }
+
+        [Fact]
+        public void Scanner_TextLeftByATap_IsTakenBeforeTheButtonsClickUsesAnotherBoxUnlessTheClickReadIt()
+        {
+            Create(true);
+            using (var qtyBox = new Box())
+            using (var qty = new ScannerTextBoxBehaviourFactory().Create(qtyBox))
+            {
+                _behaviour.Text = "80";
+                _box.SelectAll();
+                _box.Type("75", false); // a price, then a tap on Заменить, whose click reads and sets the quantity box
+                _box.LoseFocusToTap();
+                Assert.Empty(_changes);
+                Assert.Equal(string.Empty, qty.Text);
+                Assert.Equal(new[] { "75" }, _changes);
+
+                _box.SelectAll();
+                _box.Type("5", false); // read by the click (Вычесть), as the quantity box is
+                _box.LoseFocusToTap();
+                Assert.Equal("5", _behaviour.Text);
+                qty.Text = "2";
+                Assert.Equal(new[] { "75" }, _changes);
+            }
         }
 
         [Fact]
