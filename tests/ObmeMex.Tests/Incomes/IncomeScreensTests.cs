@@ -197,6 +197,7 @@ namespace ObmeMex.Tests.Incomes
         [Fact]
         public void GoodsAreCountedByScanningWithTheMultiplierAndTheQuantityButtons()
         {
+            _program.Setting(SettingName.MaximimQuantityForIncoming, "15");
             _program.Run(() =>
                 {
                     ToTheIncomes();
@@ -216,6 +217,10 @@ namespace ObmeMex.Tests.Incomes
                     Assert.Equal("0", Text("TotalQuantityLabel"));
                     Enter("QtyTextBox", "2");
                     _program.Click("Заменить");
+                    Assert.Equal("12", Text("TotalQuantityLabel"));
+                    _program.Answer("OK");
+                    Enter("BarcodeTextBox", "4609876000013"); // 6 more are over the maximum: refused, the stored total shows
+                    Assert.Contains("больше максимально разрешённого", _program.Dialogs.Last());
                     Assert.Equal("12", Text("TotalQuantityLabel"));
 
                     // goods of the reference books the income hasn't: not added to an income that takes no other goods

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ObmeMex.Domain.Data.Orders;
 using ObmeMex.Domain.Data.Sprav;
+using ObmeMex.Domain.Settings;
 using ObmeMex.Tests.Program;
 using ObmeMex.Ui.Logic.ViewStates;
 using ObmeMex.Ui.Logic.Views.Orders;
@@ -94,6 +95,7 @@ namespace ObmeMex.Tests.Orders
         [Fact]
         public void AReceivedOrderIsCountedApprovedAndSent()
         {
+            _program.Setting(SettingName.MaximimQuantityForOrder, "10");
             _program.Run(() =>
                 {
                     ToTheReceivedOrders();
@@ -101,9 +103,13 @@ namespace ObmeMex.Tests.Orders
                     _program.Click("Далее");
                     _program.Click("К вводу");
                     Assert.Equal(ViewState.PagePersistentOrderItem, _program.Screen);
-                    // the goods' code typed: the line is found and gets its needed quantity, then 1 typed instead
+                    // the goods' code typed: the line is found and gets its needed quantity (24, over the maximum:
+                    // refused, the stored total shows), then 1 typed instead
+                    _program.Answer("OK");
                     Enter("BarcodeTextBox", "A-0002", "OnKeyUp");
                     Assert.Equal("A-0002", _program.Find<Label>("AssortmentExtCodeLabel").Text);
+                    Assert.Contains("больше максимально разрешённого", _program.Dialogs.Last());
+                    Assert.Equal("0", _program.Find<Label>("TotalQuantityLabel").Text);
                     Enter("QtyTextBox", "2", "OnKeyDown");
                     _program.Answer("OK");
                     _program.Click("Вычесть"); // taken off what was found before the entry (0)

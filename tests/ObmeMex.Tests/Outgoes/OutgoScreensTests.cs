@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ObmeMex.DAL.Abstract;
 using ObmeMex.Domain.Data.Outgoes;
 using ObmeMex.Domain.Data.Sprav;
+using ObmeMex.Domain.Settings;
 using ObmeMex.Tests.Program;
 using ObmeMex.Ui.Logic.ViewStates;
 using ObmeMex.Ui.Logic.Views.Outgoes;
@@ -227,6 +228,7 @@ namespace ObmeMex.Tests.Outgoes
         [Fact]
         public void ANewOutgoIsCreatedAndItsGoodsAreScannedReplacedAndSubtracted()
         {
+            _program.Setting(SettingName.MaximimQuantityForOutgoing, "20");
             _program.Run(() =>
                 {
                     ToTheOutgoes();
@@ -252,6 +254,10 @@ namespace ObmeMex.Tests.Outgoes
                     _program.Click("Вычесть");
                     Assert.Equal("4", _program.Find<Label>("TotalQuantityLabel").Text); // taken off the 5 that stood before it
                     _program.Scan(MilkBox); // a box of 12
+                    Assert.Equal("16", _program.Find<Label>("TotalQuantityLabel").Text);
+                    _program.Answer("OK");
+                    _program.Scan(MilkBox); // 12 more are over the maximum: refused, the stored total shows
+                    Assert.Contains("больше максимально разрешённого", _program.Dialogs.Last());
                     Assert.Equal("16", _program.Find<Label>("TotalQuantityLabel").Text);
                     _program.Scan(Bread);
                     _program.Click("Назад");

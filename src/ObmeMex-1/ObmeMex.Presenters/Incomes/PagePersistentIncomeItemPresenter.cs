@@ -726,7 +726,7 @@ namespace ObmeMex.Presenters.Incomes
 			_currentView.SetMultiplier(multiplier);
 			_qty = _currentView.Qty;
 			_summQty = multiplier*(_qty ?? 0);
-			_positionQty = (_incomeItem.QtyFact ?? (decimal) 0) + _summQty;
+			_positionQty = _incomeItem.QtyFact ?? (decimal) 0; // the scan counts once it is added: the maximum may refuse it
 			var qtyExceptCurrent = GetTotalQtyExceptCurrent(_incomeItem);
 			_totalQty = qtyExceptCurrent + _positionQty;
 			SetItemView();

@@ -363,7 +363,7 @@ namespace ObmeMex.Presenters.Orders
 
             _summQty = mpp * (_realQty ?? 0);
 
-            _positionQty = (_orderItem.QtyFact ?? 0) + _summQty;
+            _positionQty = _orderItem.QtyFact ?? 0; // the scan counts once it is added: the maximum may refuse it
             decimal totalQty2 = GetTotalQtyExceptCurrent(_orderItem);
             _totalQty = totalQty2 + _positionQty;
      

@@ -930,7 +930,7 @@ namespace ObmeMex.Presenters.Outgoes
 
                 _summQty = multiplier * (_qty ?? 0);
 
-                _positionQty = _baseQty + _summQty;
+                _positionQty = _baseQty; // the scan counts once it is added: the maximum may refuse it
 
                 var totalQty = GetTotalQtyExceptCurrent(_outgoItem);
 
