@@ -174,13 +174,13 @@ namespace ObmeMex.Tests.Program
                                 new V480.Settings.PageSettingsCommon(), new V480.Settings.PageSettingsInventory2(),
                                 new V480.Settings.PageSettingsIncome2(), new V480.Settings.PageSettingsOutgo2(), new V480.Settings.PageSettingsOrder(),
                                 new V480.Inventories.PagePersistentInventoryItem(), new V480.Orders.PageOrderInfo(), new V480.CheckPrices.PageCheckMobilePricesInput(),
-                                new V480.CheckPrices.PageCheckPricesInput()
+                                new V480.CheckPrices.PageCheckPricesInput(), new V480.Outgoes.PagePersistentOutgoItem(), new V480.Incomes.PagePersistentIncomeItem()
                             };
                         foreach (var page in pages)
                         {
                             ((IView)page).SetSize(area.Width, area.Height); // as the main form does
                             var children = page.Controls.Cast<Control>().ToList(); // the first on top
-                            foreach (var button in children.Where(c => c is ButtonImg || c.Name == "BarcodeTextBox"))
+                            foreach (var button in children.Where(c => c is ButtonImg || c.Name == "BarcodeTextBox" || c.Name == "AssortmentNameTextbox"))
                                 Assert.True(page.ClientRectangle.Contains(button.Bounds) && !children.TakeWhile(c => c != button).Any(c => c.Bounds.IntersectsWith(button.Bounds)),
                                             page.Name + "." + button.Name + " is cut off or covered");
                             page.Dispose();

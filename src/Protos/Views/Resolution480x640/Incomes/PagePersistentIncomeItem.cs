@@ -686,6 +686,7 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 			this.displayNamePanel.Controls.Add(this.name3Rb);
 			this.displayNamePanel.Controls.Add(this.name2Rb);
 			this.displayNamePanel.Controls.Add(this.nameRb);
+			this.displayNamePanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.displayNamePanel.Location = new System.Drawing.Point(200, 132);
 			this.displayNamePanel.Name = "displayNamePanel";
 			this.displayNamePanel.Size = new System.Drawing.Size(40, 68);
