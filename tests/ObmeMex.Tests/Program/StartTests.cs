@@ -185,6 +185,12 @@ namespace ObmeMex.Tests.Program
                                             page.Name + "." + button.Name + " is cut off or covered");
                             page.Dispose();
                         }
+                        var orderLines = new V480.Orders.PageOrderItemListWListView(); // sums of thousands whole in the Сумма column, in the 480 fonts (Mono cuts a longer one at the left)
+                        orderLines.SetFontSize(14, 12, 10);
+                        orderLines.SetOrder(new ObmeMex.Domain.Data.Orders.Order(), new[] { new ObmeMex.Domain.Data.Orders.OrderItem { PriceTotal = 1885m }, new ObmeMex.Domain.Data.Orders.OrderItem { PriceTotal = 31200m } });
+                        var list = (ListView)orderLines.Controls["ItemsListView"];
+                        Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.True(list.Columns[5].Width - TextRenderer.MeasureText(i.SubItems[5].Text, list.Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding).Width >= 4, i.SubItems[5].Text));
+                        orderLines.Dispose();
                     }
                 });
         }

@@ -173,7 +173,7 @@ namespace ObmeMex.Views.Resolution480x640.Orders
             //
             this.PriceTotalHeader.Text = "Сумма";
             this.PriceTotalHeader.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.PriceTotalHeader.Width = 60;
+            this.PriceTotalHeader.Width = 90;
             //
             // this.NameLongLabel
             //
