@@ -350,6 +350,7 @@ namespace ObmeMex.Tests.Outgoes
                     var grid = _program.Find<DataGrid>("ItemsDataGrid");
                     var lines = (BindingSource)grid.DataSource;
                     Assert.Equal(2, lines.Count);
+                    Assert.All(lines.Cast<OutgoItem>(), i => Assert.True(grid.TableStyles[0].GridColumnStyles[0].Width - TextRenderer.MeasureText(i.AssortmentExtCode, grid.Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding).Width >= 4, i.AssortmentExtCode)); // each code whole in the Код column (Mono cut A-0004 to A-000)
                     lines.Position = 1;
                     _program.Answer("ДА");
                     _program.Click("Удалить");

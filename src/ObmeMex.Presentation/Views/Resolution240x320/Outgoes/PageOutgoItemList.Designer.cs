@@ -94,7 +94,7 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
             this.AssortmentExtCodeColumn.HeaderText = "Код";
             this.AssortmentExtCodeColumn.MappingName = "AssortmentExtCode";
             this.AssortmentExtCodeColumn.NullText = "";
-            this.AssortmentExtCodeColumn.Width = 40;
+            this.AssortmentExtCodeColumn.Width = 52;
             // 
             // QtyNeedColumn
             // 
@@ -118,7 +118,7 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
             this.AssortmentNameColumn.HeaderText = "Название";
             this.AssortmentNameColumn.MappingName = "AssortmentName";
             this.AssortmentNameColumn.NullText = "";
-            this.AssortmentNameColumn.Width = 80;
+            this.AssortmentNameColumn.Width = 68;
             // 
             // label1
             // 
