@@ -188,9 +188,15 @@ namespace ObmeMex.Tests.Program
                         var orderLines = new V480.Orders.PageOrderItemListWListView(); // sums of thousands whole in the Сумма column, in the 480 fonts (Mono cuts a longer one at the left)
                         orderLines.SetFontSize(14, 12, 10);
                         orderLines.SetOrder(new ObmeMex.Domain.Data.Orders.Order(), new[] { new ObmeMex.Domain.Data.Orders.OrderItem { PriceTotal = 1885m }, new ObmeMex.Domain.Data.Orders.OrderItem { PriceTotal = 31200m } });
-                        var list = (ListView)orderLines.Controls["ItemsListView"];
-                        Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.True(list.Columns[5].Width - TextRenderer.MeasureText(i.SubItems[5].Text, list.Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding).Width >= 4, i.SubItems[5].Text));
-                        orderLines.Dispose();
+                        var incomeLines = new V480.Incomes.PageIncomeItemListWListView();
+                        incomeLines.SetFontSize(14, 12, 10);
+                        incomeLines.SetIncome(new ObmeMex.Domain.Data.Incomes.Income(), new[] { new ObmeMex.Domain.Data.Incomes.IncomeItem { PriceFactTotal = 2000m }, new ObmeMex.Domain.Data.Incomes.IncomeItem { PriceFactTotal = 31200m } });
+                        foreach (var lines in new Control[] { orderLines, incomeLines })
+                        {
+                            var list = (ListView)lines.Controls["ItemsListView"];
+                            Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.True(list.Columns[5].Width - TextRenderer.MeasureText(i.SubItems[5].Text, list.Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding).Width >= 4, lines.Name + " " + i.SubItems[5].Text));
+                            lines.Dispose();
+                        }
                     }
                 });
         }

@@ -258,7 +258,7 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 			this.PriceHeader.Width = 60;
 			this.PriceTotalHeader.Text = "Сумма";
 			this.PriceTotalHeader.TextAlign = global::System.Windows.Forms.HorizontalAlignment.Right;
-			this.PriceTotalHeader.Width = 60;
+			this.PriceTotalHeader.Width = 90;
 			this.VatHeader.Text = "НДС";
 			this.VatHeader.TextAlign = global::System.Windows.Forms.HorizontalAlignment.Right;
 			this.VatHeader.Width = 60;
