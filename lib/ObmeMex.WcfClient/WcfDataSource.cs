@@ -25,6 +25,7 @@ namespace ObmeMex.WcfClient
     /// TransmitTimeout, в секундах). Файлы идут частями: Progress показывает ход, Cancel прерывает передачу
     /// (вызов бросает OperationCanceledException). Отмена действует на все вызовы диалога, в котором её нажали:
     /// подписка или отписка на Message (следующий диалог) её снимает. Сбой обмена - MobileCommException.
+    /// Проверка обновления (GetUpdate) идёт в фоне и о себе через Message и Progress не сообщает.
     /// </summary>
     public class WcfDataSource : IExternalDataSource
     {
@@ -34,6 +35,7 @@ namespace ObmeMex.WcfClient
         private readonly object _sync = new object();
         private EventHandler<MessageEventArgs> _message;
         private volatile bool _cancelled;
+        [ThreadStatic] private static bool _quiet; // идёт проверка обновления (в своём потоке, рядом с обменом диалога)
 
         public WcfDataSource()
             : this(null)
@@ -81,8 +83,16 @@ namespace ObmeMex.WcfClient
         public bool GetUpdate(string updateZipFullFileName, Version currentVersion)
         {
             if (currentVersion == null) throw new ArgumentNullException("currentVersion");
-            return Download(new DeviceRequest { Kind = DeviceRequest.Update, Version = currentVersion.ToString() },
-                updateZipFullFileName, "обновление программы");
+            _quiet = true; // открытый диалог показывает свой обмен, а не этот
+            try
+            {
+                return Download(new DeviceRequest { Kind = DeviceRequest.Update, Version = currentVersion.ToString() },
+                    updateZipFullFileName, "обновление программы");
+            }
+            finally
+            {
+                _quiet = false;
+            }
         }
 
         public bool GetDivisionsDb(string targetFullFileName)
@@ -424,14 +434,14 @@ namespace ObmeMex.WcfClient
         private void OnMessage(string message)
         {
             var handler = _message;
-            if (handler != null)
+            if (handler != null && !_quiet)
                 handler(this, new MessageEventArgs(message));
         }
 
         private void OnProgress(long max, long value)
         {
             var handler = Progress;
-            if (handler != null)
+            if (handler != null && !_quiet)
                 handler(this, new ProgressEventArgs(0, max, value));
         }
     }

@@ -146,6 +146,24 @@ namespace ObmeMex.Tests.Exchange
             Assert.True(_client.GetDivisionsDb(_dal.File("divisions.sqlite")));
         }
 
+        [Fact]
+        public void ANewerUpdateIsDownloadedWithoutReportingToTheOpenDialog()
+        {
+            File.WriteAllBytes(Path.Combine(_data, "update.zip"), new byte[DeviceServiceBinding.PartSize + 10]);
+            File.WriteAllText(Path.Combine(_data, "update.version"), "2.1");
+            var reported = new List<object>();
+            _client.Message += (s, e) => reported.Add(e.Message); // the dialog of another exchange
+            _client.Progress += (s, e) => reported.Add(e.Value);
+
+            Assert.False(_client.GetUpdate(_dal.File("same.zip"), new Version(2, 1)));
+            Assert.True(_client.GetUpdate(_dal.File("update.zip"), new Version(2, 0, 5)));
+
+            Assert.Equal(DeviceServiceBinding.PartSize + 10, new FileInfo(_dal.File("update.zip")).Length);
+            Assert.Empty(reported);
+            Assert.True(_client.GetDivisionsDb(_dal.File("divisions.sqlite")));
+            Assert.NotEmpty(reported);
+        }
+
         private void Data(string table, params string[] lines)
         {
             File.WriteAllLines(Path.Combine(_data, table + ".csv"), lines, Encoding.UTF8);
