@@ -8,6 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;
@@ -43,6 +44,7 @@ namespace ObmeMex.Tests.Program
         private readonly List<Exception> _errors = new List<Exception>();
         private readonly MemoryAppender _log = new MemoryAppender();
         private Form _mainForm;
+        private static Thread _hanging; // a run that did not finish: its thread keeps Mono's windowing from the next runs
 
         public ProgramHarness()
         {
@@ -126,6 +128,8 @@ namespace ObmeMex.Tests.Program
         /// </summary>
         public void Run(Action body)
         {
+            if (_hanging != null && _hanging.IsAlive)
+                throw new InvalidOperationException("An earlier run of the program still hangs.");
             _errors.Clear();
             _unanswered.Clear();
             _answers.Clear();
@@ -143,7 +147,10 @@ namespace ObmeMex.Tests.Program
                 }) { Name = "ObmeMex UI", IsBackground = true };
             thread.Start();
             if (!thread.Join(TimeSpan.FromSeconds(60)))
-                throw new TimeoutException("The program did not finish in 60 s; dialogs: " + string.Join(" || ", Dialogs) + Log);
+            {
+                _hanging = thread;
+                throw new TimeoutException("The program did not finish in 60 s; dialogs: " + string.Join(" || ", Dialogs) + Log + ThreadDump());
+            }
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
             if (_unanswered.Count > 0)
@@ -220,6 +227,29 @@ namespace ObmeMex.Tests.Program
             }
             if (_errors.Count > 0)
                 ExceptionDispatchInfo.Capture(_errors[0]).Throw();
+        }
+
+        [DllImport("libc")] private static extern int dup(int fd);
+        [DllImport("libc")] private static extern int dup2(int fd, int fd2);
+        [DllImport("libc")] private static extern int getpid();
+        [DllImport("libc")] private static extern int kill(int pid, int signal);
+
+        // Where the threads that touch the windows stand: Mono writes every thread's stack to the standard output at
+        // SIGQUIT, which the test host does not show; it is written to a file for the time.
+        private static string ThreadDump()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "obmemex-threads-" + Guid.NewGuid().ToString("N"));
+            using (var dump = File.Create(file))
+            {
+                var output = dup(1);
+                dup2((int)dump.SafeFileHandle.DangerousGetHandle(), 1);
+                kill(getpid(), 3);
+                Thread.Sleep(2000);
+                dup2(output, 1);
+            }
+            var threads = File.ReadAllText(file).Split(new[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries);
+            File.Delete(file);
+            return string.Concat(threads.Where(t => t.Contains("System.Windows.Forms") || t.Contains("ObmeMex")).Select(t => Environment.NewLine + t));
         }
 
         private static object Call(string method, params object[] args)
