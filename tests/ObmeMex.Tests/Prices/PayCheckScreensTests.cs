@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -123,10 +123,16 @@ namespace ObmeMex.Tests.Prices
                     Assert.StartsWith("Данная функция не лицензирована", _program.Dialogs.Last());
                     Assert.Equal(ViewState.PagePayCheck, _program.Screen);
 
-                    _program.Scan(Milk);
+                    _program.Scan(Bread); // the last line
+                    var form = _program.View.FindForm();
+                    form.ActiveControl = _program.Find<Control>("DeleteButton");
                     _program.Answer("ДА");
                     _program.Click("Удалить");
-                    Assert.False(Check.IsPayСheckItemExists("A-0001"));
+                    Assert.False(Check.IsPayСheckItemExists("A-0004"));
+                    var grid = _program.Find<DataGrid>("ItemsDataGrid");
+                    form.ActiveControl = grid; // a tap on the table: Mono's grid edits its current cell
+                    Assert.Equal("A-0001", grid[grid.CurrentRowIndex, 0]);
+                    Assert.Equal("Молоко 3,2% 1 л", Text("NameLongLabel"));
                     _program.Answer("ДА");
                     _program.Click("Новый чек");
                     Assert.Equal(0, Check.ItemsCount);

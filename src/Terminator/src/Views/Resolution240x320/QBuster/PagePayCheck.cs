@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ObmeMex.Domain.Data;
@@ -52,7 +52,12 @@ namespace ObmeMex.Views.Resolution240x320.QBuster
         {
             var view = FindView(payCheckItem);
             if (view != null)
+            {
+                var index = _list.IndexOf(view);
+                if (index > 0 && index == _list.Count - 1)
+                    ItemBindingSource.Position = index - 1; // Mono's DataGrid kept its current row on a removed last row, and a tap then failed
                 _list.Remove(view);
+            }
             PayCheckBindingSource.ResetBindings(false);
         }
 
