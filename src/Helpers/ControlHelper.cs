@@ -13,11 +13,6 @@ namespace ObmeMex.Helpers
             if (size <= 0 || control.Font.Size == size) return;
 
             control.Font = new Font(control.Font.FontFamily, size, control.Font.Style);
-
-            // A ButtonImg draws its text into cached images: make it draw them again with the new font.
-            var button = control as ButtonImg;
-            if (button != null)
-                button.UseImages = button.UseImages;
         }
 
         /// <summary>

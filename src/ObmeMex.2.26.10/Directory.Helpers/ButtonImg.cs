@@ -304,6 +304,12 @@ namespace ObmeMex.Helpers
             base.OnEnabledChanged(e);
         }
 
+        protected override void OnFontChanged(EventArgs e)
+        {
+            _drawn = false;
+            base.OnFontChanged(e);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             if (!_drawn)

@@ -74,6 +74,17 @@ namespace ObmeMex.Tests.Inventories
             return _program.Find<ListView>("ItemsListView").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
         }
 
+        // The pixels a button shows.
+        private string Drawn(string button)
+        {
+            var control = _program.Find<Control>(button);
+            using (var bitmap = new System.Drawing.Bitmap(control.Width, control.Height))
+            {
+                control.DrawToBitmap(bitmap, control.ClientRectangle);
+                return string.Join(",", Enumerable.Range(0, bitmap.Width * bitmap.Height).Select(i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb()));
+            }
+        }
+
         // Text typed into a box of the entry page and Enter pressed.
         private void Enter(string textBox, string text)
         {
@@ -216,8 +227,10 @@ namespace ObmeMex.Tests.Inventories
                     _program.Click("Вычесть");
                     Assert.Contains("меньше нуля", _program.Dialogs.Last());
                     Assert.Equal("1", Text("CurrentQtyLabel"));
-                    // +1: each reading adds one.
+                    // +1: each reading adds one, and +0 is no longer drawn bold.
+                    var plusZero = Drawn("PlusZeroButton");
                     _program.Click("+1");
+                    Assert.NotEqual(plusZero, Drawn("PlusZeroButton"));
                     Enter("BarcodeTextBox", "4601234000048");
                     Enter("BarcodeTextBox", "4601234000048");
                     Assert.Equal("3", Text("CurrentQtyLabel"));
