@@ -183,6 +183,8 @@ namespace ObmeMex.Tests.Program
                             foreach (var button in children.Where(c => c is ButtonImg || c.Name == "BarcodeTextBox" || c.Name == "AssortmentNameTextbox"))
                                 Assert.True(page.ClientRectangle.Contains(button.Bounds) && !children.TakeWhile(c => c != button).Any(c => c.Bounds.IntersectsWith(button.Bounds)),
                                             page.Name + "." + button.Name + " is cut off or covered");
+                            var goodsName = page.Controls["GoodsNameLongLabel"]; // the inventory's, beside the Н/Ц/А switch
+                            Assert.False(goodsName != null && goodsName.Bounds.IntersectsWith(page.Controls["displayNamePanel"].Bounds), page.Name + " covers the goods name");
                             page.Dispose();
                         }
                         var orderLines = new V480.Orders.PageOrderItemListWListView(); // sums of thousands whole in the Сумма column, in the 480 fonts (Mono cuts a longer one at the left)

@@ -1039,6 +1039,7 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
             displayNamePanel.Controls.Add(name3Rb);
             displayNamePanel.Controls.Add(name2Rb);
             displayNamePanel.Controls.Add(nameRb);
+            displayNamePanel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             displayNamePanel.Location = new Point(202, 123);
             displayNamePanel.Name = "displayNamePanel";
             displayNamePanel.Size = new Size(40, 65);
