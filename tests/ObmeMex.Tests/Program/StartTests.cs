@@ -187,16 +187,19 @@ namespace ObmeMex.Tests.Program
                             Assert.False(goodsName != null && goodsName.Bounds.IntersectsWith(page.Controls["displayNamePanel"].Bounds), page.Name + " covers the goods name");
                             page.Dispose();
                         }
-                        var orderLines = new V480.Orders.PageOrderItemListWListView(); // sums of thousands whole in the Сумма column, in the 480 fonts (Mono cuts a longer one at the left)
+                        var orderLines = new V480.Orders.PageOrderItemListWListView(); // numbers of thousands whole in their columns, in the 480 fonts (Mono cuts a longer one at the left)
                         orderLines.SetFontSize(14, 12, 10);
-                        orderLines.SetOrder(new ObmeMex.Domain.Data.Orders.Order(), new[] { new ObmeMex.Domain.Data.Orders.OrderItem { PriceTotal = 1885m }, new ObmeMex.Domain.Data.Orders.OrderItem { PriceTotal = 31200m } });
+                        orderLines.SetOrder(new ObmeMex.Domain.Data.Orders.Order(), new[] { new ObmeMex.Domain.Data.Orders.OrderItem { PriceTotal = 1885m }, new ObmeMex.Domain.Data.Orders.OrderItem { QtyNeed = 1589m, QtyFact = 1500m, Price = 1885m, PriceTotal = 31200m } });
                         var incomeLines = new V480.Incomes.PageIncomeItemListWListView();
                         incomeLines.SetFontSize(14, 12, 10);
                         incomeLines.SetIncome(new ObmeMex.Domain.Data.Incomes.Income(), new[] { new ObmeMex.Domain.Data.Incomes.IncomeItem { PriceFactTotal = 2000m }, new ObmeMex.Domain.Data.Incomes.IncomeItem { PriceFactTotal = 31200m } });
                         foreach (var lines in new Control[] { orderLines, incomeLines })
                         {
                             var list = (ListView)lines.Controls["ItemsListView"];
-                            Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.True(list.Columns[5].Width - TextRenderer.MeasureText(i.SubItems[5].Text, list.Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding).Width >= 4, lines.Name + " " + i.SubItems[5].Text));
+                            var numbers = list.Columns.Cast<ColumnHeader>().Where(c => c.TextAlign == HorizontalAlignment.Right).ToList();
+                            Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.All(numbers, c => Assert.True(c.Width - TextRenderer.MeasureText(i.SubItems[c.Index].Text, list.Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding).Width >= 4, lines.Name + " " + i.SubItems[c.Index].Text)));
+                            ((IView)lines).SetSize(area.Width, area.Height);
+                            Assert.True(list.Columns.Cast<ColumnHeader>().Sum(c => c.Width) <= list.ClientSize.Width - SystemInformation.VerticalScrollBarWidth, lines.Name + ": the row is wider than the list");
                             lines.Dispose();
                         }
                     }

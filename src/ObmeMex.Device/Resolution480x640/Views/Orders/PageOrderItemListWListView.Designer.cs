@@ -150,13 +150,13 @@ namespace ObmeMex.Views.Resolution480x640.Orders
             //
             this.QtyNeedHeader.Text = "Надо";
             this.QtyNeedHeader.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.QtyNeedHeader.Width = 60;
+            this.QtyNeedHeader.Width = 80;
             //
             // QtyFactHeader
             //
             this.QtyFactHeader.Text = "Факт";
             this.QtyFactHeader.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.QtyFactHeader.Width = 60;
+            this.QtyFactHeader.Width = 80;
             //
             // AssortmentNameHeader
             //
@@ -167,7 +167,7 @@ namespace ObmeMex.Views.Resolution480x640.Orders
             //
             this.PriceHeader.Text = "Цена";
             this.PriceHeader.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.PriceHeader.Width = 60;
+            this.PriceHeader.Width = 80;
             //
             // PriceTotalHeader
             //
