@@ -469,12 +469,12 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
             // QtyNeedHeader
             // 
             this.QtyNeedHeader.Text = "Надо";
-            this.QtyNeedHeader.Width = 60;
+            this.QtyNeedHeader.Width = 80;
             // 
             // QtyFactHeader
             // 
             this.QtyFactHeader.Text = "Факт";
-            this.QtyFactHeader.Width = 60;
+            this.QtyFactHeader.Width = 80;
             // 
             // AssortmentNameHeader
             // 
@@ -484,7 +484,7 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
             // PriceHeader
             // 
             this.PriceHeader.Text = "Цена";
-            this.PriceHeader.Width = 60;
+            this.PriceHeader.Width = 80;
             // 
             // PageInventoryItemListWListView
             // 

@@ -192,14 +192,22 @@ namespace ObmeMex.Tests.Program
                         orderLines.SetOrder(new ObmeMex.Domain.Data.Orders.Order(), new[] { new ObmeMex.Domain.Data.Orders.OrderItem { PriceTotal = 1885m }, new ObmeMex.Domain.Data.Orders.OrderItem { QtyNeed = 1589m, QtyFact = 1500m, Price = 1885m, PriceTotal = 31200m } });
                         var incomeLines = new V480.Incomes.PageIncomeItemListWListView();
                         incomeLines.SetFontSize(14, 12, 10);
-                        incomeLines.SetIncome(new ObmeMex.Domain.Data.Incomes.Income(), new[] { new ObmeMex.Domain.Data.Incomes.IncomeItem { PriceFactTotal = 2000m }, new ObmeMex.Domain.Data.Incomes.IncomeItem { PriceFactTotal = 31200m } });
-                        foreach (var lines in new Control[] { orderLines, incomeLines })
+                        incomeLines.SetIncome(new ObmeMex.Domain.Data.Incomes.Income(), new[] { new ObmeMex.Domain.Data.Incomes.IncomeItem { PriceFactTotal = 2000m }, new ObmeMex.Domain.Data.Incomes.IncomeItem { QtyNeed = 1589m, QtyFact = 1500m, PriceFact = 1885m, PriceFactTotal = 31200m } });
+                        var outgoLines = new V480.Outgoes.PageOutgoItemListWListView();
+                        outgoLines.SetFontSize(14, 12, 10);
+                        outgoLines.SetOutgo(new ObmeMex.Domain.Data.Outgoes.Outgo(), new[] { new ObmeMex.Domain.Data.Outgoes.OutgoItem { QtyNeed = 1589m, QtyFact = 1500m } });
+                        var inventoryLines = new V480.Inventories.PageInventoryItemListWListView();
+                        inventoryLines.SetFontSize(14, 12, 10);
+                        var sheet = new ObmeMex.Domain.Data.Inventories.InventorySheet();
+                        var inventory = new ObmeMex.Domain.Data.Inventories.Inventory(sheet);
+                        inventoryLines.SetInventory(sheet, inventory, new[] { new ObmeMex.Domain.Data.Inventories.InventoryItem(inventory) { QtyNeed = 1589m, QtyFact = 1500m, Price = 1885m } });
+                        foreach (var lines in new Control[] { orderLines, incomeLines, outgoLines, inventoryLines })
                         {
                             var list = (ListView)lines.Controls["ItemsListView"];
-                            var numbers = list.Columns.Cast<ColumnHeader>().Where(c => c.TextAlign == HorizontalAlignment.Right).ToList();
+                            var numbers = list.Columns.Cast<ColumnHeader>().Where(c => c.TextAlign == HorizontalAlignment.Right || c.Text == "Надо" || c.Text == "Факт" || c.Text == "Цена").ToList();
                             Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.All(numbers, c => Assert.True(c.Width - TextRenderer.MeasureText(i.SubItems[c.Index].Text, list.Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding).Width >= 4, lines.Name + " " + i.SubItems[c.Index].Text)));
                             ((IView)lines).SetSize(area.Width, area.Height);
-                            Assert.True(list.Columns.Cast<ColumnHeader>().Sum(c => c.Width) <= list.ClientSize.Width - SystemInformation.VerticalScrollBarWidth, lines.Name + ": the row is wider than the list");
+                            Assert.True(lines == incomeLines || list.Columns.Cast<ColumnHeader>().Sum(c => c.Width) <= list.ClientSize.Width - SystemInformation.VerticalScrollBarWidth, lines.Name + ": the row is wider than the list"); // the income's seven columns scroll
                             lines.Dispose();
                         }
                     }

@@ -157,13 +157,13 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
             // 
             QtyNeedHeader.Text = "Надо";
             QtyNeedHeader.TextAlign = HorizontalAlignment.Right;
-            QtyNeedHeader.Width = 60;
+            QtyNeedHeader.Width = 80;
             // 
             // QtyFactHeader
             // 
             QtyFactHeader.Text = "Факт";
             QtyFactHeader.TextAlign = HorizontalAlignment.Right;
-            QtyFactHeader.Width = 60;
+            QtyFactHeader.Width = 80;
             // 
             // AssortmentNameHeader
             // 
