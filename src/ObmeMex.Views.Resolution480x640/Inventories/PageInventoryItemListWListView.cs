@@ -42,9 +42,9 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
 
       InventorySheetBindingSource.DataSource = null;
       InventoryBindingSource.DataSource = null;
-      ItemsListView.Visible = false;
+      ItemsListView.BeginUpdate();
       ItemsListView.Items.Clear();
-      ItemsListView.Visible = true;
+      ItemsListView.EndUpdate();
     }
 
     public void DeleteInventoryItem(InventoryItem inventoryItem) 
@@ -102,7 +102,7 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
       {
         item.Tag = null;
       }
-      ItemsListView.Visible = false;
+      ItemsListView.BeginUpdate();
       ItemsListView.Items.Clear();
 
       foreach (var inventoryItem in inventoryItems)
@@ -118,7 +118,7 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
         var listItem = new ListViewItem(arr) {Tag = inventoryItem};
         ItemsListView.Items.Add(listItem);
       }
-      ItemsListView.Visible = true;
+      ItemsListView.EndUpdate(); // rather than hidden while filled: Mono's ListView lost its column header when shown again
 
       BindControls();
       InventoryItemCount.Font = GetInventoryItemCountFont(inventory);

@@ -85,6 +85,19 @@ namespace ObmeMex.Tests.Inventories
             }
         }
 
+        // The colours the screen shows along a line of a control.
+        private static int[] Shown(Control control, int y)
+        {
+            Application.DoEvents();
+            var line = control.RectangleToScreen(new System.Drawing.Rectangle(0, y, 100, 1));
+            using (var bitmap = new System.Drawing.Bitmap(line.Width, 1))
+            {
+                using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+                    graphics.CopyFromScreen(line.Location, System.Drawing.Point.Empty, line.Size);
+                return Enumerable.Range(0, line.Width).Select(x => bitmap.GetPixel(x, 0).ToArgb()).Distinct().ToArray();
+            }
+        }
+
         // Text typed into a box of the entry page and Enter pressed.
         private void Enter(string textBox, string text)
         {
@@ -329,6 +342,7 @@ namespace ObmeMex.Tests.Inventories
                     Assert.Equal("A-0002", Text("CodeLabel"));
                     _program.Click("Назад");
                     Assert.Equal(ViewState.PageInventoryItemList, _program.Screen);
+                    Assert.NotEqual(new[] { System.Drawing.Color.White.ToArgb() }, Shown(_program.Find<ListView>("ItemsListView"), 5)); // its column captions (Mono lost them when the list was hidden and shown)
 
                     _program.Choose("ItemsListView", "A-0003");
                     _program.Answer("ДА");

@@ -59,9 +59,9 @@ namespace ObmeMex.Views.Resolution240x320.Inventories
             UnBindControls();
             InventorySheetBindingSource.DataSource = null;
             InventoryBindingSource.DataSource = null;
-            ItemsListView.Visible = false;
+            ItemsListView.BeginUpdate();
             ItemsListView.Items.Clear();
-            ItemsListView.Visible = true;
+            ItemsListView.EndUpdate();
         }
         public void DeleteInventoryItem(InventoryItem inventoryItem)
         {
@@ -131,7 +131,7 @@ namespace ObmeMex.Views.Resolution240x320.Inventories
                 item.Tag = null;
             }
 
-            ItemsListView.Visible = false;
+            ItemsListView.BeginUpdate();
             ItemsListView.Items.Clear();
 
             foreach (var inventoryItem in inventoryItems)
@@ -150,7 +150,7 @@ namespace ObmeMex.Views.Resolution240x320.Inventories
                 ItemsListView.Items.Add(listViewItem);
             }
 
-            ItemsListView.Visible = true;
+            ItemsListView.EndUpdate(); // rather than hidden while filled: Mono's ListView lost its column header when shown again
 
             BindControls();
             InventoryItemCount.Font = GetInventoryItemCountFont(inventory);
