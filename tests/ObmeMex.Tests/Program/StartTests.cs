@@ -174,7 +174,8 @@ namespace ObmeMex.Tests.Program
                                 new V480.Settings.PageSettingsCommon(), new V480.Settings.PageSettingsInventory2(),
                                 new V480.Settings.PageSettingsIncome2(), new V480.Settings.PageSettingsOutgo2(), new V480.Settings.PageSettingsOrder(),
                                 new V480.Inventories.PagePersistentInventoryItem(), new V480.Orders.PageOrderInfo(), new V480.CheckPrices.PageCheckMobilePricesInput(),
-                                new V480.CheckPrices.PageCheckPricesInput(), new V480.Outgoes.PagePersistentOutgoItem(), new V480.Incomes.PagePersistentIncomeItem()
+                                new V480.CheckPrices.PageCheckPricesInput(), new V480.Outgoes.PagePersistentOutgoItem(), new V480.Incomes.PagePersistentIncomeItem(),
+                                new V480.QBuster.PagePayCheckItemAdd(), new V480.QBuster.PagePayCheckItem()
                             };
                         foreach (var page in pages)
                         {

@@ -294,6 +294,7 @@ namespace ObmeMex.Views.Resolution480x640.QBuster
             displayNamePanel.Controls.Add(name3Rb);
             displayNamePanel.Controls.Add(name2Rb);
             displayNamePanel.Controls.Add(nameRb);
+            displayNamePanel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             displayNamePanel.Location = new Point(202, 115);
             displayNamePanel.Name = "displayNamePanel";
             displayNamePanel.Size = new Size(40, 65);

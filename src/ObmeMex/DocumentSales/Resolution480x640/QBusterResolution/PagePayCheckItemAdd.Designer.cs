@@ -50,8 +50,7 @@ namespace ObmeMex.Views.Resolution480x640.QBuster
             // 
             // TotalQuantityLabel
             // 
-            this.TotalQuantityLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.TotalQuantityLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.TotalQuantityLabel.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.TotalQuantityLabel.ForeColor = System.Drawing.Color.Blue;
             this.TotalQuantityLabel.Location = new System.Drawing.Point(167, 116);
@@ -227,6 +226,7 @@ namespace ObmeMex.Views.Resolution480x640.QBuster
             this.displayNamePanel.Controls.Add(this.name3Rb);
             this.displayNamePanel.Controls.Add(this.name2Rb);
             this.displayNamePanel.Controls.Add(this.nameRb);
+            this.displayNamePanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.displayNamePanel.Location = new System.Drawing.Point(202, 139);
             this.displayNamePanel.Name = "displayNamePanel";
             this.displayNamePanel.Size = new System.Drawing.Size(40, 65);
