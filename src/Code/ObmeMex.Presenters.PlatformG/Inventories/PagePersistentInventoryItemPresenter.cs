@@ -550,6 +550,7 @@ namespace ObmeMex.Presenters.Inventories
       catch (Exception ex)
       {
         Log.Error("Ошибка сохранения инвентаризационной позиции.", ex);
+        DialogPresenter.ShowErrorMessage("Ошибка сохранения инвентаризационной позиции.", "Внутренняя ошибка.");
 
         return false;
       }
