@@ -136,6 +136,7 @@ String.Format("{0:### ### ##0.00##}", incomeItem.VatNeed)
                     continue;
                 }
                 item.Selected = true;
+                item.Focused = true;
 
                 NameLongLabel.Text = incomeItem.AssortmentName;
                 index = item.Index;
