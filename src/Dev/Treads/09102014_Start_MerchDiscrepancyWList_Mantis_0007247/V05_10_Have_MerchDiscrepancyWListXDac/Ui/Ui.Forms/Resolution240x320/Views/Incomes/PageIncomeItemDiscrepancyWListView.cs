@@ -497,6 +497,7 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
                 }
 
                 item.Selected = true;
+                item.Focused = true;
                 NameLongLabel.Text = incomeItem.AssortmentName;
                 selectedIndex = item.Index;
                 break;
