@@ -25,7 +25,7 @@ namespace ObmeMex.Helpers
 
         public static Binding CreateStringBinding(string propertyName, object dataSource, string dataMember)
         {
-            return new Binding(propertyName, dataSource, dataMember);
+            return new Binding(propertyName, dataSource, dataMember, false, DataSourceUpdateMode.Never);
         }
 
         private static void CurrencyStringToDecimal(object sender, ConvertEventArgs e)
