@@ -189,6 +189,7 @@ namespace ObmeMex.Presenters.Orders {
 					OrderDataSource.CreateIfNotExists();
 					OrderDataSource.Upgrade();
 					_orders = OrderDataSource.GetOrders().ToList();
+					State.AddOrReplaceState("OrdersSorted", _orders);
 					SortOrders();
 					var orders = State.GetOrDefault("OrdersSorted", _orders);
 					_currentView.SetOrders(orders);
