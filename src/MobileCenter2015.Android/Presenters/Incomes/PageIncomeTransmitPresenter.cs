@@ -97,7 +97,8 @@ namespace ObmeMex.Presenters.Incomes
         public override void Deactivate(ViewState viewState)
         {
             _currentView.ClearView();
-            _incomes.Clear();
+            if (_incomes != null)
+                _incomes.Clear();
             _incomes = null;
         }
 
