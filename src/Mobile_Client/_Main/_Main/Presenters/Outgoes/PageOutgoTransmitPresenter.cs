@@ -74,7 +74,9 @@ namespace ObmeMex.Presenters.Outgoes {
 
         public override void Deactivate(ViewState viewState) {
             _currentView.ClearView();
-            _outgoes.Clear();
+            if(_outgoes != null) {
+                _outgoes.Clear();
+            }
             _outgoes = null;
         }
 
