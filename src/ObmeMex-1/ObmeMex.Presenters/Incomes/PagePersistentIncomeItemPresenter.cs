@@ -564,6 +564,7 @@ namespace ObmeMex.Presenters.Incomes
 			catch (Exception ex)
 			{
 				Log.Error("Ошибка сохранения товарной позиции.", ex);
+				DialogPresenter.ShowErrorMessage("Ошибка сохранения товарной позиции.", "Внутренняя ошибка.");
 				return false;
 			}
 			return true;
