@@ -114,6 +114,7 @@ namespace ObmeMex.Helpers
             {
                 _imageDefaultSett = value;
                 _drawn = false;
+                Invalidate();
             }
         }
 
@@ -125,6 +126,7 @@ namespace ObmeMex.Helpers
             {
                 _imageClickedSett = value;
                 _drawn = false;
+                Invalidate();
             }
         }
 
@@ -136,6 +138,7 @@ namespace ObmeMex.Helpers
             {
                 _imageFocusedSett = value;
                 _drawn = false;
+                Invalidate();
             }
         }
 
@@ -147,6 +150,7 @@ namespace ObmeMex.Helpers
             {
                 _imageDisabledSett = value;
                 _drawn = false;
+                Invalidate();
             }
         }
 
@@ -158,6 +162,7 @@ namespace ObmeMex.Helpers
             {
                 _useImages = value;
                 _drawn = false;
+                Invalidate();
             }
         }
 
@@ -170,6 +175,7 @@ namespace ObmeMex.Helpers
                 {
                     _buttonTextTop = value;
                     _drawn = false;
+                    Invalidate();
                 }
             }
         }
@@ -183,6 +189,7 @@ namespace ObmeMex.Helpers
                 {
                     _buttonTextBottom = value;
                     _drawn = false;
+                    Invalidate();
                 }
             }
         }
@@ -196,6 +203,7 @@ namespace ObmeMex.Helpers
                 {
                     _textMarginLeft = value;
                     _drawn = false;
+                    Invalidate();
                 }
             }
         }
@@ -209,6 +217,7 @@ namespace ObmeMex.Helpers
                 {
                     _textMarginTop = value;
                     _drawn = false;
+                    Invalidate();
                 }
             }
         }
@@ -222,6 +231,7 @@ namespace ObmeMex.Helpers
                 {
                     _textMarginRight = value;
                     _drawn = false;
+                    Invalidate();
                 }
             }
         }
@@ -235,6 +245,7 @@ namespace ObmeMex.Helpers
                 {
                     _textMarginBottom = value;
                     _drawn = false;
+                    Invalidate();
                 }
             }
         }
@@ -248,6 +259,7 @@ namespace ObmeMex.Helpers
                 {
                     _textColorDefault = value;
                     _drawn = false;
+                    Invalidate();
                 }
             }
             get { return _textColorDefault; }
@@ -261,6 +273,7 @@ namespace ObmeMex.Helpers
                 {
                     _textColorClicked = value;
                     _drawn = false;
+                    Invalidate();
                 }
             }
             get { return _textColorClicked; }
@@ -274,6 +287,7 @@ namespace ObmeMex.Helpers
                 {
                     _textColorFocused = value;
                     _drawn = false;
+                    Invalidate();
                 }
             }
             get { return _textColorFocused; }
@@ -287,6 +301,7 @@ namespace ObmeMex.Helpers
                 {
                     _textColorDisabled = value;
                     _drawn = false;
+                    Invalidate();
                 }
             }
             get { return _textColorDisabled; }
