@@ -150,7 +150,12 @@ namespace ObmeMex.Components
         protected virtual void SetHostedValue(object value)
         {
             var property = TypeDescriptor.GetProperties(HostedControl)[GetBoundPropertyName()];
-            if (value == null || value is DBNull) return;
+            if (value == null || value is DBNull)
+            {
+                if (property.CanResetValue(HostedControl)) property.ResetValue(HostedControl);
+                else property.SetValue(HostedControl, property.PropertyType.IsValueType ? Activator.CreateInstance(property.PropertyType) : null);
+                return;
+            }
             if (!property.PropertyType.IsInstanceOfType(value))
                 value = Convert.ChangeType(value, property.PropertyType);
             property.SetValue(HostedControl, value);
