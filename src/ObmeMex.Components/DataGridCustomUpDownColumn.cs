@@ -46,7 +46,7 @@ namespace ObmeMex.Components
 
         protected override void SetHostedValue(object value)
         {
-            if (value == null || value is DBNull) return;
+            if (value == null || value is DBNull) { UpDown.Value = _minimum; return; }
             UpDown.Value = Math.Max(_minimum, Math.Min(_maximum, Convert.ToDecimal(value)));
         }
     }
