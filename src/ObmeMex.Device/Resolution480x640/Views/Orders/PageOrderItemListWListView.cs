@@ -198,6 +198,7 @@ namespace ObmeMex.Views.Resolution480x640.Orders
                 if (ReferenceEquals(item.Tag, orderItem))
                 {
                     item.Selected = true;
+                    item.Focused = true;
                     this.NameLongLabel.Text = orderItem.AssortmentName;
 
                     itemIndexToScroll = item.Index;
