@@ -637,6 +637,21 @@ namespace ObmeMex.Presenters.Incomes
             return true;
         }
 
+        private decimal GetResultQty(decimal totalQty)
+        {
+            var currentQty = _incomeItem.QtyFact ?? 0;
+            switch (CurrentQtyMode)
+            {
+                case SettingsObject.DefaultQtyMode.Insert:
+                    return totalQty;
+                case SettingsObject.DefaultQtyMode.Subtract:
+                case SettingsObject.DefaultQtyMode.SubtractContinuously:
+                    return Math.Max(currentQty - totalQty, 0);
+                default:
+                    return currentQty + totalQty;
+            }
+        }
+
         private bool ValidateSave(decimal qty, decimal multiplier, decimal totalQty)
         {
             if (_incomeItem == null)
@@ -694,7 +709,7 @@ namespace ObmeMex.Presenters.Incomes
                         break;
                     case SettingsObject.OnOffmodes.Off:
                         if (_incomeItem.QtyNeed.HasValue
-                            && ((_incomeItem.QtyFact ?? 0) + totalQty > _incomeItem.QtyNeed.Value))
+                            && (GetResultQty(totalQty) > _incomeItem.QtyNeed.Value))
                         {
                             DialogPresenter.ShowErrorMessage(
                                 $"Введённое количество {qty} с учётом множителя {multiplier}"
@@ -724,7 +739,7 @@ namespace ObmeMex.Presenters.Incomes
                         break;
                     case SettingsObject.OnOffmodes.Off:
                         if (_incomeItem.QtyNeed.HasValue
-                            && ((_incomeItem.QtyFact ?? 0) + totalQty > _incomeItem.QtyNeed.Value))
+                            && (GetResultQty(totalQty) > _incomeItem.QtyNeed.Value))
                         {
                             DialogPresenter.ShowErrorMessage(
                                 $"Введённое количество {qty} с учётом множителя {multiplier}"
