@@ -331,6 +331,10 @@ namespace ObmeMex.Presenters.Outgoes
                         break;
                 }
             }
+            else
+            {
+                State.AddOrReplaceState("OutgoesSorted", _outgoes);
+            }
 
             _currentView.SetSortView(sortOrderObject, sortOrderParam, sortOrder);
         }
