@@ -513,6 +513,7 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 					continue;
 				}
 				listViewItem.Selected = true;
+				listViewItem.Focused = true;
 				this.NameLongLabel.Text = incomeItem.AssortmentName;
 				num = listViewItem.Index;
 				break;
