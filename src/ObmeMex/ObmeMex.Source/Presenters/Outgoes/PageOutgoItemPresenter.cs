@@ -119,8 +119,7 @@ namespace ObmeMex.Presenters.Outgoes
             _currentView.SaveEvent +=
                 (s, e) =>
                 {
-                    SaveItem();
-                    ClearOutgoItem();
+                    if (SaveItem()) { ClearOutgoItem(); }
                 };
 
             _currentView.BarcodeEntered += (s, e) => e.Handled = SelectOutgoItem(e.Barcode, (long)e.EnterPeriod.TotalMilliseconds);
@@ -481,7 +480,7 @@ namespace ObmeMex.Presenters.Outgoes
                     // При этом предупреждении дальнейший ввод запрещается.
                     case SettingsObject.OnOffmodes.DenyExceedingQtyNeed:
                     {
-                        if (_outgoItem.QtyNeed != null && ((_outgoItem.QtyFact == null ? 0 : _outgoItem.QtyFact) + totalQty) > _outgoItem.QtyNeed)
+                        if (_outgoItem.QtyNeed != null && GetResultQtyFact(totalQty) > _outgoItem.QtyNeed)
                         {
                             DialogPresenter.ShowErrorMessage(string.Format(
                                 "Введённое количество {0} с учётом множителя {1} больше максимально ожидаемого количества товара {2}.",
@@ -527,6 +526,19 @@ namespace ObmeMex.Presenters.Outgoes
                 }
             }
             return true;
+        }
+
+        /// <summary> Итоговое количество товара после сохранения в текущем режиме ввода. </summary>
+        private decimal GetResultQtyFact(decimal totalQty)
+        {
+            decimal fact = _outgoItem.QtyFact ?? 0;
+            switch (CurrentQtyMode)
+            {
+                case DefaultQtyMode.Replace: return totalQty;
+                case DefaultQtyMode.Substruction:
+                case DefaultQtyMode.ContinuousSubstruction: return Math.Max(fact - totalQty, 0);
+                default: return fact + totalQty;
+            }
         }
 
         /// <summary> Режим ввода количества. </summary>
