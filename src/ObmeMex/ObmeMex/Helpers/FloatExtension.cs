@@ -16,8 +16,8 @@ namespace ObmeMex.Helpers
                 return true;
             }
             
-            return a == 0 || b == 0 || diff < float.MinValue
-                       ? diff < (epsilon*float.MinValue)
+            return a == 0 || b == 0 || diff < float.Epsilon
+                       ? diff < (epsilon*float.Epsilon)
                        : diff/(absA + absB) < epsilon;
         }
     }
