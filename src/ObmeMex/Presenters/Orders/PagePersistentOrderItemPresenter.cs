@@ -649,6 +649,7 @@ namespace ObmeMex.Presenters.Orders
             catch (Exception e)
             {
                 Log.Error("Ошибка сохранения товарной позиции.", e);
+                DialogPresenter.ShowErrorMessage("Ошибка сохранения товарной позиции.", "Внутренняя ошибка.");
                 return false;
             }
         }
