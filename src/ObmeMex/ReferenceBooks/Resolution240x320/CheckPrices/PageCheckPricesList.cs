@@ -477,9 +477,10 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
 			{
 				index = this.BadPriceBindingSource.IndexOf(badPrice);
 			}
-			this.BadPricesDataGrid.UnSelect(this.BadPricesDataGrid.CurrentRowIndex);
+			if (this.BadPricesDataGrid.CurrentRowIndex >= 0 && this.BadPricesDataGrid.CurrentRowIndex < this.BadPriceBindingSource.Count)
+				this.BadPricesDataGrid.UnSelect(this.BadPricesDataGrid.CurrentRowIndex);
 			this.BadPriceBindingSource.Position = index;
-			this.BadPricesDataGrid.Select(this.BadPricesDataGrid.CurrentRowIndex);
+			SelectRow();
 		}
 
 		/// <summary>
