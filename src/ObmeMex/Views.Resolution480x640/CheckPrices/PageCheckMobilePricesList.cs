@@ -336,9 +336,15 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
                 badPriceIndex = BadPriceBindingSource.IndexOf(badPrice);
             }
 
-            BadPricesDataGrid.UnSelect(BadPricesDataGrid.CurrentRowIndex);
+            var currentRowIndex = BadPricesDataGrid.CurrentRowIndex;
+
+            if (currentRowIndex >= 0 && currentRowIndex < BadPriceBindingSource.Count)
+            {
+                BadPricesDataGrid.UnSelect(currentRowIndex);
+            }
+
             BadPriceBindingSource.Position = badPriceIndex;
-            BadPricesDataGrid.Select(BadPricesDataGrid.CurrentRowIndex);
+            SelectRow();
         }
 
         public void SetSize(int width, int height)
