@@ -82,7 +82,7 @@ namespace ObmeMex.Presenters.Incomes
                     DialogPresenter.ShowInfoMessage("Выберите хотя бы одну приходную накладную.", "Сообщение.");
                     return;
                 }
-                ReceiveByList(selected);
+                if (!ReceiveByList(selected)) return;
                 MoveNext(Command.ReceiveIncomes);
             };
             _currentView.SortEvent += (s, e) =>
