@@ -99,7 +99,10 @@ namespace ObmeMex.Presenters.Orders
 
         public override void Deactivate(ViewState viewState)
         {
-            _context.Order.PropertyChanged -= UpdateOrder;
+            if (_context != null)
+            {
+                _context.Order.PropertyChanged -= UpdateOrder;
+            }
 
             _currentView.ClearView();
 
