@@ -184,12 +184,12 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 			// (this form of Add: on Mono a Binding made with its update mode stays hooked to the box once removed)
 			VatTextbox.DataBindings.Add("Text", ItemBindingSource, "VatFact", true, DataSourceUpdateMode.OnPropertyChanged);
 
-			this.AssortmentExtCodeLabel.DataBindings.Add(new Binding(
-				/* controlProperty */ "Text",
+			this.AssortmentExtCodeLabel.DataBindings.Add(
+				/* propertyName */ "Text",
 				/* dataSource */ ItemBindingSource,
 				/* dataMember */ "AssortmentExtCode",
 				/* formattingEnabled */ true,
-				/* dataSourceUpdateMode */ DataSourceUpdateMode.Never));
+				/* updateMode */ DataSourceUpdateMode.Never);
 		}
 
 		private void BindEvents()
