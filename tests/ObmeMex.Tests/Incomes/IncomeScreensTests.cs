@@ -238,6 +238,7 @@ namespace ObmeMex.Tests.Incomes
         [Fact]
         public void TheLinesAreSortedCountedDeletedAndTheDiscrepanciesAndTotalsShown()
         {
+            _program.UseScanner();
             _program.Run(() =>
                 {
                     ToTheIncomes();
@@ -249,7 +250,8 @@ namespace ObmeMex.Tests.Incomes
                     Menu("NameMenuItem"); // Кефир, Молоко, Сыр
                     Assert.Equal(new[] { "A-0002", "A-0001", "A-0006" }, Texts("ItemsListView"));
 
-                    _program.Choose("ItemsListView", "A-0001");
+                    _program.Choose("ItemsListView", "A-0006");
+                    _program.Scan("4601234000017"); // milk: К вводу opens the line the scan chose, not the one tapped before it
                     _program.Click("К вводу");
                     Assert.Equal("A-0001", Text("AssortmentExtCodeLabel"));
                     Enter("QtyTextBox", "24");

@@ -571,6 +571,7 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
                 }
 
                 item.Selected = true;
+                item.Focused = true;
                 this.NameLongLabel.Text = incomeItem.AssortmentName;
                 index = item.Index;
                 break;
