@@ -156,7 +156,6 @@ namespace ObmeMex.Presenters.Inventories
 			{
 				Log.Error("Ошибка удаления инвентарзационной описи.", e);
 				DialogPresenter.ShowErrorMessage("Ошибка удаления инвентарзационной описи.", e);
-				throw;
 			}
 		}
 
@@ -173,7 +172,6 @@ namespace ObmeMex.Presenters.Inventories
 			{
 				Log.Error("Ошибка удаления инвентарзационной ведомости.", e);
 				DialogPresenter.ShowErrorMessage("Ошибка удаления инвентарзационной ведомости.", e);
-				throw;
 			}
 		}
 
