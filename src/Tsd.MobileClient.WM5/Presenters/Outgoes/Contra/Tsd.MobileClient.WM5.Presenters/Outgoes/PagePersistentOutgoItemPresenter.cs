@@ -710,6 +710,8 @@ namespace ObmeMex.Presenters.Outgoes
             {
                 Log.Error("Ошибка сохранения товарной позиции.", applicationException);
 
+                DialogPresenter.ShowErrorMessage("Ошибка сохранения товарной позиции.", "Внутренняя ошибка.");
+
                 return false;
             }
         }
