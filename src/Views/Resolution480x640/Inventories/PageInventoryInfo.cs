@@ -262,13 +262,13 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
 			{
 				return new Font(
 					InventoryItemCount.Font.Name,
-					InventoryItemCount.Font.Size,
+					Title3Label.Font.Size,
 					InventoryItemCount.Font.Style);
 			}
 
 			return new Font(
 				InventoryItemCount.Font.Name,
-				Math.Max(InventoryItemCount.Font.Size - 2, 4),
+				Math.Max(Title3Label.Font.Size - 2, 4),
 				InventoryItemCount.Font.Style);
 		}
 
