@@ -147,7 +147,10 @@ namespace ObmeMex.Presenters.Settings
                             SettingName.ScannerDefinition, 
                             (String)(this._currentView.CurrentScannerDefinition != null ?
                             ScannerDefinition.Save(this._currentView.CurrentScannerDefinition) : null));
-                        settingsRepository.SetSetting(SettingName.ScannerTimeout, Convert.ToString(this._currentView.CurrentTimeoutDefinition.TimeSpan));
+                        settingsRepository.SetSetting(
+                            SettingName.ScannerTimeout,
+                            Convert.ToString(this._currentView.CurrentTimeoutDefinition != null ?
+                            this._currentView.CurrentTimeoutDefinition.TimeSpan : this.Settings.ScannerTimeout));
 
                         this.Container.ResolveViewStateMachine().Rebuild();
 
