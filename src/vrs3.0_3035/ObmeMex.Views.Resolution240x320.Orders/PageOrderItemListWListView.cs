@@ -529,6 +529,7 @@ namespace ObmeMex.Views.Resolution240x320.Orders
                 }
 
                 item.Selected = true;
+                item.Focused = true;
                 NameLongLabel.Text = orderItem.AssortmentName;
 
                 itemIndex = item.Index;
