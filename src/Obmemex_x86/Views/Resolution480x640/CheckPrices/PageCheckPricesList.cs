@@ -443,9 +443,10 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
             {
                 index = BadPriceBindingSource.IndexOf(badPrice);
             }
-            BadPricesDataGrid.UnSelect(BadPricesDataGrid.CurrentRowIndex);
+            var current = BadPricesDataGrid.CurrentRowIndex;
+            if (current >= 0 && current < BadPriceBindingSource.Count) BadPricesDataGrid.UnSelect(current);
             BadPriceBindingSource.Position = index;
-            BadPricesDataGrid.Select(BadPricesDataGrid.CurrentRowIndex);
+            SelectRow();
         }
 
         public void SetSize(int width, int height)
