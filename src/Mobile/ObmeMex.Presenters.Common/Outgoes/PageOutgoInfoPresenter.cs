@@ -116,7 +116,9 @@ namespace ObmeMex.Presenters.Outgoes {
 		/// </summary>
 		/// <param name="viewState">Состояние, в которое будет произведен переход (после деактивации).</param>
 		public override void Deactivate(ViewState viewState) {
-			_context.Outgo.PropertyChanged -= UpdateOutgo;
+			if (_context != null) {
+				_context.Outgo.PropertyChanged -= UpdateOutgo;
+			}
 
 			_currentView.ClearView();
 			_context = null;

@@ -101,7 +101,10 @@ namespace ObmeMex.Presenters.Incomes
 
 		public override void Deactivate(ViewState viewState)
 		{
-			_context.Income.PropertyChanged -= UpdateIncome;
+			if (_context != null)
+			{
+				_context.Income.PropertyChanged -= UpdateIncome;
+			}
 
 			_currentView.ClearView();
 			_context = null;

@@ -93,7 +93,10 @@ namespace ObmeMex.Presenters.Orders
         public override void Deactivate(ViewState viewState)
         {
             _currentView.ClearView();
-            _orders.Clear();
+            if (_orders != null)
+            {
+                _orders.Clear();
+            }
             _orders = null;
         }
 

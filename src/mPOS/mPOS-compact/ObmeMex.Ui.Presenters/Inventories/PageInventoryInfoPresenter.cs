@@ -108,7 +108,8 @@ namespace ObmeMex.Presenters.Inventories
 
 	    public override void Deactivate(ViewState viewState)
 	    {
-			_context.Inventory.PropertyChanged -= UpdateInventory;
+			if (_context != null)
+				_context.Inventory.PropertyChanged -= UpdateInventory;
 			_currentView.ClearView();
 			_context = null;
 	    }
