@@ -434,6 +434,10 @@ public class PageIncomeListPresenter : Presenter
                     break;
             }
         }
+        else
+        {
+            State.AddOrReplaceState("IncomesSorted", _incomes);
+        }
 
         _currentView.SetSortView(sortOrderObject, sortOrderParam, sortOrder);
     }
