@@ -90,7 +90,10 @@ namespace ObmeMex.Presenters.Orders
                         return;
                     }
 
-                    ReceiveByList(selected);
+                    if (!ReceiveByList(selected))
+                    {
+                        return;
+                    }
 
                     MoveNext(Command.List);
                 };

@@ -85,7 +85,7 @@ namespace ObmeMex.Presenters.Outgoes
                                                       "Выберите хотя бы одну расходную накладную.", "Сообщение.");
                                                   return;
                                               }
-                                              ReceiveByList(selected);
+                                              if (!ReceiveByList(selected)) return;
                                               MoveNext(Command.OutgoReceiveSelect);
                                           };
             _currentView.SortEvent += (s, e) =>
