@@ -698,7 +698,7 @@ namespace ObmeMex.Presenters.Incomes
                 {
                     case SettingsObject.OnOffmodes.On:
                         if (_incomeItem.QtyNeed.HasValue
-                            && ((_incomeItem.QtyFact ?? 0) + totalQty > _incomeItem.QtyNeed.Value))
+                            && (GetResultQty(totalQty) > _incomeItem.QtyNeed.Value))
                         {
                             DialogPresenter.ShowWarnMessage(
                                 $"Введённое количество {qty} с учётом множителя {multiplier}"
@@ -728,7 +728,7 @@ namespace ObmeMex.Presenters.Incomes
                 {
                     case SettingsObject.OnOffmodes.On:
                         if (_incomeItem.QtyNeed.HasValue
-                            && ((_incomeItem.QtyFact ?? 0) + totalQty > _incomeItem.QtyNeed.Value))
+                            && (GetResultQty(totalQty) > _incomeItem.QtyNeed.Value))
                         {
                             DialogPresenter.ShowWarnMessage(
                                 $"Введённое количество {qty} с учётом множителя {multiplier}"

@@ -467,7 +467,7 @@ namespace ObmeMex.Presenters.Outgoes
                     // Кроме этого форма будет разрешать дальнейший ввод.
                     case SettingsObject.OnOffmodes.AlertExceedingQtyNeed:
                     {
-                        if (_outgoItem.QtyNeed != null && ((_outgoItem.QtyFact == null ? 0 : _outgoItem.QtyFact) + totalQty) > _outgoItem.QtyNeed)
+                        if (_outgoItem.QtyNeed != null && GetResultQtyFact(totalQty) > _outgoItem.QtyNeed)
                         {
                             DialogPresenter.ShowWarnMessage(string.Format(
                                 "Введённое количество {0} с учётом множителя {1} больше максимально ожидаемого количества товара {2}.",
@@ -501,7 +501,7 @@ namespace ObmeMex.Presenters.Outgoes
                     // Кроме этого форма будет разрешать дальнейший ввод.
                     case SettingsObject.OnOffmodes.AlertExceedingQtyNeed:
                     {
-                        if (_outgoItem.QtyNeed != null && ((_outgoItem.QtyFact == null ? 0 : _outgoItem.QtyFact) + totalQty) > _outgoItem.QtyNeed)
+                        if (_outgoItem.QtyNeed != null && GetResultQtyFact(totalQty) > _outgoItem.QtyNeed)
                         {
                             DialogPresenter.ShowWarnMessage(string.Format(
                                 "Введённое количество {0} с учётом множителя {1} больше максимально ожидаемого количества товара {2}.",
@@ -514,7 +514,7 @@ namespace ObmeMex.Presenters.Outgoes
                     // При этом предупреждении дальнейший ввод запрещается.
                     case SettingsObject.OnOffmodes.DenyExceedingQtyNeed:
                     {
-                        if (_outgoItem.QtyNeed != null && ((_outgoItem.QtyFact == null ? 0 : _outgoItem.QtyFact) + totalQty) > _outgoItem.QtyNeed)
+                        if (_outgoItem.QtyNeed != null && GetResultQtyFact(totalQty) > _outgoItem.QtyNeed)
                         {
                             DialogPresenter.ShowErrorMessage(string.Format(
                                 "Введённое количество {0} с учётом множителя {1} больше максимально ожидаемого количества товара {2}.",
