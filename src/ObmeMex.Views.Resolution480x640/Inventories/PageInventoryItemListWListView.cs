@@ -271,10 +271,10 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
     {
       if (inventory.InventoryItems.Count < 10000)
       {
-        return new Font(InventoryItemCount.Font.Name, InventoryItemCount.Font.Size, InventoryItemCount.Font.Style);
+        return new Font(InventoryItemCount.Font.Name, Title3Label.Font.Size, InventoryItemCount.Font.Style);
       }
 
-      return new Font(InventoryItemCount.Font.Name, Math.Max(InventoryItemCount.Font.Size - 2, 4), InventoryItemCount.Font.Style);
+      return new Font(InventoryItemCount.Font.Name, Math.Max(Title3Label.Font.Size - 2, 4), InventoryItemCount.Font.Style);
     }
 
     private void InitializeComponent()

@@ -552,10 +552,10 @@ namespace ObmeMex.Views.Resolution240x320.Inventories
         {
             // Если менее 10000 позиций - используем нормальный шрифт
             if (inventory.InventoryItems.Count < 10000)
-                return new Font(InventoryItemCount.Font.Name, InventoryItemCount.Font.Size, InventoryItemCount.Font.Style);
+                return new Font(InventoryItemCount.Font.Name, Title3Label.Font.Size, InventoryItemCount.Font.Style);
 
             // Иначе - уменьшим его
-            return new Font(InventoryItemCount.Font.Name, Math.Max(InventoryItemCount.Font.Size - 2, 4), InventoryItemCount.Font.Style);
+            return new Font(InventoryItemCount.Font.Name, Math.Max(Title3Label.Font.Size - 2, 4), InventoryItemCount.Font.Style);
         }
 
         private void SetImages()

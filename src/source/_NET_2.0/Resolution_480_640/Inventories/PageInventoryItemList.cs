@@ -133,14 +133,14 @@ namespace ObmeMex.Views.Resolution480x640.Inventories
             {
                 return new System.Drawing.Font(
                     InventoryItemCount.Font.Name,
-                    InventoryItemCount.Font.Size,
+                    Title3Label.Font.Size,
                     InventoryItemCount.Font.Style);
             }
             else
             {
                 return new System.Drawing.Font(
                     InventoryItemCount.Font.Name,
-                    Math.Max(InventoryItemCount.Font.Size - 2, 4),
+                    Math.Max(Title3Label.Font.Size - 2, 4),
                     InventoryItemCount.Font.Style);
             }
         }

@@ -216,9 +216,9 @@ namespace ObmeMex.Views.Resolution240x320.Inventories {
 
 		private System.Drawing.Font GetInventoryItemCountFont(Inventory inventory) {
 			if (inventory.InventoryItems.Count < 10000) // 4 символа
-				return new System.Drawing.Font(InventoryItemCount.Font.Name, InventoryItemCount.Font.Size, InventoryItemCount.Font.Style);
+				return new System.Drawing.Font(InventoryItemCount.Font.Name, Title3Label.Font.Size, InventoryItemCount.Font.Style);
 			else
-				return new System.Drawing.Font(InventoryItemCount.Font.Name, Math.Max(InventoryItemCount.Font.Size - 2, 4), InventoryItemCount.Font.Style);
+				return new System.Drawing.Font(InventoryItemCount.Font.Name, Math.Max(Title3Label.Font.Size - 2, 4), InventoryItemCount.Font.Style);
 		}
 
 		private void OnBackEvent() {

@@ -260,10 +260,10 @@ namespace ObmeMex.Views.Resolution240x320.Inventories
         private Font GetInventoryItemCountFont(Inventory inventory)
         {
             return inventory.InventoryItems.Count < 10000
-                       ? new Font(InventoryItemCount.Font.Name, InventoryItemCount.Font.Size,
+                       ? new Font(InventoryItemCount.Font.Name, Title3Label.Font.Size,
                                   InventoryItemCount.Font.Style)
                        : new Font(InventoryItemCount.Font.Name,
-                                  Math.Max(InventoryItemCount.Font.Size - 2, 4), InventoryItemCount.Font.Style);
+                                  Math.Max(Title3Label.Font.Size - 2, 4), InventoryItemCount.Font.Style);
         }
         private void SetImages()
         {
