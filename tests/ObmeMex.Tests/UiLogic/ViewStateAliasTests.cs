@@ -16,8 +16,8 @@ namespace ObmeMex.Tests.UiLogic
     {
         private static readonly string[] Factories =
             {
-                "src/_src/app/Run_Mobile_2015/ObmeMex/Views/Resolution240x320/ViewStateFactory.cs",
-                "src/ObmeMex.v2015_2.68.10/ObmeMex/Views/Resolution480x640/ViewStateFactory.cs"
+                "src/Views/Resolution240x320/ViewStateFactory.cs",
+                "src/Views/Resolution480x640/ViewStateFactory.cs"
             };
 
         // found from this source file's own path, so that the test runs from any build folder
