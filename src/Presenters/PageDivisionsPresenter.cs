@@ -140,7 +140,7 @@ namespace ObmeMex.Presenters
                     _currentView.Refresh();
                     try
                     {
-                        var str = Path.Combine(Settings.DatabaseDirectoryPath, "divisions.sqlite");
+                        var fullFileName = Path.Combine(Settings.DatabaseDirectoryPath, "divisions.sqlite");
                         IExternalDataSource externalDataSource = Container.ResolveExternalDataSource();
 
                         DialogPresenter.ShowTransmit("Получаю список подразделений.",
@@ -150,9 +150,9 @@ namespace ObmeMex.Presenters
                                                       {
                                                           if (externalDataSource.GetDivisionsDb(tempFile.FullFileName))
                                                           {
-                                                              if (File.Exists(str))
+                                                              if (File.Exists(fullFileName))
                                                               {
-                                                                  File.Delete(str);
+                                                                  File.Delete(fullFileName);
                                                               }
 
                                                               string path = Settings.DatabaseDirectoryPath;
@@ -161,14 +161,14 @@ namespace ObmeMex.Presenters
                                                                   Directory.CreateDirectory(path);
                                                               }
 
-                                                              File.Move(tempFile.FullFileName, str);
+                                                              File.Move(tempFile.FullFileName, fullFileName);
                                                           }
                                                       }
                                                   });
 
                         using (new WaitCursor())
                         {
-                            _divisions = Container.ResolveDivisionDataSource(str).GetDivisions();
+                            _divisions = Container.ResolveDivisionDataSource(fullFileName).GetDivisions();
                             _currentView.SetDivisions(_divisions);
                         }
 

@@ -72,10 +72,10 @@ namespace ObmeMex.Presenters
                 Log.Error(string.Format("Ошибка перехода на новую страницу из презентера '{0}' командой '{1}'.\r\n{2}.", GetType().FullName, command, tle.Message), tle);
                 DialogPresenter.ShowErrorMessage("Ошибка перехода. Невозможно осуществить переход. Выдана ошибка вида 'Невозможно загрузить тип'. Это с большой долей вероятности означает, что на ТСД необходимо переустановить .NET CF 3.5. Обратитесь в службу поддержки.", tle);
             }
-            catch (Exception ec)
+            catch (Exception ex)
             {
-                Log.Error(string.Format("Ошибка перехода на новую страницу из презентера '{0}' командой '{1}'.\r\n{2}.", GetType().FullName, command, ec.Message), ec);
-                DialogPresenter.ShowErrorMessage("Ошибка перехода. Невозможно осуществить переход.", ec);
+                Log.Error(string.Format("Ошибка перехода на новую страницу из презентера '{0}' командой '{1}'.\r\n{2}.", GetType().FullName, command, ex.Message), ex);
+                DialogPresenter.ShowErrorMessage("Ошибка перехода. Невозможно осуществить переход.", ex);
             }
         }
 

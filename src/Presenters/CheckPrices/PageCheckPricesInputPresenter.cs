@@ -107,9 +107,8 @@ namespace ObmeMex.Presenters.CheckPrices
                             {
                                 var reportId = _reportIdd ??
                                                (_ticketBarcodeData != null && _ticketBarcodeData.ReportId > 0 ? (int?) _ticketBarcodeData.ReportId : _currentAssortment.ReportId);
-                                var badPriceDataSource = BadPriceDataSource;
                                 var assortmentId = _currentAssortment.Key.GetLongValue();
-                                var dbItem = badPriceDataSource.GetBadPrice(assortmentId, reportId);
+                                var dbItem = BadPriceDataSource.GetBadPrice(assortmentId, reportId);
                                 if (dbItem == null)
                                 {
                                     dbItem = new BadPrice
@@ -293,10 +292,10 @@ namespace ObmeMex.Presenters.CheckPrices
                 if (result.Find(o => o.Value.Id == report.Id) == null)
                     result.Add(new ListItem<BadPricesReport>(report.NameLong, report));
             }
-            var numArray = result.Select(o => o.Value.Id).Distinct().ToArray();
+            var listedReportIds = result.Select(o => o.Value.Id).Distinct().ToArray();
             result.AddRange(
                 allReports
-                    .Where(report => !numArray.Contains(report.Id))
+                    .Where(report => !listedReportIds.Contains(report.Id))
                     .Select(report => new ListItem<BadPricesReport>(report.NameLong, report)).Cast<IListItem<BadPricesReport>>());
             
             return result;
@@ -361,12 +360,12 @@ namespace ObmeMex.Presenters.CheckPrices
                 if (assortment != null)
                 {
                     string errorMessage = string.Empty;
-                    int num = 0;
+                    int severity = 0;
                     if (_ticketBarcodeData != null)
                     {
                         if (_ticketBarcodeData.Price != assortment.Price)
                         {
-                            num = 1;
+                            severity = 1;
                             errorMessage = "Цена товара не совпадает с ценой на ценнике.";
                         }
                         if (Settings.PriceTicketMaxDays.HasValue)
@@ -374,7 +373,7 @@ namespace ObmeMex.Presenters.CheckPrices
                             var day = _ticketBarcodeData.PrintDate + TimeSpan.FromDays(Settings.PriceTicketMaxDays.Value);
                             if (day < GetDateOnly(TimeProvider.Current.Now))
                             {
-                                num = 1;
+                                severity = 1;
                                 errorMessage = string.Format(
                                                     "{0}{1}{2}",
                                                     errorMessage,
@@ -388,7 +387,7 @@ namespace ObmeMex.Presenters.CheckPrices
                             else if (Settings.PriceTicketWarnDays.HasValue &&
                                      (day - TimeSpan.FromDays(Settings.PriceTicketWarnDays.Value)) <= GetDateOnly(TimeProvider.Current.Now))
                             {
-                                if (num == 0) num = 2;
+                                if (severity == 0) severity = 2;
                                 errorMessage = string.Format(
                                                     "{0}{1}{2}",
                                                     errorMessage,
@@ -404,7 +403,7 @@ namespace ObmeMex.Presenters.CheckPrices
                     if (!string.IsNullOrEmpty(errorMessage))
                     {
                         var beeper = Container.ResolveBeeper();
-                        switch (num)
+                        switch (severity)
                         {
                             case 1:
                                 beeper.StopBeep();
@@ -425,9 +424,7 @@ namespace ObmeMex.Presenters.CheckPrices
                         BadPricesReport localReport = null;
                         if (localReportId != null)
                         {
-                            int? num2 = localReportId;
-
-                            if(num2.GetValueOrDefault() > 0 && num2.HasValue)
+                            if (localReportId.GetValueOrDefault() > 0 && localReportId.HasValue)
                             {
                                 localReport = SpravDataSource.GetBadPricesReport((long) localReportId);
                             }

@@ -98,15 +98,11 @@ namespace ObmeMex.Presenters.Incomes
 
             using (new WaitCursor())
             {
-                const SettingName incomeItemSortOrderObject = SettingName.IncomeItemSortOrderObject;
-                const SettingName incomeItemSortOrderParam = SettingName.IncomeItemSortOrderParam;
-                const SettingName incomeItemSortOrder = SettingName.IncomeItemSortOrder;
-
                 ISettingsRepository settings = Container.ResolveSettingsRepository();
 
-                IncomeItemSortOrderObject sortObject = settings.GetSetting(incomeItemSortOrderObject, IncomeItemSortOrderObject.Assortment);
-                IncomeItemSortOrderParam sortParam = settings.GetSetting(incomeItemSortOrderParam, IncomeItemSortOrderParam.Name);
-                SortOrder sortOrder = settings.GetSetting(incomeItemSortOrder, SortOrder.Ascending);
+                IncomeItemSortOrderObject sortObject = settings.GetSetting(SettingName.IncomeItemSortOrderObject, IncomeItemSortOrderObject.Assortment);
+                IncomeItemSortOrderParam sortParam = settings.GetSetting(SettingName.IncomeItemSortOrderParam, IncomeItemSortOrderParam.Name);
+                SortOrder sortOrder = settings.GetSetting(SettingName.IncomeItemSortOrder, SortOrder.Ascending);
 
                 _currentView.SetSortView(sortObject, sortParam, sortOrder);
                 _currentView.SetIncome(_context.Income, GetIncomeSortedItems());

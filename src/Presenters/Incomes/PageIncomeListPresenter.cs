@@ -318,15 +318,9 @@ public class PageIncomeListPresenter : Presenter
                                SortOrder sortOrder)
     {
         var repo = Container.ResolveSettingsRepository();
-
-        var s = ((byte)sortOrderObject).ToString(CultureInfo.InvariantCulture);
-        repo.SetSetting(SettingName.IncomeSortOrderObject, s);
-
-        var s2 = ((byte)sortOrderParam).ToString(CultureInfo.InvariantCulture);
-        repo.SetSetting(SettingName.IncomeSortOrderParam, s2);
-
-        var s3 = ((byte) sortOrder).ToString(CultureInfo.InvariantCulture);
-        repo.SetSetting(SettingName.IncomeSortOrder, s3);
+        repo.SetSetting(SettingName.IncomeSortOrderObject, ((byte)sortOrderObject).ToString(CultureInfo.InvariantCulture));
+        repo.SetSetting(SettingName.IncomeSortOrderParam, ((byte)sortOrderParam).ToString(CultureInfo.InvariantCulture));
+        repo.SetSetting(SettingName.IncomeSortOrder, ((byte)sortOrder).ToString(CultureInfo.InvariantCulture));
     }
 
     private bool SelectIncome(IList<Income> incomes, string barcodeText)

@@ -66,8 +66,7 @@ namespace ObmeMex.Presenters.Incomes
             }
 
             IncomeDataSource.CreateIfNotExists();
-            var done = RefreshIncomeHeadersList();
-            if (!done)
+            if (!RefreshIncomeHeadersList())
                 MoveBack();
         }
 

@@ -78,9 +78,9 @@ namespace ObmeMex.Presenters.Incomes
             decimal summVat = 0;
             decimal summWoVat = 0;
 
-            decimal num5 = 0;
-            decimal num6 = 0;
-            decimal num7 = 0;
+            decimal qtyNeed = 0;
+            decimal countableQtyNeed = 0;
+            decimal notCountableQtyNeed = 0;
 			if(!income.IsLocallyCreated)
             {
                 income.IncomeItems.Each(incomeItem =>
@@ -89,9 +89,9 @@ namespace ObmeMex.Presenters.Incomes
                     summVat += BuhHelper.GetSummVat(incomeItem.PriceNeed, incomeItem.QtyNeed, incomeItem.VatNeed);
                     summWoVat += BuhHelper.GetSummWoVat(incomeItem.PriceNeed, incomeItem.QtyNeed, incomeItem.VatNeed);
 
-                    num5 += incomeItem.QtyNeed ?? 0;
-                    num6 += (incomeItem.IsCountable) ? incomeItem.QtyNeed ?? 0 : 0;
-                    num7 += !incomeItem.IsCountable ? incomeItem.QtyNeed ?? 0 : 0;
+                    qtyNeed += incomeItem.QtyNeed ?? 0;
+                    countableQtyNeed += (incomeItem.IsCountable) ? incomeItem.QtyNeed ?? 0 : 0;
+                    notCountableQtyNeed += !incomeItem.IsCountable ? incomeItem.QtyNeed ?? 0 : 0;
                 });
             }
 
@@ -102,10 +102,10 @@ namespace ObmeMex.Presenters.Incomes
 					(
 						income,
                         "Количество товара", 
-                        i => (i.IsLocallyCreated) ? textInfoRowItem : new FormatInfoRowItem<decimal>("{0:### ### ##0.00#}", num5), 
+                        i => (i.IsLocallyCreated) ? textInfoRowItem : new FormatInfoRowItem<decimal>("{0:### ### ##0.00#}", qtyNeed), 
                         i => new FormatInfoRowItem<decimal>("{0:### ### ##0.00#}", i.TotalCnt)
 					),
-					InErrorPredicate(income, num5, income.TotalCnt)
+					InErrorPredicate(income, qtyNeed, income.TotalCnt)
 				)
             );
 
@@ -113,18 +113,18 @@ namespace ObmeMex.Presenters.Incomes
 				InfoRowItems(
 						income, 
                         "  в т.ч. весового", 
-                        i => (i.IsLocallyCreated) ? textInfoRowItem : new FormatInfoRowItem<decimal>("{0:### ### ##0.00#}", num7), 
+                        i => (i.IsLocallyCreated) ? textInfoRowItem : new FormatInfoRowItem<decimal>("{0:### ### ##0.00#}", notCountableQtyNeed), 
                         i => new FormatInfoRowItem<decimal>("{0:### ### ##0.00#}", i.NotCountableCnt)), 
-					InErrorPredicate(income, num7, income.NotCountableCnt))
+					InErrorPredicate(income, notCountableQtyNeed, income.NotCountableCnt))
             );
 
             infoRows.Add(new InfoRow(
 				InfoRowItems(
 						income, 
                         "  в т.ч. штучного", 
-                        i => (i.IsLocallyCreated) ? textInfoRowItem : new FormatInfoRowItem<decimal>("{0:### ### ##0.00#}", num6), 
+                        i => (i.IsLocallyCreated) ? textInfoRowItem : new FormatInfoRowItem<decimal>("{0:### ### ##0.00#}", countableQtyNeed), 
                         i => new FormatInfoRowItem<decimal>("{0:### ### ##0.00#}", i.CountableCnt)), 
-					InErrorPredicate(income, num6, income.CountableCnt))
+					InErrorPredicate(income, countableQtyNeed, income.CountableCnt))
             );
 
             infoRows.Add(new InfoRow(

@@ -261,15 +261,15 @@ namespace ObmeMex.Presenters.Incomes
                                     var idString = key.Substring(id_key.Length, key.Length - id_key.Length);
                                     if (!DataConversion.TryConvert(idString, out id))
                                         continue;
-                                    var i = IncomeDataSource.GetIncomeItem(inc, id);
-                                    if (i == null)
+                                    var item = IncomeDataSource.GetIncomeItem(inc, id);
+                                    if (item == null)
                                         continue;
                                     var newCode = result.Params[key];
                                     if (String.IsNullOrEmpty(newCode) ||
-                                        String.Compare(i.ExtCode, newCode, StringComparison.InvariantCultureIgnoreCase) == 0)
+                                        String.Compare(item.ExtCode, newCode, StringComparison.InvariantCultureIgnoreCase) == 0)
                                         continue;
-                                    i.ExtCode = newCode;
-                                    IncomeDataSource.UpdateIncomeItem(i);
+                                    item.ExtCode = newCode;
+                                    IncomeDataSource.UpdateIncomeItem(item);
                                 }
                             }
                         }

@@ -295,7 +295,7 @@ namespace ObmeMex.Presenters.Incomes
 				_vats = GenerateVats();
 			}
 			var selected = _vats.FirstOrDefault(obj => obj.Value.VatRate == _incomeItem.VatFact);
-			var result = DialogPresenter.ShowSelect("Выберите НДС.", (IEnumerable<IListItem<Vat>>)_vats, item =>
+			var result = DialogPresenter.ShowSelect("Выберите НДС.", _vats, item =>
 				{
 					if (item == null)
 					{
@@ -413,12 +413,11 @@ namespace ObmeMex.Presenters.Incomes
 
 		private IList<string> GetnerateStingListFromIncomeItem(IncomeItem incomeItem)
 		{
-			var options = new List<string>
+			return new List<string>
 			{
 				incomeItem.dPost, Convert.ToString(incomeItem.QtyNeed), Convert.ToString(incomeItem.PriceNeed),
 				Convert.ToString(incomeItem.VatNeed)
 			};
-			return options;
 		}
 
 		private decimal GetTotalQtyExceptCurrent(IncomeItem item)
@@ -657,7 +656,7 @@ namespace ObmeMex.Presenters.Incomes
 					SetIncomeItem(barcode, item);
 					if (_incomeItem != null)
 					{
-						_baseQty = _incomeItem.QtyFact ?? (decimal) 0;
+						_baseQty = _incomeItem.QtyFact ?? 0;
 						return true;
 					}
 					return false;
@@ -699,7 +698,7 @@ namespace ObmeMex.Presenters.Incomes
 			{
 				_currentView.SetPositionQtyInvisible();
 			}
-			_baseQty = _incomeItem.QtyFact ?? (decimal) 0;
+			_baseQty = _incomeItem.QtyFact ?? 0;
 			var qty = (decimal)(Settings.IncomeItemDefaultNewQty == SettingsObject.DefaultNewQty.Zero ? 0 : 1);
 			var multiplier = barcode.Multiplier;
 			var weightBarcode = barcode as WeightBarcodeData;
@@ -727,7 +726,7 @@ namespace ObmeMex.Presenters.Incomes
 			_currentView.SetMultiplier(multiplier);
 			_qty = _currentView.Qty;
 			_summQty = multiplier*(_qty ?? 0);
-			_positionQty = _incomeItem.QtyFact ?? (decimal) 0; // the scan counts once it is added: the maximum may refuse it
+			_positionQty = _incomeItem.QtyFact ?? 0; // the scan counts once it is added: the maximum may refuse it
 			var qtyExceptCurrent = GetTotalQtyExceptCurrent(_incomeItem);
 			_totalQty = qtyExceptCurrent + _positionQty;
 			SetItemView();
@@ -848,7 +847,7 @@ namespace ObmeMex.Presenters.Incomes
 		{
 			if (ReplaceAtIncomeItem())
 			{
-				_baseQty = _incomeItem.QtyFact ?? (decimal) 0;
+				_baseQty = _incomeItem.QtyFact ?? 0;
 				UpdateQties();
 			}
 			SetItemView();
@@ -858,7 +857,7 @@ namespace ObmeMex.Presenters.Incomes
 		{
 			if (SubstructFromIncomeItem())
 			{
-				_baseQty = _incomeItem.QtyFact ?? (decimal) 0;
+				_baseQty = _incomeItem.QtyFact ?? 0;
 				UpdateQties();
 			}
 			SetItemView();

@@ -122,9 +122,9 @@ namespace ObmeMex.Presenters.Inventories
         private IList<IListItem<InventoryMode>> GenerateModes()
         {
             var result = new[] {
-                                   new ListItem<InventoryMode>(((InventoryMode) 0).AsString(), (InventoryMode) 0),
-                                   new ListItem<InventoryMode>(((InventoryMode) 1).AsString(), (InventoryMode) 1),
-                                   new ListItem<InventoryMode>(((InventoryMode) 2).AsString(), (InventoryMode) 2)
+                                   new ListItem<InventoryMode>(InventoryMode.BarCode.AsString(), InventoryMode.BarCode),
+                                   new ListItem<InventoryMode>(InventoryMode.Quantity.AsString(), InventoryMode.Quantity),
+                                   new ListItem<InventoryMode>(InventoryMode.Price.AsString(), InventoryMode.Price)
                                };
             return new List<IListItem<InventoryMode>>(result);
         }

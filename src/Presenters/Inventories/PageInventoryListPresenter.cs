@@ -88,8 +88,7 @@ namespace ObmeMex.Presenters.Inventories
 				if (InventoryDataSource.IsExists())
 				{
 					var local = InventoryDataSource.GetSchemaVersion();
-					var schemaUtils = Container.ResolveDbCommands();
-					var required = schemaUtils.Version;
+					var required = Container.ResolveDbCommands().Version;
 					SchemaVersionInfoHelper.ShowWarnIfSchemaVersionDidntMatch(DialogPresenter, local, required);
 				}
 			}
@@ -369,7 +368,7 @@ namespace ObmeMex.Presenters.Inventories
 				if (inventories.Count < 1)
 					return;
 
-				var validations2 = new List<Validation>();
+				var validations = new List<Validation>();
 
 				// Передача описей на сервер.
 				DialogPresenter.ShowTransmit("Передаю утверждённые описи.", externalDataSource, () =>
@@ -383,25 +382,25 @@ namespace ObmeMex.Presenters.Inventories
 					keyedWriterFilter.AddKey("hasAssortmentGroups");
 					keyedWriterFilter.AddKey("assortmentId");
 
-					foreach (var externalCode in inventories)
+					foreach (var inventory in inventories)
 					{
 						using (var serializer = new DataSerializer(stream =>
-						SerializeInventory(externalCode, stream, keyedWriterFilter)))
+						SerializeInventory(inventory, stream, keyedWriterFilter)))
 						{
 							try
 							{
 								// Отправляем данные на сервер.
 								var documentSaveResult = externalDataSource.SendInventory(serializer);
-								validations2.AddRange(documentSaveResult.Validations);
+								validations.AddRange(documentSaveResult.Validations);
 
 								// Если на сервере отсутствую замечания утверждающего уровня.
 								if (
 									documentSaveResult.Validations.All(
 										obj => obj.Level != ValidationLevel.ErrorPreventingApproval) &&
-									(externalCode.ExtCode != documentSaveResult.ExternalCode))
+									(inventory.ExtCode != documentSaveResult.ExternalCode))
 								{
-									externalCode.ExtCode = documentSaveResult.ExternalCode;
-									InventoryDataSource.UpdateInventory(externalCode);
+									inventory.ExtCode = documentSaveResult.ExternalCode;
+									InventoryDataSource.UpdateInventory(inventory);
 								}
 
 								// Если на сервере отсутствую замечания утверждающего уровня и включён параметр удаления отправленных описей.
@@ -409,36 +408,36 @@ namespace ObmeMex.Presenters.Inventories
 										obj => obj.Level != ValidationLevel.ErrorPreventingApproval) &&
 									Settings.DeleteDocumentsAfterTransmit)
 								{
-									InventoryDataSource.DeleteInventory(externalCode.Key.GetLongValue());
+									InventoryDataSource.DeleteInventory(inventory.Key.GetLongValue());
 								}
 							}
 							catch (MobileCommException e)
 							{
-								validations2.Add(Validation.CreateError(
-									string.Format("Ошибка отправки инвентаризационной описи '{0}'.", externalCode.Name), e.Message));
+								validations.Add(Validation.CreateError(
+									string.Format("Ошибка отправки инвентаризационной описи '{0}'.", inventory.Name), e.Message));
 							}
 							catch (Domain.Helpers.OperationCanceledException)
 							{
-								validations2.Add(Validation.CreateError(
-									string.Format("Ошибка отправки инвентаризационной описи '{0}'.", externalCode.Name), "Операция отменена."));
+								validations.Add(Validation.CreateError(
+									string.Format("Ошибка отправки инвентаризационной описи '{0}'.", inventory.Name), "Операция отменена."));
 							}
 							catch (Exception e)
 							{
-								validations2.Add(Validation.CreateError(
-									string.Format("Ошибка отправки инвентаризационной описи '{0}'.", externalCode.Name), e.ToString()));
+								validations.Add(Validation.CreateError(
+									string.Format("Ошибка отправки инвентаризационной описи '{0}'.", inventory.Name), e.ToString()));
 							}
 						}
 					}
 				});
 
 				// Выводим ошибки и предупреждения, если таковые есть.
-				if (!validations2.Any())
+				if (!validations.Any())
 				{
 					DialogPresenter.ShowInfoMessage("Утверждённые описи успешно отправлены. Ошибок и замечаний нет.");
 				}
 				else
 				{
-					DialogPresenter.ShowValidations("Описи.", validations2);
+					DialogPresenter.ShowValidations("Описи.", validations);
 				}
 
 				if (Settings.DeleteDocumentsAfterTransmit)
@@ -465,8 +464,7 @@ namespace ObmeMex.Presenters.Inventories
 
 		private void SerializeInventory(Inventory inventory, System.IO.Stream stream, Dtos.Abstract.IWriterFilter writerFilter)
 		{
-			var contextFactory = Container.ResolveExecutionContextFactory();
-			Serializer.SerializeInventory(contextFactory, inventory.Key, InventoryDataSource.FullFileName, writerFilter, stream);
+			Serializer.SerializeInventory(Container.ResolveExecutionContextFactory(), inventory.Key, InventoryDataSource.FullFileName, writerFilter, stream);
 		}
 
 		public override string PageTitle

@@ -310,9 +310,7 @@ namespace ObmeMex.Presenters.Inventories
 
                                    decimal qty = _currentView.Qty.HasValue ? _currentView.Qty.GetValueOrDefault() : 0;
                                    var multiplier = _currentView.Multiplier.HasValue ? _currentView.Multiplier.GetValueOrDefault() : 0;
-                                   decimal? allQ = qty*multiplier;
-                                   decimal allQValue = allQ.Value;
-                                   _currentView.SetSummQty(allQValue);
+                                   _currentView.SetSummQty(qty * multiplier);
 
                                    AddToInventoryItem();
                                  };

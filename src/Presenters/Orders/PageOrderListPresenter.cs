@@ -230,12 +230,9 @@ namespace ObmeMex.Presenters.Orders {
 
 		private void SaveSortOrder(OrderSortOrderObject sortOrderObject, OrderSortOrderParam sortOrderParam, SortOrder sortOrder) {
 			var settingsRepository = Container.ResolveSettingsRepository();
-			var value1 = (byte)sortOrderObject;
-			settingsRepository.SetSetting(SettingName.OrderSortOrderObject, value1.ToString(System.Globalization.CultureInfo.InvariantCulture));
-			var value2 = (byte)sortOrderParam;
-			settingsRepository.SetSetting(SettingName.OrderSortOrderParam, value2.ToString(System.Globalization.CultureInfo.InvariantCulture));
-			var value3 = (byte)sortOrder;
-			settingsRepository.SetSetting(SettingName.OrderSortOrder, value3.ToString(System.Globalization.CultureInfo.InvariantCulture));
+			settingsRepository.SetSetting(SettingName.OrderSortOrderObject, ((byte)sortOrderObject).ToString(System.Globalization.CultureInfo.InvariantCulture));
+			settingsRepository.SetSetting(SettingName.OrderSortOrderParam, ((byte)sortOrderParam).ToString(System.Globalization.CultureInfo.InvariantCulture));
+			settingsRepository.SetSetting(SettingName.OrderSortOrder, ((byte)sortOrder).ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		/// <summary>

@@ -92,7 +92,7 @@ namespace ObmeMex.Presenters.Orders
             {
                 var orderDbAll = false;
 
-                var str = OrderDataSource.FullFileName;
+                var fullFileName = OrderDataSource.FullFileName;
 
                 var externalDataSource = Container.ResolveExternalDataSource();
                 var date = _currentView.Date;
@@ -109,12 +109,12 @@ namespace ObmeMex.Presenters.Orders
 
                         if (orderDbAll)
                         {
-                            if (File.Exists(str))
+                            if (File.Exists(fullFileName))
                             {
-                                File.Delete(str);
+                                File.Delete(fullFileName);
                             }
 
-                            File.Move(tempFile.FullFileName, str);
+                            File.Move(tempFile.FullFileName, fullFileName);
                         }
                     }
                 });

@@ -132,26 +132,23 @@ namespace ObmeMex.Presenters.Orders
             {
                 var orderDbByList = false;
 
-                var func = new Func<Order, OrderDto>(
-                    order => OrderAssembler.Create(order));
+                var fullFileName = OrderDataSource.FullFileName;
 
-                var str = OrderDataSource.FullFileName;
-
-                var externalDataSource1 = Container.ResolveExternalDataSource();
-                DialogPresenter.ShowTransmit("Получаю заказы.", externalDataSource1, () =>
+                var externalDataSource = Container.ResolveExternalDataSource();
+                DialogPresenter.ShowTransmit("Получаю заказы.", externalDataSource, () =>
                 {
                     using (var tempFile = new TempFile())
                     {
-                        orderDbByList = externalDataSource1.GetOrderDbByList(tempFile.FullFileName, _context.DateTime,  selected.Select(func));
+                        orderDbByList = externalDataSource.GetOrderDbByList(tempFile.FullFileName, _context.DateTime,  selected.Select(order => OrderAssembler.Create(order)));
 
                         if (orderDbByList)
                         {
-                            if (File.Exists(str))
+                            if (File.Exists(fullFileName))
                             {
-                                File.Delete(str);
+                                File.Delete(fullFileName);
                             }
 
-                            File.Move(tempFile.FullFileName, str);
+                            File.Move(tempFile.FullFileName, fullFileName);
                         }
                     }
                 });

@@ -123,10 +123,10 @@ namespace ObmeMex.Presenters.Orders
 
         private void SaveSortOrder(OrderSortOrderObject sortOrderObject, OrderSortOrderParam sortOrderParam, SortOrder sortOrder)
         {
-            var sr = Container.ResolveSettingsRepository();
-            sr.SetSetting(SettingName.OrderTransmitSortOrderObject, ((byte)sortOrderObject).ToString(System.Globalization.CultureInfo.InvariantCulture));
-            sr.SetSetting(SettingName.OrderTransmitSortOrderParam, ((byte)sortOrderParam).ToString(System.Globalization.CultureInfo.InvariantCulture));
-            sr.SetSetting(SettingName.OrderTransmitSortOrder, ((byte)sortOrder).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            var settingsRepository = Container.ResolveSettingsRepository();
+            settingsRepository.SetSetting(SettingName.OrderTransmitSortOrderObject, ((byte)sortOrderObject).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            settingsRepository.SetSetting(SettingName.OrderTransmitSortOrderParam, ((byte)sortOrderParam).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            settingsRepository.SetSetting(SettingName.OrderTransmitSortOrder, ((byte)sortOrder).ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         private void SortOrders()
@@ -135,12 +135,12 @@ namespace ObmeMex.Presenters.Orders
             OrderSortOrderParam sortOrderParam;
             SortOrder sortOrder;
 
-            var sr = Container.ResolveSettingsRepository();
+            var settingsRepository = Container.ResolveSettingsRepository();
             try
             {
-                sortOrderObject = sr.GetSetting(SettingName.OrderTransmitSortOrderObject, OrderSortOrderObject.Order);
-                sortOrderParam = sr.GetSetting(SettingName.OrderTransmitSortOrderParam, default(OrderSortOrderParam));
-                sortOrder = sr.GetSetting(SettingName.OrderTransmitSortOrder, SortOrder.Asc);
+                sortOrderObject = settingsRepository.GetSetting(SettingName.OrderTransmitSortOrderObject, OrderSortOrderObject.Order);
+                sortOrderParam = settingsRepository.GetSetting(SettingName.OrderTransmitSortOrderParam, default(OrderSortOrderParam));
+                sortOrder = settingsRepository.GetSetting(SettingName.OrderTransmitSortOrder, SortOrder.Asc);
             }
             catch (Exception ex)
             {
@@ -158,24 +158,24 @@ namespace ObmeMex.Presenters.Orders
                 switch (sortOrderParam)
                 {
                     case OrderSortOrderParam.Number:
-                        var data1 = sortOrder == SortOrder.Asc
+                        var byNumber = sortOrder == SortOrder.Asc
                                         ? _orders.OrderBy(obj => obj.Number, _naturalComparer).ToList()
                                         : _orders.OrderByDescending(obj => obj.Number, _naturalComparer).ToList();
-                        State.AddOrReplaceState("TransmittedOrdersSorted", data1);
+                        State.AddOrReplaceState("TransmittedOrdersSorted", byNumber);
                         break;
 
                     case OrderSortOrderParam.DateOrder:
-                        var data2 = sortOrder == SortOrder.Asc
+                        var byDate = sortOrder == SortOrder.Asc
                                         ? _orders.OrderBy(obj => obj.DateOrder).ToList()
                                         : _orders.OrderByDescending(obj => obj.DateOrder).ToList();
-                        State.AddOrReplaceState("TransmittedOrdersSorted", data2);
+                        State.AddOrReplaceState("TransmittedOrdersSorted", byDate);
                         break;
 
                     case OrderSortOrderParam.Client:
-                        var data3 = sortOrder == SortOrder.Asc
+                        var byClient = sortOrder == SortOrder.Asc
                                         ? _orders.OrderBy(obj => obj.ContractorName).ToList()
                                         : _orders.OrderByDescending(obj => obj.ContractorName).ToList();
-                        State.AddOrReplaceState("TransmittedOrdersSorted", data3);
+                        State.AddOrReplaceState("TransmittedOrdersSorted", byClient);
                         break;
 
                     default:
@@ -228,39 +228,39 @@ namespace ObmeMex.Presenters.Orders
                     filter.AddKey("hasAssortmentGroups");
                     filter.AddKey("assortmentId");
 
-                    foreach (var externalCode in orders)
+                    foreach (var order in orders)
                     {
-                        using (var stream = new DataSerializer(stream1 =>
+                        using (var dataSerializer = new DataSerializer(stream =>
                         {
-                            Serializer.SerializeOrder(Container.ResolveExecutionContextFactory(), externalCode.Key, OrderDataSource.FullFileName, filter, stream1);
+                            Serializer.SerializeOrder(Container.ResolveExecutionContextFactory(), order.Key, OrderDataSource.FullFileName, filter, stream);
                         }))
                         {
                             try
                             {
                                 var dataSaved = false;
 
-                                var result = externalDataSource.SendOrder(stream, action);
+                                var result = externalDataSource.SendOrder(dataSerializer, action);
                                 validationSummary.AddRange(result.Validations);
                                 if (result.Validations.All(obj => obj.Level != ValidationLevel.Error))
                                 {
                                     successCnt[0]++;
                                     if (this.Settings.DeleteDocumentsAfterTransmit)
                                     {
-                                        OrderDataSource.DeleteOrder(externalCode.Key.GetLongValue());
+                                        OrderDataSource.DeleteOrder(order.Key.GetLongValue());
                                         dataSaved = true;
                                     }
                                 }
 
                                 if (!dataSaved) //если данные уже удалены - не сохраняем их
                                 {
-                                    if (!string.IsNullOrEmpty(result.ExternalCode) && externalCode.ExtCode != result.ExternalCode)
+                                    if (!string.IsNullOrEmpty(result.ExternalCode) && order.ExtCode != result.ExternalCode)
                                     {
-                                        externalCode.ExtCode = result.ExternalCode;
-                                        OrderDataSource.UpdateOrder(externalCode);
+                                        order.ExtCode = result.ExternalCode;
+                                        OrderDataSource.UpdateOrder(order);
                                     }
 
-                                    if ((externalCode.OrderItems.Count < 1)) //если строчные документы не были подгружены - загружаем их для обработки указателей
-                                        OrderDataSource.LoadOrder(externalCode);
+                                    if ((order.OrderItems.Count < 1)) //если строчные документы не были подгружены - загружаем их для обработки указателей
+                                        OrderDataSource.LoadOrder(order);
 
                                     foreach (string key in result.Params.AllKeys)
                                     {
@@ -269,7 +269,7 @@ namespace ObmeMex.Presenters.Orders
                                             long rowId;
                                             if (key.Substring(7, key.Length - 7).TryConvert(out rowId))
                                             {
-                                                var item = externalCode.OrderItems.FirstOrDefault(item1 => item1.Key.GetLongValue() == rowId);
+                                                var item = order.OrderItems.FirstOrDefault(item1 => item1.Key.GetLongValue() == rowId);
                                                 if (item != null)
                                                 {
                                                     var newExtCode = result.Params[key];
@@ -286,15 +286,15 @@ namespace ObmeMex.Presenters.Orders
                             }
                             catch (MobileCommException mobileCommException)
                             {
-                                validationSummary.Add(Validation.CreateError(string.Format("Ошибка отправки заказа '{0}'.", externalCode.Description), mobileCommException.Message));
+                                validationSummary.Add(Validation.CreateError(string.Format("Ошибка отправки заказа '{0}'.", order.Description), mobileCommException.Message));
                             }
                             catch (Domain.Helpers.OperationCanceledException)
                             {
-                                validationSummary.Add(Validation.CreateError(string.Format("Ошибка отправки заказа '{0}'.", externalCode.Description), "Операция отменена."));
+                                validationSummary.Add(Validation.CreateError(string.Format("Ошибка отправки заказа '{0}'.", order.Description), "Операция отменена."));
                             }
                             catch (Exception ex)
                             {
-                                validationSummary.Add(Validation.CreateError(string.Format("Ошибка отправки заказа '{0}'.", externalCode.Description), ex.ToString()));
+                                validationSummary.Add(Validation.CreateError(string.Format("Ошибка отправки заказа '{0}'.", order.Description), ex.ToString()));
                             }
                         }
                     }

@@ -89,14 +89,14 @@ namespace ObmeMex.Presenters.Orders
         public override void Activate(ObmeMex.Ui.Logic.ViewStates.ViewState viewState)
         {
             _ignoreQtyChanged = false;
-            var more = false;
+            var requireLastQty = false;
             switch (viewState)
             {
                 case ViewState.OrderItemPersistentView:
                     BackCommand = Command.GoToSelectItemFromListView;
                     break;
                 case ViewState.OrderItemPersistentEditView:
-                    more = true;
+                    requireLastQty = true;
                     BackCommand = Command.GoToPersistentAddedItemListView;
                     break;
                 default:
@@ -129,7 +129,7 @@ namespace ObmeMex.Presenters.Orders
             _currentView.Barcode = string.Empty;
             _ignoreQtyChanged = false;
 
-            if (!more || _orderItem == null)
+            if (!requireLastQty || _orderItem == null)
             {
                 _onFocus = () => _currentView.FocusOnSearchField();
             }
@@ -184,8 +184,7 @@ namespace ObmeMex.Presenters.Orders
             if (!string.IsNullOrEmpty(e.ScanData.Text))
             {
                 _currentView.Barcode = e.ScanData.Text;
-                var result = SelectOrderItem(e.ScanData.Text, 0);
-                if (result)
+                if (SelectOrderItem(e.ScanData.Text, 0))
                 {
                     TryAddToOrderItem();
                     _currentView.FocusOnQty();
@@ -364,8 +363,8 @@ namespace ObmeMex.Presenters.Orders
             _summQty = mpp * (_realQty ?? 0);
 
             _positionQty = _orderItem.QtyFact ?? 0; // the scan counts once it is added: the maximum may refuse it
-            decimal totalQty2 = GetTotalQtyExceptCurrent(_orderItem);
-            _totalQty = totalQty2 + _positionQty;
+            decimal totalQty = GetTotalQtyExceptCurrent(_orderItem);
+            _totalQty = totalQty + _positionQty;
      
             SetItemView();
         }

@@ -177,12 +177,12 @@ namespace ObmeMex.Presenters.Outgoes
                 // Если заполнили фильтр 2, то возможно отсканили ШК артикула
                 if (!String.IsNullOrEmpty(filter2))
                 {
-                    var sb = _barcodeHelper.FindBarcode(filter2, s => null) as SpravBarcodeData;
+                    var barcodeData = _barcodeHelper.FindBarcode(filter2, s => null) as SpravBarcodeData;
 
                     // Если отсканили ШК артикула, то при поиске поставщика используется найденный ид.
-                    if (sb != null)
+                    if (barcodeData != null)
                     {
-                        contractors = SpravDataSource.GetContractors(filter1, sb.AssortmentId);
+                        contractors = SpravDataSource.GetContractors(filter1, barcodeData.AssortmentId);
                     }
                 }
 

@@ -144,16 +144,16 @@ namespace ObmeMex.Presenters.Outgoes {
 		/// Освобождает память, занимаемую объектом Outgo.
 		/// </summary>
 		private void RemoveOutgo() {
-			var order = State.GetOrDefault<Outgo>("Outgo");
-			if (order != null) {
-				order.Dispose();
+			var outgo = State.GetOrDefault<Outgo>("Outgo");
+			if (outgo != null) {
+				outgo.Dispose();
 			}
 			State.Remove("Outgo");
 			State.Remove("OutgoItem");
 
-			var ordersSorted = State.GetOrDefault("OutgoesSorted", new List<Outgo>());
-			if (ordersSorted != null) {
-				ordersSorted.Clear();
+			var outgoesSorted = State.GetOrDefault("OutgoesSorted", new List<Outgo>());
+			if (outgoesSorted != null) {
+				outgoesSorted.Clear();
 			}
 			State.Remove("OutgoesSorted");
 		}

@@ -72,10 +72,10 @@ namespace ObmeMex.Presenters.Outgoes
             using (new WaitCursor())
             {
                 var settings = Container.ResolveSettingsRepository();
-                var sortView = settings.GetSetting(SettingName.OutgoItemSortOrderObject, OutgoItemSortOrderObject.Assortment);
+                var sortObject = settings.GetSetting(SettingName.OutgoItemSortOrderObject, OutgoItemSortOrderObject.Assortment);
                 var sortParam = settings.GetSetting(SettingName.OutgoItemSortOrderParam, OutgoItemSortOrderParam.Ascending);
-                var sortorder = settings.GetSetting(SettingName.OutgoItemSortOrder, SortOrder.Ascending);
-                _currentView.SetSortView(sortView, sortParam, sortorder);
+                var sortOrder = settings.GetSetting(SettingName.OutgoItemSortOrder, SortOrder.Ascending);
+                _currentView.SetSortView(sortObject, sortParam, sortOrder);
                 _currentView.SetOutgo(_context.Outgo, GetOutgoSortedItems());
                 var outgoItem = State.GetOrDefault<OutgoItem>("OutgoItem");
                 if (!_context.Outgo.OutgoItems.Any(obj => ReferenceEquals(outgoItem, obj)))
@@ -189,9 +189,9 @@ namespace ObmeMex.Presenters.Outgoes
                 OutgoItem item;
                 using (var wait = new WaitCursor())
                 {
-                    var data = _barcodeHelper.FindBarcode(barcodeText,
+                    var barcodeData = _barcodeHelper.FindBarcode(barcodeText,
                         str => OutgoDataSource.GetBarcode(_context.Outgo.Key.GetLongValue(), str));
-                    item = _context.Outgo.FindItem(data, Settings.AllowOutgoManualInputExtCode);
+                    item = _context.Outgo.FindItem(barcodeData, Settings.AllowOutgoManualInputExtCode);
                     if (item != null)
                     {
                         _currentView.SetSelectedOutgoItem(item);
@@ -263,10 +263,10 @@ namespace ObmeMex.Presenters.Outgoes
 
         private void SaveSortOrder(OutgoItemSortOrderObject sortObject, OutgoItemSortOrderParam sortParam, SortOrder sortOrder)
         {
-            var ss = Container.ResolveSettingsRepository();
-            ss.SetSetting(SettingName.OutgoItemSortOrderObject, ((byte)sortObject).ToString(System.Globalization.CultureInfo.InvariantCulture));
-            ss.SetSetting(SettingName.OutgoItemSortOrderParam, ((byte)sortParam).ToString(System.Globalization.CultureInfo.InvariantCulture));
-            ss.SetSetting(SettingName.OutgoItemSortOrder, ((byte)sortOrder).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            var settings = Container.ResolveSettingsRepository();
+            settings.SetSetting(SettingName.OutgoItemSortOrderObject, ((byte)sortObject).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            settings.SetSetting(SettingName.OutgoItemSortOrderParam, ((byte)sortParam).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            settings.SetSetting(SettingName.OutgoItemSortOrder, ((byte)sortOrder).ToString(System.Globalization.CultureInfo.InvariantCulture));
 
         }
 

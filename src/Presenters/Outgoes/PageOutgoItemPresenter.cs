@@ -261,8 +261,8 @@ namespace ObmeMex.Presenters.Outgoes
             decimal? userMultiplier = _currentView.Multiplier;
             if (userQty == null) { DialogPresenter.ShowInfoMessage("В поле количества указано не число."); _currentView.FocusOnQty(); return false; }
             if (userMultiplier == null) { DialogPresenter.ShowInfoMessage("В поле мультипликатора указано не число."); _currentView.FocusOnQty(); return false; }
-            decimal x;
-            try { x = userQty.Value * userMultiplier.Value; }
+            decimal totalQty;
+            try { totalQty = userQty.Value * userMultiplier.Value; }
             catch (Exception exception)
             {
                 Log.Error(string.Format("Не удалось получить произведение '{0}' и '{1}'.", userQty.Value, userMultiplier.Value), exception);
@@ -270,31 +270,31 @@ namespace ObmeMex.Presenters.Outgoes
                 _currentView.FocusOnQty();
                 return false;
             }
-            if (x <= 0) { DialogPresenter.ShowInfoMessage("Суммарное количество должно быть числом больше нуля."); _currentView.FocusOnQty(); return false; }
-            if (ValidateSave(userQty.Value, userMultiplier.Value, x) == false) { _currentView.FocusOnQty(); return false; }
+            if (totalQty <= 0) { DialogPresenter.ShowInfoMessage("Суммарное количество должно быть числом больше нуля."); _currentView.FocusOnQty(); return false; }
+            if (ValidateSave(userQty.Value, userMultiplier.Value, totalQty) == false) { _currentView.FocusOnQty(); return false; }
             
             // И так, данные корректны и готовы к сохранению.
             if (_outgoItem.QtyFact == null) { _outgoItem.QtyFact = 0; }
             switch (CurrentQtyMode)
             {
                 // В режиме "Замена".
-                case DefaultQtyMode.Replace: { _outgoItem.QtyFact = x; break; }
+                case DefaultQtyMode.Replace: { _outgoItem.QtyFact = totalQty; break; }
                 
                 // В режиме "Добавление".
-                case DefaultQtyMode.Addition: { _outgoItem.QtyFact = _outgoItem.QtyFact + x; break; }
+                case DefaultQtyMode.Addition: { _outgoItem.QtyFact = _outgoItem.QtyFact + totalQty; break; }
                 
                 // В режиме "Вычитание по одному"/"Вычитание постоянно".
                 case DefaultQtyMode.Substruction:
                 case DefaultQtyMode.ContinuousSubstruction:
                 {
-                    decimal? newValue = _outgoItem.QtyFact - x;
-                    if (newValue >= 0 || newValue == null) { _outgoItem.QtyFact = _outgoItem.QtyFact - x; }
+                    decimal? newValue = _outgoItem.QtyFact - totalQty;
+                    if (newValue >= 0 || newValue == null) { _outgoItem.QtyFact = _outgoItem.QtyFact - totalQty; }
                     else { _outgoItem.QtyFact = 0; }
                     break;
                 }
                 
                 // В режиме "Быстрое добавление".
-                case DefaultQtyMode.FastAddition: { _outgoItem.QtyFact = _outgoItem.QtyFact + x; break; }
+                case DefaultQtyMode.FastAddition: { _outgoItem.QtyFact = _outgoItem.QtyFact + totalQty; break; }
             }
 
             if (_outgoItem.Key != null) { OutgoDataSource.UpdateOutgoItem(_outgoItem); }

@@ -89,16 +89,12 @@ namespace ObmeMex.Presenters.Outgoes
                 var outgoDbAll = false;
                 var fullFileName = OutgoDataSource.FullFileName;
                 var externalDataSource = Container.ResolveExternalDataSource();
-                var year = _currentView.Date.Year;
-                var month = _currentView.Date.Month;
-                var dateTime = _currentView.Date;
-                var day = dateTime.Day;
-                var dateTime1 = new DateTime(year, month, day);
+                var dateTime = new DateTime(_currentView.Date.Year, _currentView.Date.Month, _currentView.Date.Day);
                 DialogPresenter.ShowTransmit("Получаю расходные накладные.", externalDataSource, () =>
                     {
                         using (var tempfile = new TempFile())
                         {
-                            outgoDbAll = externalDataSource.GetOutgoDbAll(tempfile.FullFileName, dateTime1);
+                            outgoDbAll = externalDataSource.GetOutgoDbAll(tempfile.FullFileName, dateTime);
                             if (!outgoDbAll)
                                 return;
                             if (File.Exists(fullFileName))

@@ -118,22 +118,22 @@ namespace ObmeMex.Presenters.Outgoes
             try
             {
                 var outgoDbByList = false;
-                var str = OutgoDataSource.FullFileName;
-                var externalDataSource1 = Container.ResolveExternalDataSource();
-                DialogPresenter.ShowTransmit("Получаю расходные накладные.", externalDataSource1, () =>
+                var fullFileName = OutgoDataSource.FullFileName;
+                var externalDataSource = Container.ResolveExternalDataSource();
+                DialogPresenter.ShowTransmit("Получаю расходные накладные.", externalDataSource, () =>
                     {
                         using (var tempfile = new TempFile())
                         {
-                            outgoDbByList = externalDataSource1.GetOutgoDbByList(tempfile.FullFileName,
+                            outgoDbByList = externalDataSource.GetOutgoDbByList(tempfile.FullFileName,
                                                                                  _context.DateTime,
                                                                                  selected.Select(
                                                                                      outgo =>
                                                                                      OutgoAssembler.Create(outgo)));
                             if (!outgoDbByList)
                                 return;
-                            if (File.Exists(str))
-                                File.Delete(str);
-                            File.Move(tempfile.FullFileName, str);
+                            if (File.Exists(fullFileName))
+                                File.Delete(fullFileName);
+                            File.Move(tempfile.FullFileName, fullFileName);
                         }
                     });
                 if (outgoDbByList)

@@ -111,34 +111,34 @@ namespace ObmeMex.Presenters.Outgoes {
             if(sortOrderObject == OutgoSortOrderObject.Headers) {
                 switch(sortOrderParam) {
                     case OutgoSortOrderParam.Number:
-                        List<Outgo> list1 = sortOrder != SortOrder.Ascending
+                        List<Outgo> byNumber = sortOrder != SortOrder.Ascending
                                                 ? _outgoes.OrderByDescending(obj => obj.Number, _naturalComparer).ToList()
                                                 : _outgoes.OrderBy(obj => obj.Number, _naturalComparer).ToList();
-                        State.AddOrReplaceState("TransmittedOutgoesSorted", list1);
+                        State.AddOrReplaceState("TransmittedOutgoesSorted", byNumber);
                         break;
                     case OutgoSortOrderParam.Date:
-                        List<Outgo> list2 = sortOrder != SortOrder.Ascending
+                        List<Outgo> byDate = sortOrder != SortOrder.Ascending
                                                 ? _outgoes.OrderByDescending(obj => obj.Date).ToList()
                                                 : _outgoes.OrderBy(obj => obj.Date).ToList();
-                        State.AddOrReplaceState("TransmittedOutgoesSorted", list2);
+                        State.AddOrReplaceState("TransmittedOutgoesSorted", byDate);
                         break;
                     case OutgoSortOrderParam.ContractorName:
-                        List<Outgo> list3 = sortOrder != SortOrder.Ascending
+                        List<Outgo> byContractorName = sortOrder != SortOrder.Ascending
                                                 ? _outgoes.OrderByDescending(obj => obj.ContractorName).ToList()
                                                 : _outgoes.OrderBy(obj => obj.ContractorName).ToList();
-                        State.AddOrReplaceState("TransmittedOutgoesSorted", list3);
+                        State.AddOrReplaceState("TransmittedOutgoesSorted", byContractorName);
                         break;
                     case OutgoSortOrderParam.DivisionInName:
-                        List<Outgo> list4 = sortOrder != SortOrder.Ascending
+                        List<Outgo> byDivisionInName = sortOrder != SortOrder.Ascending
                                                 ? _outgoes.OrderByDescending(obj => obj.DivisionInName).ToList()
                                                 : _outgoes.OrderBy(obj => obj.DivisionInName).ToList();
-                        State.AddOrReplaceState("TransmittedOutgoesSorted", list4);
+                        State.AddOrReplaceState("TransmittedOutgoesSorted", byDivisionInName);
                         break;
                     case OutgoSortOrderParam.ContractorBuyerName:
-                        List<Outgo> list5 = sortOrder != SortOrder.Ascending
+                        List<Outgo> byContractorBuyerName = sortOrder != SortOrder.Ascending
                                                 ? _outgoes.OrderByDescending(obj => obj.ContractorBuyerName).ToList()
                                                 : _outgoes.OrderBy(obj => obj.ContractorBuyerName).ToList();
-                        State.AddOrReplaceState("TransmittedOutgoesSorted", list5);
+                        State.AddOrReplaceState("TransmittedOutgoesSorted", byContractorBuyerName);
                         break;
                     default:
                         State.AddOrReplaceState("TransmittedOutgoesSorted", _outgoes);

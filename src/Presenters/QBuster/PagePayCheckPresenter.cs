@@ -187,21 +187,21 @@ namespace ObmeMex.Presenters.QBuster
 				return "Неправильный префикс ШК:" + s.Substring(0, 3).ToUpper() + ".";
 			}
 	
-			int num;
-			if (!DataConversion.TryConvert(s.Substring(3, 3), out num)) {
+			int storeCode;
+			if (!DataConversion.TryConvert(s.Substring(3, 3), out storeCode)) {
 				return "Не удалось выделить из ШК код репликации магазина.";
 			}
 			
-			int num2;
-			if (!DataConversion.TryConvert(s.Substring(6, 2), out num2)) {
+			int year;
+			if (!DataConversion.TryConvert(s.Substring(6, 2), out year)) {
 				return "Не удалось выделить из ШК год.";
 			}
-			int num3;
-			if (!DataConversion.TryConvert(s.Substring(8, 3), out num3)) {
+			int dayOfYear;
+			if (!DataConversion.TryConvert(s.Substring(8, 3), out dayOfYear)) {
 				return "Не удалось выделить из ШК день в году.";
 			}
-			int num4;
-			if (!DataConversion.TryConvert(s.Substring(11, 4), out num4)) {
+			int checkCode;
+			if (!DataConversion.TryConvert(s.Substring(11, 4), out checkCode)) {
 				return "Не удалось выделить из ШК код чека.";
 			}
 			return null;
@@ -266,9 +266,9 @@ namespace ObmeMex.Presenters.QBuster
 		private IList<PayCheckItem> GetPayCheckSortedItems()
 		{
 			ISettingsRepository settingsRepository = base.Container.ResolveSettingsRepository();
-			PayCheckItemSortOrderParam setting = settingsRepository.GetSetting<PayCheckItemSortOrderParam>(SettingName.PayCheckItemSortOrderParam, PayCheckItemSortOrderParam.StateOfItems);
-			SortOrder setting2 = settingsRepository.GetSetting<SortOrder>(SettingName.PayCheckItemSortOrder, SortOrder.Ascending);
-			return _context.PayCheck.GetSortedItems(setting, setting2);
+			PayCheckItemSortOrderParam sortParam = settingsRepository.GetSetting<PayCheckItemSortOrderParam>(SettingName.PayCheckItemSortOrderParam, PayCheckItemSortOrderParam.StateOfItems);
+			SortOrder sortOrder = settingsRepository.GetSetting<SortOrder>(SettingName.PayCheckItemSortOrder, SortOrder.Ascending);
+			return _context.PayCheck.GetSortedItems(sortParam, sortOrder);
 		}
 		private void MoveBack()
 		{
@@ -286,11 +286,11 @@ namespace ObmeMex.Presenters.QBuster
 		}
 		private void RemovePayCheck()
 		{
-			PayCheck orDefault = base.State.GetOrDefault<PayCheck>("PayCheck");
-			if (orDefault == null) {
+			PayCheck payCheck = base.State.GetOrDefault<PayCheck>("PayCheck");
+			if (payCheck == null) {
 				return;
 			}
-			orDefault.Dispose();
+			payCheck.Dispose();
 		}
 		private void SaveSortOrder(PayCheckItemSortOrderObject sortObject, PayCheckItemSortOrderParam sortParam, SortOrder sortOrder)
 		{
@@ -359,7 +359,7 @@ namespace ObmeMex.Presenters.QBuster
                 var externalDataSource = Container.ResolveExternalDataSource();
                 var validations = new List<Validation>();
 
-                var flagArray = new [] { true };
+                var succeeded = new [] { true };
                 DialogPresenter.ShowTransmit("Передаю пред. чек.",
                     externalDataSource,
                     () =>
@@ -402,12 +402,12 @@ namespace ObmeMex.Presenters.QBuster
 
                                 if (saveResult.ValidationHasErrors)
                                 {
-                                    flagArray[0] = false;
+                                    succeeded[0] = false;
                                 }
                             }
                             catch (Exception)
                             {
-                                flagArray[0] = false;
+                                succeeded[0] = false;
                                 throw;
                             }
                         }
@@ -416,7 +416,7 @@ namespace ObmeMex.Presenters.QBuster
                 {
                     DialogPresenter.ShowValidations("Пред. чеки.", validations);
                 }
-                if (flagArray[0])
+                if (succeeded[0])
                 {
                     MoveNext(Command.TransmittedSuccessfully);
                 }

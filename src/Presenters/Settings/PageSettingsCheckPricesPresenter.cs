@@ -97,22 +97,22 @@ namespace ObmeMex.Presenters.Settings
 		#region Methods...
 		private string GetIntValueAsString(string val)
 		{
-			int? val2;
-			DataConversion.TryConvert(val, out val2);
-			return val2 == null ? null : Convert.ToString(val2.Value);
+			int? number;
+			DataConversion.TryConvert(val, out number);
+			return number == null ? null : Convert.ToString(number.Value);
 		}
 
 		private bool ValidateView()
 		{
-			int? val;
+			int? priceTicketPrefix;
 
-			if (!DataConversion.TryConvert(_currentView.PriceTicketPrefix, out val))
+			if (!DataConversion.TryConvert(_currentView.PriceTicketPrefix, out priceTicketPrefix))
 			{
 				DialogPresenter.ShowInfoMessage("Префикс ШК для распознавания ценника должен либо отсутствовать (тогда распознавания не будет), либо быть целым положительным числом не более двузначного.", "Ошибка");
 				return false;
 			}
 
-			if (val != null && val < 0)
+			if (priceTicketPrefix != null && priceTicketPrefix < 0)
 			{
 				DialogPresenter.ShowInfoMessage("Префикс ШК для распознавания ценника должен либо отсутствовать (тогда распознавания не будет), либо быть целым положительным числом не более двузначного.", "Ошибка");
 				return false;

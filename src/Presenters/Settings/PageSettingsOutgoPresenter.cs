@@ -138,10 +138,10 @@ namespace ObmeMex.Presenters.Settings
 							SaveOutgoHeaderField(repository, outgoHeaderField);
 						}
 					}
-					catch (Exception e2)
+					catch (Exception ex)
 					{
 						this.DialogPresenter.ShowErrorMessage("Ошибка сохранения настроек.");
-						Log.Error("Ошибка сохранения настроек.", e2);
+						Log.Error("Ошибка сохранения настроек.", ex);
 					}
 					this.Container.ResolveViewStateMachine().Rebuild();
 					this.MoveNext(Command.GoBack);

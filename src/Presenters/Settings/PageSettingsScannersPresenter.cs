@@ -145,8 +145,8 @@ namespace ObmeMex.Presenters.Settings
                         settingsRepository.SetSetting(SettingName.UseScanner, Convert.ToString(this._currentView.UseScanner));
                         settingsRepository.SetSetting(
                             SettingName.ScannerDefinition, 
-                            (String)(this._currentView.CurrentScannerDefinition != null ?
-                            ScannerDefinition.Save(this._currentView.CurrentScannerDefinition) : null));
+                            this._currentView.CurrentScannerDefinition != null ?
+                            ScannerDefinition.Save(this._currentView.CurrentScannerDefinition) : null);
                         settingsRepository.SetSetting(
                             SettingName.ScannerTimeout,
                             Convert.ToString(this._currentView.CurrentTimeoutDefinition != null ?
