@@ -164,8 +164,8 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
             {
                 throw new ArgumentNullException("e");
             }
-            EventHandler<BarcodeEnteredEventArgs> h = BarcodeEntered;
-            if (h != null) h(this, e);
+            EventHandler<BarcodeEnteredEventArgs> handler = BarcodeEntered;
+            if (handler != null) handler(this, e);
         }
 
         void IView.Hide()

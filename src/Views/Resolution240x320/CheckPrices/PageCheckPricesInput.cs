@@ -58,8 +58,7 @@ namespace ObmeMex.Views.Resolution240x320.CheckPrices
         {
             get
             {
-                var result = QuantityToPrintTextBox.Text.TryConvert<int>(out int toPrint);
-                return result ? (int?)toPrint : null;
+                return QuantityToPrintTextBox.Text.TryConvert<int>(out int toPrint) ? (int?)toPrint : null;
             }
             set { QuantityToPrintTextBox.Text = Convert.ToString(value); }
         }

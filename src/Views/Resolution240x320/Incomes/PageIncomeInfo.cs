@@ -88,14 +88,14 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
             Show();
         }
 
-        object IView.Invoke(Delegate  a)
+        object IView.Invoke(Delegate  method)
         {
-            return Invoke(a);
+            return Invoke(method);
         }
 
-        object IView.Invoke(Delegate a, params object[] b)
+        object IView.Invoke(Delegate method, params object[] args)
         {
-            return Invoke(a, b);
+            return Invoke(method, args);
         }
 
         public void SetAllowEdit()

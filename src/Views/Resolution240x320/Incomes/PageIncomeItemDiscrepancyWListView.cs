@@ -336,40 +336,40 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
         /// <summary> Возврат назад</summary>
         private void OnBackEvent()
         {
-            var tempEvent = BackEvent;
-            if (tempEvent != null)
+            var handler = BackEvent;
+            if (handler != null)
             {
-                tempEvent(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
         /// <summary> Удалить товарную позицию</summary>
         private void OnDeleteEvent()
         {
-            var tempEvent = DeleteEvent;
-            if (tempEvent != null)
+            var handler = DeleteEvent;
+            if (handler != null)
             {
-                tempEvent(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
         /// <summary> Отработка некачественного товара</summary>
         private void OnDiscrepancyEvent()
         {
-            var tempEvent = DiscrepancyEvent;
-            if (tempEvent != null)
+            var handler = DiscrepancyEvent;
+            if (handler != null)
             {
-                tempEvent(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
         
         /// <summary> Ввод товарной позиции</summary>
         private void OnGotoEvent()
         {
-            var tempEvent = GotoEvent;
-            if (tempEvent != null)
+            var handler = GotoEvent;
+            if (handler != null)
             {
-                tempEvent(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
@@ -381,10 +381,10 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
                 throw new ArgumentNullException("e");
             }
 
-            var tempEvent = SortEvent;
-            if (tempEvent != null)
+            var handler = SortEvent;
+            if (handler != null)
             {
-                tempEvent(this, e);
+                handler(this, e);
             }
         }
 
@@ -459,7 +459,7 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
 
             foreach (var item in incomeItems)
             {
-                var itemListViewItem =
+                var subItems =
                     new[]
                     {
                         item.AssortmentExtCode,
@@ -471,7 +471,7 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
                         string.Format("{0:### ### ##0.00##}", item.PriceFactTotal),
                         string.Format("{0:### ### ##0.00##}", item.VatNeed)
                     };
-                var listViewItem = new ListViewItem(itemListViewItem) { Tag = item };
+                var listViewItem = new ListViewItem(subItems) { Tag = item };
                 ItemsListView.Items.Add(listViewItem);
             }
 

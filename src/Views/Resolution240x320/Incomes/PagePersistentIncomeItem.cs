@@ -1050,9 +1050,9 @@ namespace ObmeMex.Views.Resolution240x320.Incomes
             _qtyTextBoxBehavior.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", qty);
         }
 
-        public void SetQtyNeed(decimal? price)
+        public void SetQtyNeed(decimal? qty)
         {
-            NeedQtyLabel.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:# ##0.00##}", price);
+            NeedQtyLabel.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:# ##0.00##}", qty);
         }
 
         public void SetQtyWarningOff()

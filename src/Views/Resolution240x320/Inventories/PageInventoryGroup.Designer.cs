@@ -261,10 +261,10 @@ namespace ObmeMex.Views.Resolution240x320.Inventories
 		}
 		public void SetSelectedGroup(AssortmentGroup assortmentGroup)
 		{
-			int num = this.GroupBindingSource.IndexOf(assortmentGroup);
-			if (num >= 0)
+			int index = this.GroupBindingSource.IndexOf(assortmentGroup);
+			if (index >= 0)
 			{
-				this.GroupBindingSource.Position = num;
+				this.GroupBindingSource.Position = index;
 			}
 		}
 		public void SetSize(int width, int height)

@@ -123,8 +123,7 @@ namespace ObmeMex.Views.Resolution240x320.Inventories {
 			if (inventoryItem == null) throw new ArgumentNullException("inventoryItem");
 
 			ItemsDataGrid.UnSelect(ItemsDataGrid.CurrentRowIndex);
-			var position = ItemBindingSource.IndexOf(inventoryItem);
-			ItemBindingSource.Position = position;
+			ItemBindingSource.Position = ItemBindingSource.IndexOf(inventoryItem);
 			ItemsDataGrid.Select(ItemsDataGrid.CurrentRowIndex);
 		}
 

@@ -67,18 +67,18 @@ namespace ObmeMex.Views.Resolution240x320.Inventories {
             Visible = false;
             BindEvents();
             SetImages();
-            var prop = typeof(InventoryItem);
-            var label = typeof(Label);
+            var itemType = typeof(InventoryItem);
+            var labelType = typeof(Label);
             _displayNameHelper = new DisplayNameHelper(
                 this,
                 nameRb,
                 name2Rb,
                 name3Rb,
-                prop.GetProperty("AssortmentName"),
-                prop.GetProperty("AssortmentName2"),
-                prop.GetProperty("AssortmentName3"), 
+                itemType.GetProperty("AssortmentName"),
+                itemType.GetProperty("AssortmentName2"),
+                itemType.GetProperty("AssortmentName3"), 
                 GoodsNameLongLabel,
-                label.GetProperty("Text"));            
+                labelType.GetProperty("Text"));            
         }
 
         public string Barcode {
@@ -136,8 +136,7 @@ namespace ObmeMex.Views.Resolution240x320.Inventories {
                         }
                         else
                         {
-                            var span = TimeProvider.Current.Now - _barcodeStartEnter;
-                            var args = new BarcodeEnteredEventArgs(span, BarcodeTextBox.Text);
+                            var args = new BarcodeEnteredEventArgs(TimeProvider.Current.Now - _barcodeStartEnter, BarcodeTextBox.Text);
 
                             _barcodeStartEnter = TimeProvider.Current.Now;
                             OnBarcodeEntered(args);
@@ -378,9 +377,9 @@ namespace ObmeMex.Views.Resolution240x320.Inventories {
             ReplaceButton.SetBigImages();
         }
 
-        public void SetInputModeText(string s)
+        public void SetInputModeText(string text)
         {
-            InputModeButton.ButtonTextBottom = s;
+            InputModeButton.ButtonTextBottom = text;
             InputModeButton.Refresh();
         }
 

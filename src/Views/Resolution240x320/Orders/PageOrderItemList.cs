@@ -549,8 +549,7 @@ namespace ObmeMex.Views.Resolution240x320.Orders
                 return;
             }
 
-            int index = ItemBindingSource.IndexOf(orderItem);
-            ItemBindingSource.Position = index;
+            ItemBindingSource.Position = ItemBindingSource.IndexOf(orderItem);
             
             ItemsDataGrid.Select(ItemsDataGrid.CurrentRowIndex);
         }

@@ -183,8 +183,8 @@ namespace ObmeMex.Views.Resolution240x320.Orders
             return ItemsListView
                 .Items
                 .Cast<ListViewItem>()
-                .Where(item2 => item2.Selected)
-                .Select(item2 => (item2.Tag as OrderItem))
+                .Where(item => item.Selected)
+                .Select(item => (item.Tag as OrderItem))
                 .FirstOrDefault();
         }
 

@@ -22,11 +22,10 @@ namespace ObmeMex.Views.Resolution240x320.Orders
 		{
 			InitializeComponent();
 
-			TextBoxBehaviour textBoxBehavior = ContainerKernel
+			_qtyTextBoxBehavior = ContainerKernel
 				.GetContainer<IUiLogicContainer>()
 				.ResolveTextBoxBehaviourFactory()
 				.Create(QtyTextBox);
-			_qtyTextBoxBehavior = textBoxBehavior;
 
 			_barcodeStartEnter = TimeProvider.Current.Now;
 

@@ -430,14 +430,14 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
 
         #region Реализация перегрузки методов Invoke
 
-        object IView.Invoke(Delegate a)
+        object IView.Invoke(Delegate method)
         {
-            return base.Invoke(a);
+            return base.Invoke(method);
         }
 
-        object IView.Invoke(Delegate a, Object[] b)
+        object IView.Invoke(Delegate method, Object[] args)
         {
-            return base.Invoke(a, b);
+            return base.Invoke(method, args);
         }
         #endregion
 

@@ -97,9 +97,9 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
         {
             get
             {
-                decimal tempValue;
-                return DataConversion.TryConvert(MultiplierTextbox.Text, out tempValue) 
-                    ? (decimal?)tempValue
+                decimal multiplier;
+                return DataConversion.TryConvert(MultiplierTextbox.Text, out multiplier) 
+                    ? (decimal?)multiplier
                     : null;
             }
         }
@@ -110,9 +110,9 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
         {
             get
             {
-                decimal tempValue;
-                return DataConversion.TryConvert(QtyTextbox.Text, out tempValue)
-                    ? (decimal?) tempValue
+                decimal qty;
+                return DataConversion.TryConvert(QtyTextbox.Text, out qty)
+                    ? (decimal?) qty
                     : null;
             }
         }
@@ -386,10 +386,10 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
         /// </summary>
         private void OnBackEvent()
         {
-            var temp = BackEvent;
-            if (temp != null)
+            var handler = BackEvent;
+            if (handler != null)
             {
-                temp(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
@@ -403,11 +403,11 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
                 throw new ArgumentNullException("e");
             }
 
-            var temp = BarcodeEntered;
+            var handler = BarcodeEntered;
 
-            if (temp != null)
+            if (handler != null)
             {
-                temp(this, e);
+                handler(this, e);
             }
         }
 
@@ -415,11 +415,11 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
         /// </summary>
         private void OnChangeQuantityModeEvent()
         {
-            var temp = ChangeQuantityModeEvent;
+            var handler = ChangeQuantityModeEvent;
 
-            if (temp != null)
+            if (handler != null)
             {
-                temp(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
@@ -427,11 +427,11 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
         /// </summary>
         private void OnChangeQuantityModeLongEvent()
         {
-            var temp = ChangeQuantityModeLongEvent;
+            var handler = ChangeQuantityModeLongEvent;
 
-            if (temp != null)
+            if (handler != null)
             {
-                temp(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
@@ -439,11 +439,11 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
         /// </summary>
         private void OnQtyChanged()
         {
-            var temp = QtyChanged;
+            var handler = QtyChanged;
 
-            if (temp != null)
+            if (handler != null)
             {
-                temp(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
@@ -451,11 +451,11 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
         /// </summary>
         private void OnSaveEvent()
         {
-            var temp = SaveEvent;
+            var handler = SaveEvent;
 
-            if (temp != null)
+            if (handler != null)
             {
-                temp(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
         

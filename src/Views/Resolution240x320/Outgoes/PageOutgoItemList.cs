@@ -158,8 +158,7 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
             }
             else
             {
-                int position = ItemBindingSource.IndexOf(outgoItem);
-                ItemBindingSource.Position = position;
+                ItemBindingSource.Position = ItemBindingSource.IndexOf(outgoItem);
                 ItemsDataGrid.Select(ItemsDataGrid.CurrentRowIndex);
             }
         }

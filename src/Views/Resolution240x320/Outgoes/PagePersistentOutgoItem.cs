@@ -437,14 +437,14 @@ namespace ObmeMex.Views.Resolution240x320.Outgoes
 
         #region Implementation of IView
 
-        object IView.Invoke(Delegate a)
+        object IView.Invoke(Delegate method)
         {
-            return this.Invoke(a);
+            return this.Invoke(method);
         }
 
-        object IView.Invoke(Delegate a, System.Object[] b)
+        object IView.Invoke(Delegate method, System.Object[] args)
         {
-            return this.Invoke(a, b);
+            return this.Invoke(method, args);
         }
 
         #endregion

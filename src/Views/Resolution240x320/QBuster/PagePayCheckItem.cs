@@ -196,12 +196,12 @@ namespace ObmeMex.Views.Resolution240x320.QBuster
 
                     if (e.KeyCode == Keys.Enter)
                     {
-                        var barcode = new BarcodeEnteredEventArgs(
+                        var args = new BarcodeEnteredEventArgs(
                             TimeProvider.Current.Now - _barcodeStartEnter,
                             BarcodeTextBox.Text);
                         _barcodeStartEnter = TimeProvider.Current.Now;
-                        OnBarcodeEntered(barcode);
-                        BarcodeTextBox.Text = barcode.Handled ? barcode.Barcode : String.Empty;
+                        OnBarcodeEntered(args);
+                        BarcodeTextBox.Text = args.Handled ? args.Barcode : String.Empty;
                     }
                 };
             BarcodeTextBox.GotFocus += (s, e) => _barcodeStartEnter = TimeProvider.Current.Now;

@@ -167,9 +167,9 @@ namespace ObmeMex.Views.Resolution240x320.QBuster
         /// </summary>
         private void OnBackEvent()
         {
-            EventHandler tmp = BackEvent;
-            if (tmp != null)
-                tmp(this, EventArgs.Empty);
+            EventHandler handler = BackEvent;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -177,9 +177,9 @@ namespace ObmeMex.Views.Resolution240x320.QBuster
         /// </summary>
         private void OnNewEvent()
         {
-            EventHandler tmp = NewEvent;
-            if (tmp != null)
-                tmp(this, EventArgs.Empty);
+            EventHandler handler = NewEvent;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -187,9 +187,9 @@ namespace ObmeMex.Views.Resolution240x320.QBuster
         /// </summary>
         private void OnPrintEvent()
         {
-            EventHandler tmp = PrintEvent;
-            if (tmp != null)
-                tmp(this, EventArgs.Empty);
+            EventHandler handler = PrintEvent;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
         }
 
         #region Binding

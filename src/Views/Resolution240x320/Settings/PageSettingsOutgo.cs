@@ -72,13 +72,13 @@ namespace ObmeMex.Views.Resolution240x320.Settings
 
         private void BindEvents()
         {
-            buttonSave.Click += (a, b) =>
+            buttonSave.Click += (s, e) =>
                                 {
                                     HeaderFieldBindingSource.EndEdit();
                                     OnSaveEvent();
                                 };
 
-            buttonBack.Click += (a, b) =>
+            buttonBack.Click += (s, e) =>
                                 {
                                     HeaderFieldBindingSource.EndEdit();
                                     OnBackEvent();
@@ -340,14 +340,14 @@ namespace ObmeMex.Views.Resolution240x320.Settings
             Hide();
         }
 
-        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate delegate1)
+        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate method)
         {
-            return Invoke(delegate1);
+            return Invoke(method);
         }
 
-        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate delegate1, object[] objArray1)
+        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate method, object[] args)
         {
-            return Invoke(delegate1, objArray1);
+            return Invoke(method, args);
         }
 
         void ObmeMex.Ui.Logic.Abstract.IView.Show()

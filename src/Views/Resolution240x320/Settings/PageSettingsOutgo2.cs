@@ -165,12 +165,12 @@ namespace ObmeMex.Views.Resolution240x320.Settings
          InitializeComponent();
 
          var dgtsBillItems = new DataGridCustomCheckBoxColumn();
-         var dgtsRow1 = new DataGridCustomTextBoxColumn();
-         var dgtsRow2 = new DataGridCustomUpDownColumn();
+         var nameColumn = new DataGridCustomTextBoxColumn();
+         var sortOrderColumn = new DataGridCustomUpDownColumn();
 
          dataGridTableStyle1.GridColumnStyles.Add(dgtsBillItems);
-         dataGridTableStyle1.GridColumnStyles.Add(dgtsRow1);
-         dataGridTableStyle1.GridColumnStyles.Add(dgtsRow2);
+         dataGridTableStyle1.GridColumnStyles.Add(nameColumn);
+         dataGridTableStyle1.GridColumnStyles.Add(sortOrderColumn);
 
          dataGridTableStyle1.MappingName = "OutgoHeaderField";
 
@@ -184,25 +184,25 @@ namespace ObmeMex.Views.Resolution240x320.Settings
 
          dgtsBillItems.Alignment = HorizontalAlignment.Center;
 
-         dgtsRow1.Owner = this.HeaderFieldDataGrid;
-         dgtsRow1.ReadOnly = true;
-         dgtsRow1.Format = string.Empty;
-         dgtsRow1.HeaderText = "Название";        
-         dgtsRow1.MappingName = "Name";
-         dgtsRow1.NullText = "-Unknown-";
-         dgtsRow1.Width = this.HeaderFieldDataGrid.Width * 55 / 100;
-         dgtsRow1.Alignment = HorizontalAlignment.Left;
+         nameColumn.Owner = this.HeaderFieldDataGrid;
+         nameColumn.ReadOnly = true;
+         nameColumn.Format = string.Empty;
+         nameColumn.HeaderText = "Название";        
+         nameColumn.MappingName = "Name";
+         nameColumn.NullText = "-Unknown-";
+         nameColumn.Width = this.HeaderFieldDataGrid.Width * 55 / 100;
+         nameColumn.Alignment = HorizontalAlignment.Left;
 
-         dgtsRow2.Owner = this.HeaderFieldDataGrid;
-         dgtsRow2.ReadOnly = false;
-         dgtsRow2.Format = string.Empty;
-         dgtsRow2.HeaderText = "Сорт.";
-         dgtsRow2.MappingName = "SortOrder";
-         dgtsRow2.NullText = "-Unknown-";
-         dgtsRow2.Width = this.HeaderFieldDataGrid.Width * 25 / 100;
-         dgtsRow2.Alignment = HorizontalAlignment.Left;
-         dgtsRow2.Minimum = -9;
-         dgtsRow2.Maximum = 9;
+         sortOrderColumn.Owner = this.HeaderFieldDataGrid;
+         sortOrderColumn.ReadOnly = false;
+         sortOrderColumn.Format = string.Empty;
+         sortOrderColumn.HeaderText = "Сорт.";
+         sortOrderColumn.MappingName = "SortOrder";
+         sortOrderColumn.NullText = "-Unknown-";
+         sortOrderColumn.Width = this.HeaderFieldDataGrid.Width * 25 / 100;
+         sortOrderColumn.Alignment = HorizontalAlignment.Left;
+         sortOrderColumn.Minimum = -9;
+         sortOrderColumn.Maximum = 9;
 
          this.HeaderFieldLabel.Width = 210;
          this.HeaderFieldDataGrid.Width = 210;

@@ -129,14 +129,14 @@ namespace ObmeMex.Views.Resolution240x320.Settings
         
         #region IView Members
 
-        object IView.Invoke(Delegate a)
+        object IView.Invoke(Delegate method)
         {
-            return Invoke(a);
+            return Invoke(method);
         }
 
-        object IView.Invoke(Delegate a, object[] b)
+        object IView.Invoke(Delegate method, object[] args)
         {
-            return Invoke(a, b);
+            return Invoke(method, args);
         }
 
         #endregion

@@ -31,8 +31,7 @@ namespace ObmeMex.Views.Resolution240x320.Settings
                     return;
                 }
 
-                int idx = DriverTypeBindingSource.IndexOf(value);
-                DriverTypeBindingSource.Position = idx;
+                DriverTypeBindingSource.Position = DriverTypeBindingSource.IndexOf(value);
             }
         }
 
@@ -50,8 +49,7 @@ namespace ObmeMex.Views.Resolution240x320.Settings
                     return;
                 }
 
-                int idx = TimeoutBindingSource.IndexOf(value);
-                TimeoutBindingSource.Position = idx;
+                TimeoutBindingSource.Position = TimeoutBindingSource.IndexOf(value);
             }
         }
 
@@ -120,14 +118,14 @@ namespace ObmeMex.Views.Resolution240x320.Settings
 
         private void OnBackEvent()
         {
-            EventHandler onBackEvent = BackEvent;
-            if (onBackEvent != null) onBackEvent(this, EventArgs.Empty);
+            EventHandler handler = BackEvent;
+            if (handler != null) handler(this, EventArgs.Empty);
         }
 
         private void OnSaveEvent()
         {
-            EventHandler onSaveEvent = SaveEvent;
-            if (onSaveEvent != null) onSaveEvent(this, EventArgs.Empty);
+            EventHandler handler = SaveEvent;
+            if (handler != null) handler(this, EventArgs.Empty);
         }
 
         /// <summary>
