@@ -203,28 +203,28 @@ namespace ObmeMex.Views.Resolution480x640
 
         private void OnBackEvent()
         {
-            var result = this.BackEvent;
-            if (result != null)
+            var handler = this.BackEvent;
+            if (handler != null)
             {
-                result(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
         private void OnDeleteDbFileEvent()
         {
-            var result = this.DeleteDbFileEvent;
-            if (result != null)
+            var handler = this.DeleteDbFileEvent;
+            if (handler != null)
             {
-                result(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
         private void OnDeleteDivisionEvent()
         {
-            var result = this.DeleteDivisionEvent;
-            if (result != null)
+            var handler = this.DeleteDivisionEvent;
+            if (handler != null)
             {
-                result(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 

@@ -148,37 +148,37 @@ namespace ObmeMex.Views.Resolution480x640
 
         private void OnBackEvent()
         {
-            EventHandler key = this.BackEvent;
-            if (key != null)
+            EventHandler handler = this.BackEvent;
+            if (handler != null)
             {
-                key((object)this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
         private void OnDbListEvent()
         {
-            EventHandler key = this.DbListEvent;
-            if (key != null)
+            EventHandler handler = this.DbListEvent;
+            if (handler != null)
             {
-                key((object)this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
         private void OnLoadEvent()
         {
-            EventHandler key = this.LoadEvent;
-            if (key != null)
+            EventHandler handler = this.LoadEvent;
+            if (handler != null)
             {
-                key((object)this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
         private void OnNextEvent()
         {
-            EventHandler key = this.NextEvent;
-            if (key != null)
+            EventHandler handler = this.NextEvent;
+            if (handler != null)
             {
-                key((object)this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
@@ -202,8 +202,8 @@ namespace ObmeMex.Views.Resolution480x640
             {
                 if (this.listViewDivisions.SelectedIndices.Count > 0)
                 {
-                    ListViewItem div = this.listViewDivisions.Items[this.listViewDivisions.SelectedIndices[0]];
-                    return div.Tag as Division;
+                    ListViewItem listViewItem = this.listViewDivisions.Items[this.listViewDivisions.SelectedIndices[0]];
+                    return listViewItem.Tag as Division;
                 }
                 return null;
             }

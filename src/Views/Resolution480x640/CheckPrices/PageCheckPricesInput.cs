@@ -63,8 +63,7 @@ namespace ObmeMex.Views.Resolution480x640.CheckPrices
         {
             get
             {
-                var result = QuantityToPrintTextBox.Text.TryConvert<int>(out int toPrint);
-                return result ? (int?)toPrint : null;
+                return QuantityToPrintTextBox.Text.TryConvert<int>(out int toPrint) ? (int?)toPrint : null;
             }
             set { QuantityToPrintTextBox.Text = Convert.ToString(value); }
         }

@@ -312,9 +312,9 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 
         private void OnTextEditEvent(TextEditEventArgs e)
         {
-            EventHandler<TextEditEventArgs> tea = textEditEvent;
-            if (tea != null)
-                tea(this, e);
+            EventHandler<TextEditEventArgs> handler = textEditEvent;
+            if (handler != null)
+                handler(this, e);
         }
 
         void ObmeMex.Ui.Logic.Abstract.IView.Show()
@@ -370,14 +370,14 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
         }
 
 
-        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate a)
+        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate method)
         {
-            return Invoke(a);
+            return Invoke(method);
         }
 
-        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate a, object[] b)
+        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate method, object[] args)
         {
-            return Invoke(a, b);
+            return Invoke(method, args);
         }
     }
 }

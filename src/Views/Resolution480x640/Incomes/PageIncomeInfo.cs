@@ -264,14 +264,14 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
             this.Height = height;
         }
 
-        Object Ui.Logic.Abstract.IView.Invoke(Delegate a)
+        Object Ui.Logic.Abstract.IView.Invoke(Delegate method)
         {
-            return this.Invoke(a);
+            return this.Invoke(method);
         }
 
-        Object Ui.Logic.Abstract.IView.Invoke(Delegate a, Object[] b)
+        Object Ui.Logic.Abstract.IView.Invoke(Delegate method, Object[] args)
         {
-            return this.Invoke(a, b);
+            return this.Invoke(method, args);
         }
 
         void Ui.Logic.Abstract.IView.Show()

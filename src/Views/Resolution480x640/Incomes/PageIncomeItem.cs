@@ -521,10 +521,10 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
                         return;
                     }
 
-                    var e2 = new BarcodeEnteredEventArgs(TimeProvider.Current.Now - _barcodeStartEnter, BarcodeTextBox.Text);
+                    var args = new BarcodeEnteredEventArgs(TimeProvider.Current.Now - _barcodeStartEnter, BarcodeTextBox.Text);
                     _barcodeStartEnter = TimeProvider.Current.Now;
-                    OnBarcodeEntered(e2);
-                    BarcodeTextBox.Text = e2.Handled ? e2.Barcode : string.Empty;
+                    OnBarcodeEntered(args);
+                    BarcodeTextBox.Text = args.Handled ? args.Barcode : string.Empty;
                 };
             SaveButton.Click += (s, e) => OnSaveEvent();
             ChooseVatButton.Click += (s, e) => OnChooseVatEvent();

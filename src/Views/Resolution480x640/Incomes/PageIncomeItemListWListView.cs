@@ -103,8 +103,8 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 				}
 				else
 				{
-					IncomeItem tag = focusedItem.Tag as IncomeItem;
-					this.NameLongLabel.Text = (tag != null ? tag.AssortmentName : string.Empty);
+					IncomeItem incomeItem = focusedItem.Tag as IncomeItem;
+					this.NameLongLabel.Text = (incomeItem != null ? incomeItem.AssortmentName : string.Empty);
 				}
 			});
 			this.WithoutSortMenuItem.Click += new EventHandler((object s, EventArgs e) => this.OnSortEvent(new IncomeItemSortEventArgs(IncomeItemSortOrderObject.Document, IncomeItemSortOrderParam.Without, Domain.Data.SortOrder.Ascending)));
@@ -433,23 +433,23 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 				listViewItem.Tag = null;
 			}
 			this.ItemsListView.Items.Clear();
-			foreach (IncomeItem current in incomeItems)
+			foreach (IncomeItem incomeItem in incomeItems)
 			{
-				string[] items = new string[]
+				string[] columns = new string[]
 				{
-					current.AssortmentExtCode,
-					string.Format("{0:### ### ##0.00#}", current.QtyNeed),
-					string.Format("{0:### ### ##0.00#}", current.QtyFact),
-					current.AssortmentName,
-					string.Format("{0:### ### ##0.00##}", current.PriceFact),
-					string.Format("{0:### ### ##0.00##}", current.PriceFactTotal),
-					string.Format("{0:### ### ##0.00##}", current.VatNeed)
+					incomeItem.AssortmentExtCode,
+					string.Format("{0:### ### ##0.00#}", incomeItem.QtyNeed),
+					string.Format("{0:### ### ##0.00#}", incomeItem.QtyFact),
+					incomeItem.AssortmentName,
+					string.Format("{0:### ### ##0.00##}", incomeItem.PriceFact),
+					string.Format("{0:### ### ##0.00##}", incomeItem.PriceFactTotal),
+					string.Format("{0:### ### ##0.00##}", incomeItem.VatNeed)
 				};
-				ListViewItem value = new ListViewItem(items)
+				ListViewItem listViewItem = new ListViewItem(columns)
 				{
-					Tag = current
+					Tag = incomeItem
 				};
-				this.ItemsListView.Items.Add(value);
+				this.ItemsListView.Items.Add(listViewItem);
 			}
 			this.BindControls();
 		}
@@ -505,7 +505,7 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 		public void SetSelectedIncomeItem(IncomeItem incomeItem)
 		{
 			this.NameLongLabel.Text = string.Empty;
-			int num = -1;
+			int index = -1;
 			foreach (ListViewItem listViewItem in this.ItemsListView.Items)
 			{
 				if (!object.ReferenceEquals(listViewItem.Tag, incomeItem))
@@ -515,12 +515,12 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 				listViewItem.Selected = true;
 				listViewItem.Focused = true;
 				this.NameLongLabel.Text = incomeItem.AssortmentName;
-				num = listViewItem.Index;
+				index = listViewItem.Index;
 				break;
 			}
-			if (num >= 0)
+			if (index >= 0)
 			{
-				this.ItemsListView.EnsureVisible(num);
+				this.ItemsListView.EnsureVisible(index);
 			}
 		}
 

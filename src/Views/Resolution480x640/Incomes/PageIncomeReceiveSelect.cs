@@ -92,13 +92,11 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 
         public IEnumerable<Income> GetSelectedHeaders()
         {
-            var headers = 
+            return
                 this.listViewHeaders.Items.Cast<ListViewItem>()
                     .Where(listViewItem => listViewItem.Checked)
                     .Select(listViewItem => (Income)listViewItem.Tag)
                     .ToList();
-
-            return headers;
         }
 
         private void InitializeComponent()

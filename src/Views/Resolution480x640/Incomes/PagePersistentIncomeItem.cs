@@ -1208,14 +1208,14 @@ namespace ObmeMex.Views.Resolution480x640.Incomes
 
 		#region Explicit interface implementation
 
-		object IView.Invoke(Delegate a)
+		object IView.Invoke(Delegate method)
 		{
-			return base.Invoke(a);
+			return base.Invoke(method);
 		}
 
-		object IView.Invoke(Delegate a, object[] b)
+		object IView.Invoke(Delegate method, object[] args)
 		{
-			return base.Invoke(a, b);
+			return base.Invoke(method, args);
 		}
 
 		#region Auto-generated fields, properties and methods

@@ -474,14 +474,14 @@ namespace ObmeMex.Views.Resolution480x640.Orders
             Hide();
         }
 
-        object IView.Invoke(Delegate a)
+        object IView.Invoke(Delegate method)
         {
-            return Invoke(a);
+            return Invoke(method);
         }
 
-        object IView.Invoke(Delegate a, object[] b)
+        object IView.Invoke(Delegate method, object[] args)
         {
-            return Invoke(a, b);
+            return Invoke(method, args);
         }
         #endregion
 

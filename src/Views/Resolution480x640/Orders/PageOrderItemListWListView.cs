@@ -110,8 +110,8 @@ namespace ObmeMex.Views.Resolution480x640.Orders
                 return curListViewItem.Tag as OrderItem;
             }
 
-            return this.ItemsListView.Items.Cast<ListViewItem>().Where(item2 => item2.Selected)
-                .Select(item2 => item2.Tag as OrderItem).FirstOrDefault();
+            return this.ItemsListView.Items.Cast<ListViewItem>().Where(item => item.Selected)
+                .Select(item => item.Tag as OrderItem).FirstOrDefault();
         }
 
         /// <summary>Ставит фокус на кнопку "перейти к вводу"</summary>

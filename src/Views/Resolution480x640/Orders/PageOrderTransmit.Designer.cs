@@ -186,37 +186,37 @@ namespace ObmeMex.Views.Resolution480x640.Orders
         #region Делегирование событий на элементы управления (свои)
         private void OnBackEvent()
         {
-            EventHandler key = this.BackEvent;
-            if (key != null)
+            EventHandler handler = this.BackEvent;
+            if (handler != null)
             {
-                key((object)this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
         private void OnNextEvent()
         {
-            EventHandler key = this.NextEvent;
-            if (key != null)
+            EventHandler handler = this.NextEvent;
+            if (handler != null)
             {
-                key((object)this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
         private void OnSendAndAcceptEvent()
         {
-            EventHandler key = this.SendAndAcceptEvent;
-            if (key != null)
+            EventHandler handler = this.SendAndAcceptEvent;
+            if (handler != null)
             {
-                key((object)this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
         private void OnSortEvent(OrderSortEventArgs e)
         {
-            EventHandler<OrderSortEventArgs> key = this.SortEvent;
-            if (key != null)
+            EventHandler<OrderSortEventArgs> handler = this.SortEvent;
+            if (handler != null)
             {
-                key((object) this,e);
+                handler(this,e);
             }
         }
         #endregion Делегирование событий на элементы управления (свои)
@@ -298,13 +298,13 @@ namespace ObmeMex.Views.Resolution480x640.Orders
         {
             this.listViewHeaders.Items.Clear();
 
-            foreach (var h in orders)
+            foreach (var order in orders)
             {
                 ListViewItem item = new ListViewItem
                 {
                     Checked = true,
-                    Text = h.Description,
-                    Tag = h
+                    Text = order.Description,
+                    Tag = order
                 };
 
                 this.listViewHeaders.Items.Add(item);

@@ -639,14 +639,14 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
             Height = height;
         }
 
-        object Ui.Logic.Abstract.IView.Invoke(Delegate a)
+        object Ui.Logic.Abstract.IView.Invoke(Delegate method)
         {
-            return Invoke(a);
+            return Invoke(method);
         }
 
-        object Ui.Logic.Abstract.IView.Invoke(Delegate a, object[] b)
+        object Ui.Logic.Abstract.IView.Invoke(Delegate method, object[] args)
         {
-            return Invoke(a, b);
+            return Invoke(method, args);
         }
 
         #endregion

@@ -304,9 +304,8 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
             var focusedItem = ItemsListView.FocusedItem;
             if (focusedItem != null) return focusedItem.Tag as OutgoItem;
 
-            var itemViews = ItemsListView.Items.Cast<ListViewItem>().Where(item2 => item2.Selected);
-            var items = itemViews.Select(item2 => item2.Tag as OutgoItem);
-            return items.FirstOrDefault();
+            return ItemsListView.Items.Cast<ListViewItem>().Where(item => item.Selected)
+                .Select(item => item.Tag as OutgoItem).FirstOrDefault();
         }        
 
         public void SetFontSize(float titleFontSize, float regularFontSize, float smallFontSize)
@@ -330,14 +329,14 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
             ItemsListView.Items.Clear();
             foreach (OutgoItem outgoItem in outgoItems)
             {
-                var item2 = new[]                               
+                var columns = new[]                               
                 {
                     outgoItem.AssortmentExtCode,
                     string.Format("{0:### ### ##0.00#}", outgoItem.QtyNeed), 
                     string.Format("{0:### ### ##0.00#}", outgoItem.QtyFact),
                     outgoItem.AssortmentName, 
                 };
-                var itemView = new ListViewItem(item2) { Tag = outgoItem };
+                var itemView = new ListViewItem(columns) { Tag = outgoItem };
                 ItemsListView.Items.Add(itemView);
             }
             BindControls();

@@ -205,8 +205,7 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
             get
             {
                 decimal multiplier;
-                var result = MultiplierTextbox.Text.TryConvert(out multiplier);
-                return result ? multiplier : (decimal?)null; 
+                return MultiplierTextbox.Text.TryConvert(out multiplier) ? multiplier : (decimal?)null; 
             }
         }
 
@@ -216,8 +215,7 @@ namespace ObmeMex.Views.Resolution480x640.Outgoes
             get
             {
                 decimal qty;
-                var result = _qtyTextBoxBehavior.Text.TryConvert(out qty);
-                return result ? qty : (decimal?)null; 
+                return _qtyTextBoxBehavior.Text.TryConvert(out qty) ? qty : (decimal?)null; 
             }
         }
         

@@ -58,14 +58,14 @@ namespace ObmeMex.Views.Resolution480x640.QBuster
             BindEvents();
             SetImages();
 
-            var assortmentProperties = typeof (Domain.Data.Sprav.Assortment);
-            var textboxProperties = typeof (TextBox);
+            var assortmentType = typeof (Domain.Data.Sprav.Assortment);
+            var textBoxType = typeof (TextBox);
 
             _displayNameHelper = new DisplayNameHelper(this, nameRb, name2Rb, name3Rb,
-                assortmentProperties.GetProperty("Name"),
-                assortmentProperties.GetProperty("Name2"),
-                assortmentProperties.GetProperty("Name3"),
-                AssortmentNameTextbox, textboxProperties.GetProperty("Text"));
+                assortmentType.GetProperty("Name"),
+                assortmentType.GetProperty("Name2"),
+                assortmentType.GetProperty("Name3"),
+                AssortmentNameTextbox, textBoxType.GetProperty("Text"));
         }
 
         private void BindControls()
@@ -451,15 +451,15 @@ namespace ObmeMex.Views.Resolution480x640.QBuster
         {
             UnBindControls();
             _currentPayCheckItem = payCheckItem;
-            var item = _currentPayCheckItem == null ? null : _currentPayCheckItem.Assortment;
-            ItemBindingSource.DataSource = item;
+            var assortment = _currentPayCheckItem == null ? null : _currentPayCheckItem.Assortment;
+            ItemBindingSource.DataSource = assortment;
 
             if (_currentPayCheckItem != null)
             {
                 BindControls();
             }
 
-            _displayNameHelper.SetItem(item);
+            _displayNameHelper.SetItem(assortment);
         }
 
         public void SetQty(decimal qty)

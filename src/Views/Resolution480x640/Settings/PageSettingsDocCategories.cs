@@ -96,8 +96,8 @@ namespace ObmeMex.Views.Resolution480x640.Settings
 
         private void OnBackEvent()
         {
-            var hnadler = BackEvent;
-            if (hnadler != null) hnadler(this, EventArgs.Empty);
+            var handler = BackEvent;
+            if (handler != null) handler(this, EventArgs.Empty);
         }
 
         private void OnInventarizationEvent()

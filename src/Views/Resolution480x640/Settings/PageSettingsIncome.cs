@@ -355,14 +355,14 @@ namespace ObmeMex.Views.Resolution480x640.Settings
             base.Hide();
         }
 
-        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate a)
+        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate method)
         {
-            return base.Invoke(a);
+            return base.Invoke(method);
         }
 
-        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate a, object[] b)
+        object ObmeMex.Ui.Logic.Abstract.IView.Invoke(Delegate method, object[] args)
         {
-            return base.Invoke(a, b);
+            return base.Invoke(method, args);
         }
 
         public void SetDefaultNewItemQty(IEnumerable<DropDownListElement> elements)

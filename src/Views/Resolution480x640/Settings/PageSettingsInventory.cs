@@ -373,14 +373,14 @@ namespace ObmeMex.Views.Resolution480x640.Settings
 			base.Height = height;
 		}
 
-		object IView.Invoke(Delegate a)
+		object IView.Invoke(Delegate method)
 		{
-			return base.Invoke(a);
+			return base.Invoke(method);
 		}
 
-		object IView.Invoke(Delegate a, object[] b)
+		object IView.Invoke(Delegate method, object[] args)
 		{
-			return base.Invoke(a, b);
+			return base.Invoke(method, args);
 		}
 	}
 }

@@ -355,14 +355,14 @@ namespace ObmeMex.Views.Resolution480x640.Settings
         public event EventHandler BackEvent;
         public event EventHandler SaveEvent;
 
-        object IView.Invoke(Delegate a)
+        object IView.Invoke(Delegate method)
         {
-            return Invoke(a);
+            return Invoke(method);
         }
 
-        object IView.Invoke(Delegate a, object[] b)
+        object IView.Invoke(Delegate method, object[] args)
         {
-            return Invoke(a, b);
+            return Invoke(method, args);
         }
     }
 }

@@ -93,13 +93,13 @@ namespace ObmeMex.Views.Resolution480x640.Settings
         /// </summary>
         private void BindEvents()
         {
-            buttonSave.Click += (a, b) =>
+            buttonSave.Click += (s, e) =>
             {
                 HeaderFieldBindingSource.EndEdit();
                 OnSaveEvent();
             };
 
-            buttonBack.Click += (a, b) =>
+            buttonBack.Click += (s, e) =>
             {
                 HeaderFieldBindingSource.EndEdit();
                 OnBackEvent();
@@ -389,22 +389,22 @@ namespace ObmeMex.Views.Resolution480x640.Settings
         /// <summary>
         /// Executes the specified delegate on the thread that owns the control's underlying window handle.
         /// </summary>
-        /// <param name="delegate1">Delegate</param>
+        /// <param name="method">Delegate</param>
         /// <returns></returns>
-        object IView.Invoke(System.Delegate delegate1)
+        object IView.Invoke(System.Delegate method)
         {
-            return base.Invoke(delegate1);
+            return base.Invoke(method);
         }
 
         /// <summary>
         /// Executes the specified delegate on the thread that owns the control's underlying window handle with the specified list of arguments
         /// </summary>
-        /// <param name="delegate1">Delegate</param>
-        /// <param name="objArray1">Array of objects</param>
+        /// <param name="method">Delegate</param>
+        /// <param name="args">Array of objects</param>
         /// <returns></returns>
-        object IView.Invoke(System.Delegate delegate1, object[] objArray1)
+        object IView.Invoke(System.Delegate method, object[] args)
         {
-            return base.Invoke(delegate1, objArray1);
+            return base.Invoke(method, args);
         }
 
         #endregion IView

@@ -282,14 +282,14 @@ namespace ObmeMex.Views.Resolution480x640.Settings
         }
 
         #region IView impl
-        object Ui.Logic.Abstract.IView.Invoke(Delegate a)
+        object Ui.Logic.Abstract.IView.Invoke(Delegate method)
         {
-            return base.Invoke(a);
+            return base.Invoke(method);
         }
 
-        object Ui.Logic.Abstract.IView.Invoke(Delegate a, object[] b)
+        object Ui.Logic.Abstract.IView.Invoke(Delegate method, object[] args)
         {
-            return base.Invoke(a, b);
+            return base.Invoke(method, args);
         }
         #endregion
     }

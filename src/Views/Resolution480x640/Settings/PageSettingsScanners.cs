@@ -253,12 +253,12 @@ namespace ObmeMex.Views.Resolution480x640.Settings {
             }
         }
 
-        object IView.Invoke(Delegate a) {
-            return base.Invoke(a);
+        object IView.Invoke(Delegate method) {
+            return base.Invoke(method);
         }
 
-        object IView.Invoke(Delegate a, Object[] b) {
-            return base.Invoke(a, b);
+        object IView.Invoke(Delegate method, Object[] args) {
+            return base.Invoke(method, args);
         }
 
         private void InitializeComponent(){
