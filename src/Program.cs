@@ -197,8 +197,7 @@ namespace ObmeMex
             var logConfigFile = Path.Combine(currentDir, "logger.xml");
             if (File.Exists(logConfigFile))
             {
-                var fileInfo = new FileInfo(logConfigFile);
-                XmlConfigurator.Configure(fileInfo);
+                XmlConfigurator.Configure(new FileInfo(logConfigFile));
             }
         }
 

@@ -37,13 +37,13 @@ namespace ObmeMex.Contexts
                 throw new ArgumentNullException("state");
             }
 
-            var sport = state.GetOrDefault("PayCheckItem", (PayCheckItem)null);
-            if (sport == null)
+            var payCheckItem = state.GetOrDefault("PayCheckItem", (PayCheckItem)null);
+            if (payCheckItem == null)
             {
                 throw new InvalidOperationException("Не выбрана строка чека с которой ведётся работа.");
             }
 
-            return sport;
+            return payCheckItem;
         }
 
         /// <summary>Выделенная строка чека.</summary>

@@ -53,7 +53,7 @@ namespace ObmeMex.Initialization
 
         public IDialogInputView CreateDialogInputView(string message, string title, bool isPassword, string beginningValue, Func<string, string> inputValidator)
         {
-            var form = new FormInput
+            return new FormInput
                            {
                                Message = message,
                                Title = title,
@@ -61,19 +61,16 @@ namespace ObmeMex.Initialization
                                Input = beginningValue,
                                InputValidator = inputValidator
                            };
-            return form;
         }
 
         public IDialogMessageView CreateDialogMessageView(string message, string title, Exception exception)
         {
-            var form = new FormInfo { Message = message, Title = title, Exception = exception };
-            return form;
+            return new FormInfo { Message = message, Title = title, Exception = exception };
         }
 
         public IDialogQuestionView CreateDialogQuestionView(string message, string title, bool defaultYes)
         {
-            var form = new FormQuestion { Message = message, Title = title, DefaultYes = defaultYes };
-            return form;
+            return new FormQuestion { Message = message, Title = title, DefaultYes = defaultYes };
         }
 
 

@@ -34,8 +34,8 @@ namespace ObmeMex.ViewStates
         private ViewState GetNext(Command command)
         {
             ViewState viewState;
-            var st = new StateTransition(Current.ViewState, command);
-            if (!_transitions.TryGetValue(st, out viewState))
+            var transition = new StateTransition(Current.ViewState, command);
+            if (!_transitions.TryGetValue(transition, out viewState))
                 throw new Exception("Недопустимый переход: " + Current.ViewState + " -> " + command);
             return viewState;
         }

@@ -95,10 +95,10 @@ namespace ObmeMex.Views.MessageForms
 
         private void SetFontSize()
         {
-            var s = ContainerKernel.GetContainer<IUiLogicContainer>().ResolveSettingsFactory().Create();
-            HeaderLabel.SetFont(s.TitleFontSize);
-            OkButton.SetFont(s.TitleFontSize);
-            MessageBoxText.SetFont(s.RegularFontSize);
+            var settings = ContainerKernel.GetContainer<IUiLogicContainer>().ResolveSettingsFactory().Create();
+            HeaderLabel.SetFont(settings.TitleFontSize);
+            OkButton.SetFont(settings.TitleFontSize);
+            MessageBoxText.SetFont(settings.RegularFontSize);
         }
 
         private void SetImages()

@@ -169,13 +169,13 @@ namespace ObmeMex.Views.MessageForms
 
         private void SetFontSize()
         {
-            var s = ContainerKernel.GetContainer<IUiLogicContainer>().ResolveSettingsFactory().Create();
-            HeaderLabel.SetFont(s.TitleFontSize);
-            OkButton.SetFont(s.TitleFontSize);
-            BackButton.SetFont(s.TitleFontSize);
-            MessageBoxText.SetFont(s.RegularFontSize);
-            InputTextBox.SetFont(s.RegularFontSize);
-            ValidateTextBox.SetFont(s.SmallFontSize);
+            var settings = ContainerKernel.GetContainer<IUiLogicContainer>().ResolveSettingsFactory().Create();
+            HeaderLabel.SetFont(settings.TitleFontSize);
+            OkButton.SetFont(settings.TitleFontSize);
+            BackButton.SetFont(settings.TitleFontSize);
+            MessageBoxText.SetFont(settings.RegularFontSize);
+            InputTextBox.SetFont(settings.RegularFontSize);
+            ValidateTextBox.SetFont(settings.SmallFontSize);
         }
 
         private void SetImages()

@@ -109,11 +109,11 @@ namespace ObmeMex.Views.MessageForms
 
         private void SetFontSize()
         {
-            var s = ContainerKernel.GetContainer<IUiLogicContainer>().ResolveSettingsFactory().Create();
-            HeaderLabel.SetFont(s.TitleFontSize);
-            YesButton.SetFont(s.TitleFontSize);
-            NoButton.SetFont(s.TitleFontSize);
-            MessageBoxText.SetFont(s.RegularFontSize);
+            var settings = ContainerKernel.GetContainer<IUiLogicContainer>().ResolveSettingsFactory().Create();
+            HeaderLabel.SetFont(settings.TitleFontSize);
+            YesButton.SetFont(settings.TitleFontSize);
+            NoButton.SetFont(settings.TitleFontSize);
+            MessageBoxText.SetFont(settings.RegularFontSize);
         }
 
         private void SetImages()

@@ -156,10 +156,10 @@ namespace ObmeMex.Views.MessageForms
 
         private void SetFontSize()
         {
-            var s = ContainerKernel.GetContainer<IUiLogicContainer>().ResolveSettingsFactory().Create();
-            HeaderLabel.SetFont(s.TitleFontSize);
-            CancelButton.SetFont(s.TitleFontSize);
-            InfoTextBox.SetFont(s.RegularFontSize);
+            var settings = ContainerKernel.GetContainer<IUiLogicContainer>().ResolveSettingsFactory().Create();
+            HeaderLabel.SetFont(settings.TitleFontSize);
+            CancelButton.SetFont(settings.TitleFontSize);
+            InfoTextBox.SetFont(settings.RegularFontSize);
         }
 
         public void ShowView()

@@ -101,10 +101,10 @@ namespace ObmeMex.Views.MessageForms
             };
 
             ControlHelper.AttachEditTextEvents(Filter1Button, Filter1TextBox, Filter1Label,
-                (t, tt, a) => OnTextEditEvent(t, tt, a, false));
+                (title, editText, resultAction) => OnTextEditEvent(title, editText, resultAction, false));
 
             ControlHelper.AttachEditTextEvents(Filter2Button, Filter2TextBox, Filter2Label,
-                (t, tt, a) => OnTextEditEvent(t, tt, a, true));
+                (title, editText, resultAction) => OnTextEditEvent(title, editText, resultAction, true));
         }
 
         private void DeactivateScanner()
@@ -363,18 +363,18 @@ namespace ObmeMex.Views.MessageForms
 
         private void OnTextEditEvent(string title, string editText, Action<string> resultAction, bool useScanner)
         {
-            bool tmpActivatedFlag = _scanerActivated;
+            bool wasScannerActivated = _scanerActivated;
 
             try
             {
                 DeactivateScanner();
 
-                if (DialogPresenter.ShowTextEdit(editText, title, (tmpActivatedFlag) && useScanner, resultAction))
+                if (DialogPresenter.ShowTextEdit(editText, title, wasScannerActivated && useScanner, resultAction))
                     RefreshList();
             }
             finally
             {
-                if (tmpActivatedFlag)
+                if (wasScannerActivated)
                     ActivateScanner();
             }
         }
