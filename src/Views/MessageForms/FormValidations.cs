@@ -111,6 +111,9 @@ namespace ObmeMex.Views.MessageForms
             this.TextColumn.Width = 210;
 
             this.LevelImageList.Images.Clear();
+            this.LevelImageList.Images.Add(System.Drawing.SystemIcons.Information);
+            this.LevelImageList.Images.Add(System.Drawing.SystemIcons.Warning);
+            this.LevelImageList.Images.Add(System.Drawing.SystemIcons.Error);
             
             //
             // ValidateItemTextbox

@@ -470,5 +470,29 @@ namespace ObmeMex.Tests.Inventories
             var sent = Directory.GetFiles(Path.Combine(_program.CurrentDir, "service-received"), "inventory-*.xml");
             Assert.Contains("number=\"2\"", File.ReadAllText(sent.Single()));
         }
+
+        [Fact]
+        public void AnEmptyInventoryIsRefusedByTheServerAndTheErrorIsListedWithItsLevelsIcon()
+        {
+            _program.Run(() =>
+                {
+                    ToTheReceivedInventories();
+                    _program.Choose("InventoriesTreeView", Sheet);
+                    _program.Click("Создать");
+                    _program.Click("1. Свободная");
+                    _program.Click("Назад");
+                    _program.Click("Утвердить");
+                    _program.Click("Назад");
+                    _program.Answer("ДА");
+                    _program.Answer("Назад");
+                    _program.Click("Передать");
+                    Assert.Equal("Описи.", _program.Dialogs.Last());
+                    var list = (ListView)_program.LastDialog.Controls["ValidatesListView"];
+                    var error = list.Items.Cast<ListViewItem>().Single();
+                    Assert.Equal("В документе нет строк.", error.SubItems[1].Text);
+                    Assert.Equal(2, error.ImageIndex);
+                    Assert.Equal(3, list.SmallImageList.Images.Count);
+                });
+        }
     }
 }

@@ -78,6 +78,9 @@ namespace ObmeMex.Tests.Program
         /// <summary>The texts of the dialogs shown so far (header, message, the rows of a grid), in order.</summary>
         public List<string> Dialogs { get; private set; }
 
+        /// <summary>The last dialog shown (closed by now).</summary>
+        public Form LastDialog { get; private set; }
+
         public IRunMobileContainer Container
         {
             get { return ContainerKernel.GetContainer<IRunMobileContainer>(); }
@@ -276,6 +279,7 @@ namespace ObmeMex.Tests.Program
                 var text = string.Join(" | ", Controls(dialog).Where(c => (c is Label || c is TextBoxBase) && !(c.Parent is DataGrid) && c.Visible && !string.IsNullOrEmpty(c.Text) && c.Text != "...").Select(c => c.Text)
                                                   .Concat(Controls(dialog).OfType<DataGrid>().SelectMany(Cells)));
                 Dialogs.Add(text);
+                LastDialog = dialog;
                 if (_answers.Count == 0)
                 {
                     _unanswered.Add(text);
